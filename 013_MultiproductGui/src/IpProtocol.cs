@@ -1,0 +1,8 @@
+namespace MultiproductGui
+{
+    public enum IpProtocol
+    {
+        TCP,
+        UDP
+    }
+}
