@@ -449,7 +449,7 @@ namespace ElteTor
 		{
 			DeviceInfo Info = new DeviceInfo();
 
-			SyvezaMessage msgOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_SW_Version, new byte[0]);
+			SyvezaMessage msgOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Software_Version, new byte[0]);
 			Info.DeviceId = NetworkId;
 			Info.SerialNumber = string.Empty;
 			Info.ProtocolVersion = "0";
@@ -500,7 +500,7 @@ namespace ElteTor
 		public bool GetTerminationStatus()
 		{
 			bool ret = false;
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Line_Termination, new byte[] { (byte)0x32 });
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Set_Termination, new byte[] { (byte)0x32 });
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes = this.GetSyvezaReply();
@@ -519,7 +519,7 @@ namespace ElteTor
 			bool ret = false;
 			byte state = (byte)(enable ? 0x31 : 0x30);
 
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Line_Termination, new byte[] { state });
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Set_Termination, new byte[] { state });
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes = this.GetSyvezaReply();
@@ -578,7 +578,7 @@ namespace ElteTor
 		public override bool GoToPosition(PTStatus position)
 		{
 			bool ret = false;
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Jump_Direct, new byte[6]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Go_To_Location, new byte[6]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			int ptr = 0;
@@ -616,7 +616,7 @@ namespace ElteTor
         public bool GoToPanPosition(int panPos)
         {
 			bool ret = false;
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Pan_Position, new byte[3]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Go_To_Pan_Position, new byte[3]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			int ptr = 0;
@@ -642,7 +642,7 @@ namespace ElteTor
 		public bool GoToTiltPosition(int tiltPos)
 		{
 			bool ret = false;
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Tilt_Position, new byte[3]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Go_To_Tilt_Position, new byte[3]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			int ptr = 0;
@@ -668,7 +668,7 @@ namespace ElteTor
 		public override PTStatus GetPosition()
 		{
 			PTStatus position = new PTStatus();
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_PT_Status, new byte[0]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Pan_And_Tilt_Status, new byte[0]);
 			try
 			{
 				this.SendSyvezaCommand(SyvezaOut.GetMessage());
@@ -713,7 +713,7 @@ namespace ElteTor
 		/// </summary>
 		protected bool BuildProportionalCommand()
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Proportional_Drive, new byte[4]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Proportional_control, new byte[4]);
 			SyvezaOut.Data[0] = 0;
 			if (this.propCommand.ZoomAction == ZoomAction.Tele)
 			{
@@ -856,7 +856,7 @@ namespace ElteTor
 		protected bool CamPowerToggleVisca()
 		{
 			bool ret = false;
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.VISCA, new byte[0]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, new byte[0]);
 			SyvezaOut.Data = new byte[] { 0x81, 0x09, 0x04, 0x00, 0xFF };	// toggle power - can't use 0x18 stand-by on the cameras
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
 			SyvezaMessage SyvezaIn;
@@ -902,7 +902,7 @@ namespace ElteTor
 		{
 			byte percent = (byte)(((float)speed / 100) * MAX_FOCUS_SPEED);
 			bool ret = false;
-			SyvezaMessage speedMsg = new SyvezaMessage(this.NetworkId, 1, SyvezaCommand.Zoom_Speed, new byte[] { percent });
+			SyvezaMessage speedMsg = new SyvezaMessage(this.NetworkId, 1, SyvezaCommand.Set_Zoom_Speed, new byte[] { percent });
 
 			SyvezaMessage SyvezaOut = new SyvezaMessage(this.NetworkId, 1);
 
@@ -959,7 +959,7 @@ namespace ElteTor
 		{
 			byte percent = (byte)(((float)speed / 100) * MAX_FOCUS_SPEED);
 			bool ret = false;
-			SyvezaMessage speedMsg = new SyvezaMessage(this.NetworkId, 1, SyvezaCommand.Focus_Speed, new byte[] { percent });
+			SyvezaMessage speedMsg = new SyvezaMessage(this.NetworkId, 1, SyvezaCommand.Set_Focus_Speed, new byte[] { percent });
 
 			SyvezaMessage SyvezaOut = new SyvezaMessage(this.NetworkId, 1);
 
@@ -1066,7 +1066,7 @@ namespace ElteTor
 
 		protected byte GetLongLineDrive()
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_LL_Drive_Status, new byte[0]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Long_Line_Drive_Status, new byte[0]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			byte opt = 0xFF;
@@ -1088,7 +1088,7 @@ namespace ElteTor
 
 		public override bool SetVideoMode(int selectedOption)
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Change_Video_System, new byte[1]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Video_Mode, new byte[1]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			SyvezaOut.Data[0] = (byte)selectedOption;
@@ -1108,7 +1108,7 @@ namespace ElteTor
 
 		public override bool SetDisplay(int mode)
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Display_Setting, new byte[0]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Display_Control, (byte)mode);
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes = this.GetSyvezaReply();
@@ -1147,7 +1147,7 @@ namespace ElteTor
 			{
 				return false;
 			}
-			if (iso > Features.IsoOptions.Length || iso == 0)
+			if (iso > Features.IsoOptions.Length || iso < 1)
 			{
 				return false;
 			}
@@ -1157,7 +1157,7 @@ namespace ElteTor
 
 		public override bool SetIso(int mode)
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(this.NetworkId, 1, SyvezaCommand.ISO_Setting, new byte[1]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(this.NetworkId, 1, SyvezaCommand.ISO_Speed_Selection, new byte[1]);
 			SyvezaOut.Data[0] = (byte)(mode + 1);
 			
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
@@ -1185,7 +1185,7 @@ namespace ElteTor
 
 		public override bool Iris(GenAction action)
 		{
-			SyvezaMessage syvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.VISCA, new byte[0]);
+			SyvezaMessage syvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, new byte[0]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 
@@ -1214,7 +1214,7 @@ namespace ElteTor
 
 		public override bool Gain(GenAction action)
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.VISCA, new byte[0]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, new byte[0]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			byte gain; 
@@ -1243,7 +1243,7 @@ namespace ElteTor
 
 		public override bool ShutterSpeed(GenAction action)
 		{
-			SyvezaMessage syvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.VISCA, new byte[0]);
+			SyvezaMessage syvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, new byte[0]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
             byte shutter;
@@ -1270,7 +1270,7 @@ namespace ElteTor
 
 		public override bool Brightness(GenAction action)
 		{
-			SyvezaMessage syvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.VISCA, new byte[0]);
+			SyvezaMessage syvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, new byte[0]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			byte bright;
@@ -1329,7 +1329,7 @@ namespace ElteTor
 
 		public override bool JogDialOperation(GenAction action)
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Jog_Dial_Setting, new byte[1]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Jog_Dial, new byte[1]);
 			if (action == GenAction.Increase)
 			{
 				SyvezaOut.Data[0] = 1;
@@ -1446,7 +1446,7 @@ namespace ElteTor
 
 		public override bool LockOn(bool active)
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Tally_Lamp, new byte[1]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Auto_Exposure_Lock, new byte[1]);
 			SyvezaOut.Data[0] = (byte)(active ? 01 : 0);
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
 			SyvezaMessage SyvezaIn;
@@ -1471,7 +1471,7 @@ namespace ElteTor
 
 		public override bool SetStillsMode(int mode)
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Stills_Mode, new byte[1]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Stills_Mode_Selection, new byte[1]);
 			SyvezaOut.Data[0] = (byte)mode;
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
 			SyvezaMessage SyvezaIn;
@@ -1480,7 +1480,7 @@ namespace ElteTor
 			{
 				if (SyvezaIn.Command == SyvezaCommand.ACK)
 				{
-
+					stillsMode = mode;
 				}
 				else
 				{
@@ -1496,7 +1496,7 @@ namespace ElteTor
 
 		public override bool UsbOn(bool active)
         {
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Setup_Menu, new byte[1]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.USB_Download, new byte[1]);
 			SyvezaOut.Data[0] = 0x01; //open usb setup menu
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
 			SyvezaMessage SyvezaIn;
@@ -1505,7 +1505,7 @@ namespace ElteTor
 			{
 				return false;
 			}
-			if (SyvezaIn.Command == SyvezaCommand.ACK)
+			if (SyvezaIn.Command != SyvezaCommand.ACK)
 			{
 				return false;
 			}
@@ -1523,7 +1523,7 @@ namespace ElteTor
 			{
 				return false;
 			}
-			if (SyvezaIn.Command == SyvezaCommand.ACK)
+			if (SyvezaIn.Command != SyvezaCommand.ACK)
 			{
 				return false;
 			}
@@ -1543,7 +1543,7 @@ namespace ElteTor
 			// hours, minutes and seconds, interval as tens/units of hours, minutes and seconds,
 			// and the start flag. Days are capped at 6 and hours at 23, e.g. 13:45:07 gives
 			// 1,3,4,5,0,7.
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Interval_Timer, new byte[2 * 7 + 1]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Intervalometer, new byte[2 * 7 + 1]);
 			SyvezaOut.Data[0] = (byte)(intervalometer.StartupDelay ? 0x31 : 0x30);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
@@ -1581,7 +1581,7 @@ namespace ElteTor
 			{
 				return false;
 			}
-			if (SyvezaIn.Command == SyvezaCommand.ACK)
+			if (SyvezaIn.Command != SyvezaCommand.ACK)
 			{
 				return false;
 			}
@@ -1594,7 +1594,7 @@ namespace ElteTor
 		/// </summary>
 		public override bool SetNetworkId(int newId)
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Address, new byte[1]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Change_ID, new byte[1]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			int oldId = NetworkId;
@@ -1665,7 +1665,7 @@ namespace ElteTor
 
 		public override bool LampBrightness(int index, int percentage, byte wb = 255)
 		{
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.WB_Setting, new byte[3]);
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Lamp_Status, new byte[3]);
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			bool ret = false;
@@ -1693,7 +1693,7 @@ namespace ElteTor
 			// The reply holds one brightness per lamp at even data indices from 2 upward: lamp n
 			// sits at index 2+2n. An event fires for each lamp that is new or whose brightness
 			// changed, and then the cached array is replaced wholesale.
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Bang_Del_UTL_Status, new byte[0]); // actually a lamp command
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Lamp_Status, new byte[0]); // actually a lamp command
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes;
 			List<int> bytes = new List<int>();

@@ -41,7 +41,7 @@ namespace ElteTor.Visca
         /// </summary>
         public bool GetCamPowerVisca()
         {
-            var getPowerState = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_POWER_INQ);
+            var getPowerState = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_POWER_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
             var result = false;
@@ -58,7 +58,7 @@ namespace ElteTor.Visca
 
         public override bool DigitalZoomOn(bool active)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage;
             byte[] bytes;
 
@@ -103,7 +103,7 @@ namespace ElteTor.Visca
         /// <returns></returns>
         public bool GetDigitalZoomStatusVisca()
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_DZOOM_MODE_INQ);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_DZOOM_MODE_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
 
@@ -129,7 +129,7 @@ namespace ElteTor.Visca
         {
             // The inquiry template is changed in byte 4 below, so it must be at least five bytes
             // long.
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_DZOOM_SET_LIMIT);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_DZOOM_SET_LIMIT);
             SyvezaMessage returnMessage;
             byte[] bytes;
             var result = false;
@@ -153,7 +153,7 @@ namespace ElteTor.Visca
         /// <returns>Current limit of Digital Zoom. Return 0 if unsuccessful</returns>
         public int GetDigitalZoomLimit()
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_DZOOM_LIMIT_INQ);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_DZOOM_LIMIT_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
             byte result = 0;
@@ -179,7 +179,7 @@ namespace ElteTor.Visca
         /// <returns>true for acknowledged result, false for not acknowledged</returns>
         public bool AutofocusOnVisca(bool active)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage;
             byte[] bytes;
 
@@ -220,7 +220,7 @@ namespace ElteTor.Visca
         /// <returns>true means autofocus is on, false means it is off</returns>
         protected bool GetAutoFocusStatusVisca()
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_FOCUS_MODE_INQ);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_FOCUS_MODE_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
 
@@ -250,7 +250,7 @@ namespace ElteTor.Visca
         /// </remarks>
         public override bool SetWhiteBalance(int mode)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage;
             byte[] bytes;
 
@@ -302,7 +302,7 @@ namespace ElteTor.Visca
         /// </remarks>
         protected int GetWhiteBalanceIndexVisca()
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_WB_MODE_INQ);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_WB_MODE_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
             var result = 0;
@@ -323,7 +323,7 @@ namespace ElteTor.Visca
         /// </summary>
         private void WbOnePushTrigger()
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_WB_ONE_PUSH_TRIGGER);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_WB_ONE_PUSH_TRIGGER);
             try
             {
                 SendSyvezaCommand(message.GetMessage());
@@ -336,7 +336,7 @@ namespace ElteTor.Visca
 
         public bool ExposureCompOnVisca(bool active)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage;
             byte[] bytes;
 
@@ -363,7 +363,7 @@ namespace ElteTor.Visca
         /// </summary>
         public override bool ExposureComp(GenAction action)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage; 
             byte[] bytes;
 
@@ -388,7 +388,7 @@ namespace ElteTor.Visca
 
         public bool GetExposureCompOnVisca()
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_EXP_COMP_MODE_INQ);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_EXP_COMP_MODE_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
 
@@ -408,7 +408,7 @@ namespace ElteTor.Visca
         {
             // Uses the full-auto command as a template and puts the requested mode in byte 4, so
             // the enum values must equal the camera's mode bytes.
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_AE_FULL_AUTO);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_AE_FULL_AUTO);
             SyvezaMessage inMessage;
             byte[] bytes;
             var result = false;
@@ -426,7 +426,7 @@ namespace ElteTor.Visca
 
         protected ExposureMode GetManualExposureModeVisca()
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_AE_MODE_INQ);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_AE_MODE_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
             var result = ExposureMode.Full_Auto;
@@ -444,7 +444,7 @@ namespace ElteTor.Visca
 
         public override bool Iris(GenAction action)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage;
             byte[] bytes;
 
@@ -481,7 +481,7 @@ namespace ElteTor.Visca
 
         public override bool Gain(GenAction action)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage; 
             byte[] bytes;
 
@@ -516,7 +516,7 @@ namespace ElteTor.Visca
 
         public override bool ShutterSpeed(GenAction action)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage;
             byte[] bytes;
             var result = false;
@@ -550,7 +550,7 @@ namespace ElteTor.Visca
 
         public override bool Brightness(GenAction action)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage;
             byte[] bytes;
             
@@ -585,7 +585,7 @@ namespace ElteTor.Visca
 
         public override bool BacklightOn(bool active)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage;
             byte[] bytes;
             
@@ -622,7 +622,7 @@ namespace ElteTor.Visca
 
         public bool GetBacklightCompOnVisca()
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_BACKLIGHT_MODE_INQ);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_BACKLIGHT_MODE_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
 
@@ -641,7 +641,7 @@ namespace ElteTor.Visca
         
         public override bool SetPictureEffect(int selectedEffect)
         {
-            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial);
+            var outMessage = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA);
             SyvezaMessage inMessage;
             byte[] bytes;
 
@@ -685,7 +685,7 @@ namespace ElteTor.Visca
 
         public int GetPictureEffectVisca()
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_PICTURE_EFFECT_MODE_INQ);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_PICTURE_EFFECT_MODE_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
             var result = 0;
@@ -713,7 +713,7 @@ namespace ElteTor.Visca
 
         protected int ViscaRegisterValueEnquiry(int regNumber)
         {
-            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Serial, ViscaCommand.CAM_REGISTER_VALUE_INQ);
+            var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_REGISTER_VALUE_INQ);
             SyvezaMessage returnMessage;
             byte[] bytes;
             var result = 0;

@@ -1,0 +1,174 @@
+// Stand-in for a SYVEZA camera / pan-tilt / lamp unit (a device that is not on this machine).
+// It keeps plain state and answers each request frame the way the drivers read the replies.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using VelleTra;
+
+namespace DeviceStandIn
+{
+    public class SyvezaDevice
+    {
+        public int Id { get; set; }
+        public bool Power { get; set; } = true;
+        public int Temperature { get; set; } = 27;
+        public int Humidity { get; set; } = 60;
+        public bool Error { get; set; }
+        public bool Termination { get; set; }
+        public string Model { get; set; } = "OE10-104";
+        public string SoftwareVersion { get; set; } = "010203";
+        public int[] Lamps { get; } = new int[6];
+        public bool[] EndStops { get; } = new bool[2];
+        /// <summary>Camera register values set over VISCA ('VS'), by register number.</summary>
+        public Dictionary<byte, byte> ViscaRegisters { get; } = new Dictionary<byte, byte>();
+        /// <summary>Every request received, for a test to read.</summary>
+        public List<SyvezaMessage> Received { get; } = new List<SyvezaMessage>();
+
+        double pan = 90, tilt = 90;
+        int panRate, tiltRate, panSpeed, tiltSpeed;
+        double? panTarget, tiltTarget;
+        DateTime lastUpdate = DateTime.Now;
+
+        public SyvezaDevice(int id)
+        {
+            Id = id;
+        }
+
+        public int Pan { get { lock (this) { Update(); return (int)Math.Round(pan); } } }
+        public int Tilt { get { lock (this) { Update(); return (int)Math.Round(tilt); } } }
+
+        /// <summary>
+        /// Moves the head on by the time passed: proportional drive at speed/2 degrees a second,
+        /// a go-to at 60 degrees a second, within 0..999.
+        /// </summary>
+        void Update()
+        {
+            double seconds = (DateTime.Now - lastUpdate).TotalSeconds;
+            lastUpdate = DateTime.Now;
+            pan = Step(pan, panRate * panSpeed / 2.0 * seconds, ref panTarget, seconds);
+            tilt = Step(tilt, tiltRate * tiltSpeed / 2.0 * seconds, ref tiltTarget, seconds);
+        }
+
+        static double Step(double pos, double drive, ref double? target, double seconds)
+        {
+            if (target.HasValue)
+            {
+                double delta = target.Value - pos;
+                double step = 60 * seconds;
+                if (Math.Abs(delta) <= step) { pos = target.Value; target = null; }
+                else pos += Math.Sign(delta) * step;
+            }
+            return Math.Max(0, Math.Min(999, pos + drive));
+        }
+
+        static byte[] Digits(int value) => Encoding.ASCII.GetBytes(value.ToString("000"));
+
+        static int Number(byte[] data, int start) => int.Parse(Encoding.ASCII.GetString(data, start, 3));
+
+        /// <summary>
+        /// The reply to one request, or null when it is not addressed to this device.
+        /// </summary>
+        public SyvezaMessage Handle(SyvezaMessage request)
+        {
+            if (request.AddressTo != Id && request.AddressTo != 255)
+                return null;
+            lock (this)
+            {
+                Received.Add(request);
+                Update();
+                var cmd = request.Command;
+                var d = request.Data;
+                var payload = new List<byte>();
+                int from = Id;
+                switch (cmd)
+                {
+                    case SyvezaCommand.Get_Status:
+                        payload.Add((byte)(Power ? 1 : 0));
+                        payload.Add((byte)(Error ? 0x20 : 0));
+                        int t = Math.Max(0, Math.Min(15, (int)Math.Ceiling((Temperature + 5) * 15 / 80.0)));
+                        int h = Math.Max(0, Math.Min(15, (int)Math.Ceiling(Humidity * 15 / 100.0)));
+                        payload.Add((byte)(h << 4 | t));
+                        payload.AddRange(Digits((int)Math.Round(pan)));
+                        payload.AddRange(Digits((int)Math.Round(tilt)));
+                        break;
+                    case SyvezaCommand.Pan_And_Tilt_Status:
+                        payload.Add((byte)panSpeed);
+                        payload.Add((byte)tiltSpeed);
+                        payload.AddRange(Digits((int)Math.Round(pan)));
+                        payload.AddRange(Digits((int)Math.Round(tilt)));
+                        payload.Add((byte)(EndStops[0] ? '1' : '0'));
+                        payload.Add((byte)(EndStops[1] ? '1' : '0'));
+                        break;
+                    case SyvezaCommand.Proportional_control:
+                        panRate = (d[0] & 0x01) != 0 ? 1 : (d[0] & 0x02) != 0 ? -1 : 0;
+                        tiltRate = (d[0] & 0x08) != 0 ? 1 : (d[0] & 0x04) != 0 ? -1 : 0;
+                        panSpeed = d[1];
+                        tiltSpeed = d[2];
+                        panTarget = tiltTarget = null;
+                        break;
+                    case SyvezaCommand.Go_To_Location:
+                        panTarget = Number(d, 0);
+                        tiltTarget = Number(d, 3);
+                        break;
+                    case SyvezaCommand.Go_To_Pan_Position:
+                        panTarget = Number(d, 0);
+                        break;
+                    case SyvezaCommand.Go_To_Tilt_Position:
+                        tiltTarget = Number(d, 0);
+                        break;
+                    case SyvezaCommand.Get_Software_Version:
+                        payload.AddRange(Encoding.ASCII.GetBytes(SoftwareVersion));
+                        break;
+                    case SyvezaCommand.Get_Protocol_Version:
+                        payload.AddRange(Encoding.ASCII.GetBytes("01"));
+                        break;
+                    case SyvezaCommand.Get_Camera_Model:
+                        payload.AddRange(new byte[3]);
+                        payload.AddRange(Encoding.ASCII.GetBytes(Model));
+                        break;
+                    case SyvezaCommand.Change_ID:
+                        Id = d[0];
+                        from = Id;
+                        break;
+                    case SyvezaCommand.Get_Set_Termination:
+                        if (d[0] == '2') payload.Add((byte)(Termination ? '1' : '0'));
+                        else Termination = d[0] == '1';
+                        break;
+                    case SyvezaCommand.Video_Module_On:
+                    case SyvezaCommand.Video_Module_Off:
+                        Power = cmd == SyvezaCommand.Video_Module_On;
+                        break;
+                    case SyvezaCommand.Set_Lamp_Status:
+                        if (d[0] >= Lamps.Length)
+                            return Reply(request, SyvezaCommand.NAK, from, payload);
+                        Lamps[d[0]] = d[1];
+                        break;
+                    case SyvezaCommand.Get_Lamp_Status:
+                        foreach (int lamp in Lamps) { payload.Add((byte)lamp); payload.Add(0); }
+                        break;
+                    case SyvezaCommand.Sony_VISCA:
+                        // 81 01 04 rr vv FF sets register rr; 81 09 04 rr FF asks for it.
+                        if (d.Length >= 5 && d[1] == 0x09)
+                        {
+                            ViscaRegisters.TryGetValue(d[3], out byte value);
+                            payload.AddRange(new byte[] { 0x90, 0x50, value, 0xFF });
+                        }
+                        else
+                        {
+                            if (d.Length >= 6)
+                                ViscaRegisters[d[3]] = d[4];
+                            payload.AddRange(new byte[] { 0x90, 0x41, 0xFF });
+                        }
+                        break;
+                }
+                return Reply(request, SyvezaCommand.ACK, from, payload);
+            }
+        }
+
+        static SyvezaMessage Reply(SyvezaMessage request, SyvezaCommand answer, int from, List<byte> payload)
+        {
+            payload.InsertRange(0, new[] { (byte)((ushort)request.Command >> 8), (byte)request.Command });
+            return new SyvezaMessage(request.AddressFrom, from, answer, payload.ToArray());
+        }
+    }
+}
