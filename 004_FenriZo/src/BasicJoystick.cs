@@ -70,11 +70,10 @@ namespace FenriZo
         {
             get
             {
-                // Slider values are returned raw, not scaled to -100..100, and are 0 when the
-                // device reports no slider.
+                // Slider values are scaled to 0..100, and are 0 when the device reports no slider.
                 int[] slider = state.GetSliders();
                 if(slider.Length != 0)
-                   return slider[0];
+                   return slider[0] * 100 / MAX_AXES_VALUE;
                 else 
                     return 0;
             }
@@ -86,7 +85,7 @@ namespace FenriZo
             {
                 int[] slider = state.GetSliders();
                 if (slider.Length >1)
-                    return slider[1];
+                    return slider[1] * 100 / MAX_AXES_VALUE;
                 else
                     return 0;
             }
@@ -253,9 +252,9 @@ namespace FenriZo
                 IList<DeviceInstance> directInputDeviceList = directInput.GetDevices(DeviceClass.GameController, DeviceEnumerationFlags.AttachedOnly);
 
 
-                if (directInputDeviceList.Select(g => g.InstanceName == joystickName).Count() > 0)
+                if (directInputDeviceList.Where(g => g.InstanceName == joystickName).Count() > 0)
                 {
-                    DeviceInstance dI = directInputDeviceList.Single(g => g.InstanceName == joystickName);
+                    DeviceInstance dI = directInputDeviceList.First(g => g.InstanceName == joystickName);
 
                     joyStick = new Joystick(directInput, dI.InstanceGuid);
                     // Non-exclusive background access lets the device be read while the window is
@@ -322,12 +321,12 @@ namespace FenriZo
                 if (Slider1 != oldSlider1)
                 {
                     if (Slider1Changed != null)
-                        Slider1Changed(this, new JoystickSliderEventArgs(0, Slider1));
+                        Slider1Changed(this, new JoystickSliderEventArgs(1, Slider1));
                 }
                 if (Slider2 != oldSlider2)
                 {
                     if (Slider2Changed != null)
-                        Slider2Changed(this, new JoystickSliderEventArgs(0, Slider2));
+                        Slider2Changed(this, new JoystickSliderEventArgs(2, Slider2));
                 }
 
                 int i = 0;
@@ -357,7 +356,7 @@ namespace FenriZo
             }
         }
 
-        private void Dispose()
+        protected override void Dispose(bool disposing)
         {
             try
             {
@@ -366,7 +365,7 @@ namespace FenriZo
             catch
             {
             }
-            base.Dispose();
+            base.Dispose(disposing);
         }
 
         #endregion

@@ -204,7 +204,7 @@ namespace FenriZo
                         // Determine which background colour to use...
                         if ((b.ToggleDown)&&(b.ToggleButton)&&(b.Enabled))
                             g.FillPath(bDown, p);
-                        else if ((_mouseOver == ctr)&&(b.Enabled))
+                        else if ((_mouseOver == _btns.IndexOf(b))&&(b.Enabled))
                             g.FillPath(bOver, p);
                         else
                             g.FillPath(bBack, p);
@@ -264,9 +264,10 @@ namespace FenriZo
 
             foreach (MMultiButtonItem c in _btns)
             {
-                // The index counts every item in Buttons, hidden ones included.
+                // The index counts every item in Buttons; hidden items keep a stale Area and are
+                // skipped.
                 btnHover++;
-                if (c.Area.Contains(l))
+                if (c.Visible && c.Area.Contains(l))
                 {
                     bFound = true;
                     break;

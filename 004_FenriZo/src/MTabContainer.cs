@@ -123,6 +123,7 @@ namespace FenriZo
         private void tab_IndexChanged(object sender, EventArgs e)
         {
             _tabs.Sort();
+            currentTab = _tabs.FindIndex(t => t.Selected);
             setTabAreas();
         }
 
@@ -391,6 +392,7 @@ namespace FenriZo
             }
             // Order and layout are rebuilt once all panels have been added.
             _tabs.Sort();
+            currentTab = _tabs.FindIndex(t => t.Selected);
             setTabAreas();
         }
 

@@ -112,8 +112,8 @@ namespace FenriZo
             BackColor = Color.Transparent;
             NESW_Colour = SystemColors.ControlDarkDark;
             NeSeSwNw_Colour = SystemColors.ControlDark;
-            PtControl_Resize(null, null);
             dirs = 8;
+            PtControl_Resize(null, null);
         }
 
         ~PtControl()

@@ -96,8 +96,8 @@ namespace FenriZo
             // The Resize handler is attached only after InitializeComponent has set Size, so this
             // call is what first builds the paths. Paint and MouseMove read all sixteen and need
             // them non-null.
-            PtControl_Resize(null, null);
             dirs = 8;
+            PtControl_Resize(null, null);
             
         }
 
@@ -157,7 +157,7 @@ namespace FenriZo
             Directions dir = Directions.None;
 
             int x = Math.Abs(this.Width / 2 - e.X);
-            int y = Math.Abs(this.Width / 2 - e.Y);
+            int y = Math.Abs(this.Height / 2 - e.Y);
             int s = (int)Math.Sqrt(Math.Pow(x, 2) + Math.Pow(y, 2));
             // Distance from the centre as a percentage of Width / 2 - 2, rounded to the nearest
             // 10. With Width 200, a distance of 53 gives 53 / 98 * 100 = 54.1, so 50. It is not
