@@ -327,11 +327,10 @@ namespace FenriZo
                 }
 
 
-                // Here the side areas are matched whatever SideButtonsActive is; only the middle
-                // area is gated.
-                if (_btnLeft.Contains(l))
+                // Inactive areas give None, as in MouseClick.
+                if ((_btnLeft.Contains(l))&&(SideButtonsActive))
                     C = ClickedButton.Left;
-                else if (_btnRight.Contains(l))
+                else if ((_btnRight.Contains(l))&&(SideButtonsActive))
                     C = ClickedButton.Right;
                 else if ((_btnMiddle.Contains(l))&&(MiddleButtonActive))
                     C = ClickedButton.Middle;

@@ -22,8 +22,8 @@ namespace FenriZo
         public PtStick()
         {
             DoubleBuffered = true;
-            BackColor = Color.Transparent;
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+            BackColor = Color.Transparent;
             Size = new Size(diameter, diameter);
         }
 

@@ -25,13 +25,14 @@ namespace FenriZo
         }
 
         /// <summary>
-        /// No buttons are added in this overload.
+        /// Shows the message with an Ok button, as MessageBox.Show does.
         /// </summary>
         public static DialogResult Show(string message, string caption)
         {
             SyvezaMessageBox mb = new SyvezaMessageBox();
             mb.Text = caption;
             mb.label1.Text = message;
+            mb.AddButtons(MessageBoxButtons.OK);
 
             mb.Resize();
             // The result is the DialogResult set by whichever button handler closed the form.

@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Tests.FenriZo
+{
+    /// <summary>Drives controls as the pointer would, through their protected On* raisers.</summary>
+    public static class Ui
+    {
+        public static void Raise(Control c, string method, EventArgs e) =>
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() == typeof(MouseEventArgs) ? typeof(MouseEventArgs) : e.GetType() == typeof(PaintEventArgs) ? typeof(PaintEventArgs) : typeof(EventArgs) }, null)
+                .Invoke(c, new object[] { e });
+
+        static MouseEventArgs At(Point p, MouseButtons b = MouseButtons.Left) => new MouseEventArgs(b, 1, p.X, p.Y, 0);
+
+        public static void Move(Control c, Point p) => Raise(c, "OnMouseMove", At(p, MouseButtons.None));
+        public static void Drag(Control c, Point p) => Raise(c, "OnMouseMove", At(p));
+        public static void Down(Control c, Point p) => Raise(c, "OnMouseDown", At(p));
+        public static void Up(Control c, Point p) => Raise(c, "OnMouseUp", At(p));
+
+        /// <summary>Moves to, presses, releases and clicks at p.</summary>
+        public static void Click(Control c, Point p)
+        {
+            Move(c, p);
+            Down(c, p);
+            Up(c, p);
+            Raise(c, "OnMouseClick", At(p));
+        }
+
+        public static void Paint(Control c)
+        {
+            using (var bmp = new Bitmap(Math.Max(1, c.Width), Math.Max(1, c.Height)))
+            using (var g = Graphics.FromImage(bmp))
+                Raise(c, "OnPaint", new PaintEventArgs(g, c.ClientRectangle));
+        }
+
+        /// <summary>Clicks a grid over the control; returns, per event name, the first point that raised it.</summary>
+        public static Dictionary<string, Point> Scan(Control c, List<string> log, int step = 4)
+        {
+            var first = new Dictionary<string, Point>();
+            for (int y = 1; y < c.Height; y += step)
+                for (int x = 1; x < c.Width; x += step)
+                {
+                    log.Clear();
+                    Click(c, new Point(x, y));
+                    foreach (var name in log)
+                        if (!first.ContainsKey(name)) first[name] = new Point(x, y);
+                }
+            return first;
+        }
+
+        public static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+
+        public static void Pump(int ms)
+        {
+            var end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        /// <summary>Runs act on the UI loop once a form of type T is open (for modal dialogs).</summary>
+        public static void WhenOpen<T>(Action<T> act) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is T t && t.Visible)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        act(t);
+                        return;
+                    }
+            };
+            timer.Start();
+        }
+    }
+}
