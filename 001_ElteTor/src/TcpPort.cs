@@ -46,6 +46,8 @@ namespace ElteTor {
 
         public override void Open() {
             if (closed && okToConnect) {
+                // A worker from before the last Close still holds the old client until it ends.
+                workingThread?.Join(1000);
                 try {
                     // try to open the port
                     closed = false;

@@ -22,7 +22,7 @@ namespace Evtedor
         /// <summary>
         /// Device driver reference if connected to a driver, else null
         /// </summary>
-        private Evtedor driver;
+        private SyvezaFullDriver driver;
 
         private static readonly int HOST_ADDRESS = 1;
 
@@ -58,11 +58,12 @@ namespace Evtedor
         /// <summary>
         /// Default constructor.
         /// </summary>
-        public FormMore(Evtedor camDriver)
+        public FormMore(SyvezaFullDriver camDriver)
         {
             InitializeComponent();
 
             driver = camDriver;
+            Text = driver.Name;
 
             driver.PositionChanged += driver_PositionChanged;
             // Reads the position once at open so the label and the endstop state are correct
@@ -95,14 +96,14 @@ namespace Evtedor
 
             switch (e.PanAction)
             {
-                case FenriZo.PanAction.left:
+                case FenriZo.PanAction.Left:
                     // The tilt action stays at its default because this device has only one axis;
                     // the driver maps the pan action onto tilt.
-                    pAction = (chkPanInvert.Checked) ? PanAction.right : PanAction.left;
+                    pAction = (chkPanInvert.Checked) ? PanAction.Right : PanAction.Left;
                     break;
 
-                case FenriZo.PanAction.right:
-                    pAction = (chkPanInvert.Checked) ? PanAction.left : PanAction.right;
+                case FenriZo.PanAction.Right:
+                    pAction = (chkPanInvert.Checked) ? PanAction.Left : PanAction.Right;
                     break;
             }
 
@@ -287,7 +288,7 @@ namespace Evtedor
             // The field allows 0 to 359, so the cast to short cannot overflow. Any fraction is
             // dropped, so 45.7 becomes 45.
             short x = (short)nudGoToX.Value;
-            PTStatus p = new PTStatus(x, 0);
+            PTStatus p = new PTStatus(x, (short)0);
             driver.GoToPosition(p);
         }
 
@@ -615,7 +616,7 @@ namespace Evtedor
 
             this.NetworkId = 3;
             Name = "OE10-103 Rotator Unit";
-            DeviceType = DeviceTypes.Pan;
+            DeviceType = DeviceTypes.PTUnit;
             // MaxPan 359 matches the go-to field's maximum of 359.
             MaxPan = 359;
             MinPan = 0;
@@ -632,7 +633,7 @@ namespace Evtedor
             Features = new Features()
             {
                 PanAndTiltSupported = true,
-                Directions = PTDirections.Two,
+                Directions = PTDirections.RotateOnly,
                 GoToSupported = true,
                 PresetSupported = true,
                 PropertiesWindowSupported = true,
@@ -698,7 +699,7 @@ namespace Evtedor
                 tiltAction = (TiltAction)panAction;
                 tiltSpeed = panSpeed;
 
-                return base.PanTilt(PanAction.stop, 0, tiltAction, tiltSpeed);
+                return base.PanTilt(PanAction.Stop, 0, tiltAction, tiltSpeed);
         }
 
         public override bool GoToPosition(PTStatus position)
@@ -794,8 +795,8 @@ namespace Evtedor
         protected override void OnPositionChanged(PositionChangedEventArgs ea)
         {
             // Position events get the same Y-to-X swap as GetPosition, so listeners see the angle
-            // in X and never a tilt value.
-            ea.Position = new PTStatus(ea.Position.Y, 0);
+            // in X and never a tilt value; speeds and the endstop state are kept.
+            ea.Position = new PTStatus(ea.Position.Y, (short)0, ea.Position.PanSpeed, ea.Position.TiltSpeed, ea.Position.EndStopOn);
             base.OnPositionChanged(ea);
         }
 

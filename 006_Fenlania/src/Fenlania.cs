@@ -39,7 +39,7 @@ namespace Fenlania
 
             this.NetworkId = (byte)3;
             this.Name = "OE10-104 P&T Unit";
-            base.DeviceType = DeviceTypes.PT;
+            base.DeviceType = DeviceTypes.PTUnit;
             base.MaxPan = 359;
             base.MinPan = 0;
             base.MaxTilt = 359;
@@ -51,7 +51,7 @@ namespace Fenlania
 
             base.Features = new Features();
             this.Features.PanAndTiltSupported = true;
-            this.Features.Directions = PTDirections.ptAll;
+            this.Features.Directions = PTDirections.PanTiltCombine;
             this.Features.GoToSupported = true;
             this.Features.PresetSupported = true;
             this.Features.PropertiesWindowSupported = true;
@@ -114,7 +114,7 @@ namespace Fenlania
         {
             // The move runs on its own thread so the caller returns at once; true means only that
             // the move was started.
-            Thread gotoThread = new Thread(GoToThreadWorker);
+            Thread gotoThread = new Thread(a => { try { GoToThreadWorker(a); } catch (Exception) { gtWorkerBusy = false; } });
             gotoThread.Start(new object[] { position });
             return true;
         }
@@ -225,7 +225,7 @@ namespace Fenlania
 
         private void GetError()
         {
-            SyvezaMessage get_position = new SyvezaMessage(base.NetworkId, 1, SyvezaCommand.SRX_INQUIRE_TILT_ERROR, new byte[0]);
+            SyvezaMessage get_position = new SyvezaMessage(base.NetworkId, 1, SyvezaCommand.Error_Diagnosis, new byte[0]);
 
             base.SendSyvezaCommand(get_position.GetMessage());
             SyvezaMessage parsedMessage;
@@ -235,7 +235,7 @@ namespace Fenlania
             {
                 // Requiring more than two data bytes guards the read of index 2 against a short
                 // reply.
-                if (parsedMessage.Command == SyvezaCommand.SRX_ANSWER_TILT_ERROR && parsedMessage.Data.Length > 2)
+                if (parsedMessage.Command == SyvezaCommand.ACK && parsedMessage.Data.Length > 2)
                 {
                     // The third data byte carries the fault bits: bit 0 temperature, 1 oil, 2
                     // moisture, 3 current, 4 tilt stall, 5 pan stall.

@@ -62,7 +62,10 @@ namespace Fenlania
             // displayStatus reads lastPos.EndStopOn.
             driver_PositionChanged(null, new ElteTor.EventArgs.PositionChangedEventArgs(driver.GetPosition()));
 
+            // Unhooked while the state is read in, so opening the dialog writes nothing back.
+            chkTerminate.CheckStateChanged -= chkTerminate_CheckStateChanged;
             chkTerminate.Checked = driver.GetTerminationStatus();
+            chkTerminate.CheckStateChanged += chkTerminate_CheckStateChanged;
 
             displayStatus();
 
@@ -80,8 +83,8 @@ namespace Fenlania
 
         private void ptControl21_OnPtNavigateChange(object sender, FenriZo.PtNavigateEventArgs e)
         {
-            ElteTor.PanAction panAction = ElteTor.PanAction.None;
-            ElteTor.TiltAction tiltAction = ElteTor.TiltAction.None;
+            ElteTor.PanAction panAction = ElteTor.PanAction.Stop;
+            ElteTor.TiltAction tiltAction = ElteTor.TiltAction.Stop;
 
             switch (e.PanAction)
             {
@@ -126,11 +129,11 @@ namespace Fenlania
 
                 if (((sender == btnTiltUp && chkTiltInvert.Checked == false) || (sender == btnTiltDown && chkTiltInvert.Checked == true)) == true)
                 {
-                    msg.Command = SyvezaCommand.TILT_DOWN_SET_ENDSTOP;
+                    msg.Command = SyvezaCommand.Set_Tilt_Up_Soft_End_Stop;
                 }
                 else if (((sender == btnTiltDown && chkTiltInvert.Checked == false) || (sender == btnTiltUp && chkTiltInvert.Checked == true)) == true)
                 {
-                    msg.Command = SyvezaCommand.TILT_UP_SET_ENDSTOP;
+                    msg.Command = SyvezaCommand.Set_Tilt_Down_Soft_End_Stop;
                 }
 
                 // Send, then read one reply. An unparsable or missing reply, or a NAK, becomes an
@@ -145,7 +148,7 @@ namespace Fenlania
                         throw new Exception("No or invalid reply from device");
                     }
 
-                    if (reply.Command == SyvezaCommand.RESPONSE_NAK)
+                    if (reply.Command == SyvezaCommand.NAK)
                     {
                         throw new Exception("Device replied with NAK");
                     }
@@ -163,11 +166,11 @@ namespace Fenlania
 
                 if (((sender == btnPanRight && chkPanInvert.Checked == false) || (sender == btnPanLeft && chkPanInvert.Checked == true)) == true)
                 {
-                    msg.Command = SyvezaCommand.PAN_RIGHT_SET_ENDSTOP;
+                    msg.Command = SyvezaCommand.Set_Pan_Clockwise_Soft_End_Stop;
                 }
                 else if (((sender == btnPanLeft && chkPanInvert.Checked == false) || (sender == btnPanRight && chkPanInvert.Checked == true)) == true)
                 {
-                    msg.Command = SyvezaCommand.PAN_LEFT_SET_ENDSTOP;
+                    msg.Command = SyvezaCommand.Set_Pan_AntiClockwise_Soft_End_Stop;
                 }
                 else
                 {
@@ -186,7 +189,7 @@ namespace Fenlania
                         throw new Exception("No or invalid reply from device");
                     }
 
-                    if (reply.Command == SyvezaCommand.RESPONSE_NAK)
+                    if (reply.Command == SyvezaCommand.NAK)
                     {
                         throw new Exception("Device replied with NAK");
                     }
@@ -200,7 +203,7 @@ namespace Fenlania
 
         private void EndStopOn(bool on)
         {
-                SyvezaMessage msg = new SyvezaMessage(driver.NetworkId, HOST_ADDRESS, SyvezaCommand.ENABLE_DISABLE_ENDSTOPS, new byte[1]);
+                SyvezaMessage msg = new SyvezaMessage(driver.NetworkId, HOST_ADDRESS, SyvezaCommand.Use_Pan_and_Tilt_Endstops, new byte[1]);
 
                 // The data byte is the ASCII character '1' or '0', not the numbers 1 or 0.
                 msg.Data[0] = (byte)(on == true ? '1' : '0');
@@ -215,7 +218,7 @@ namespace Fenlania
                         throw new Exception("No or invalid reply from device");
                     }
 
-                    if (reply.Command == SyvezaCommand.RESPONSE_NAK)
+                    if (reply.Command == SyvezaCommand.NAK)
                     {
                         throw new Exception("Device replied with NAK");
                     }
@@ -229,7 +232,7 @@ namespace Fenlania
 
         private void btnOffset_Click(object sender, EventArgs e)
         {
-                SyvezaMessage msg = new SyvezaMessage(driver.NetworkId, HOST_ADDRESS, SyvezaCommand.OFFSET, new byte[1]);
+                SyvezaMessage msg = new SyvezaMessage(driver.NetworkId, HOST_ADDRESS, SyvezaCommand.SetClear_Pan_And_Tilt_Offsets, new byte[1]);
 
                 // One OFFSET command serves all four buttons. The ASCII digit selects the action:
                 // '1' sets pan, '2' sets tilt, '3' clears pan, '4' clears tilt.
@@ -260,7 +263,7 @@ namespace Fenlania
                         throw new Exception("No or invalid reply from device");
                     }
 
-                    if (reply.Command == SyvezaCommand.RESPONSE_NAK)
+                    if (reply.Command == SyvezaCommand.NAK)
                     {
                         throw new Exception("Device replied with NAK");
                     }

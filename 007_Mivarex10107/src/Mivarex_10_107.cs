@@ -4,6 +4,7 @@ using ElteTor;
 using System.Windows.Forms;
 using ElteTor.EventArgs;
 using VelleTra;
+using Evtedor;
 
 
 namespace Mivarex_10_107
@@ -35,7 +36,7 @@ namespace Mivarex_10_107
             // Network address used as the destination of every request built below.
             NetworkId = 03;
             Name = "OE10-107 Rotator Unit";
-            DeviceType = DeviceTypes.RotatorUnit;
+            DeviceType = DeviceTypes.PTUnit;
 
             MaxPan = 359;
             MinPan = 0;
@@ -56,7 +57,7 @@ namespace Mivarex_10_107
             Features = new Features();
 
             Features.PanAndTiltSupported = true;
-            Features.Directions = PTDirections.PanAndTilt;
+            Features.Directions = PTDirections.RotateOnly;
             Features.GoToSupported = true;
             Features.PresetSupported = true;
             Features.PropertiesWindowSupported = true;
@@ -92,11 +93,11 @@ namespace Mivarex_10_107
             tiltSpeed = panSpeed; // Single tilt speed
             if (panAction == PanAction.Left)
             {
-                tiltAction = TiltAction.Left; // Clockwise tilt only
+                tiltAction = TiltAction.Down; // Clockwise tilt only
             }
             else if (panAction == PanAction.Right)
             {
-                tiltAction = TiltAction.Right; // AntiClockwise tilt only
+                tiltAction = TiltAction.Up; // AntiClockwise tilt only
             }
             else
             {
@@ -133,7 +134,7 @@ namespace Mivarex_10_107
             //You can ignore this bit if you don't
             //have Panning GoTo Position
 
-            Thread th = new Thread(GoToThreadWorker);
+            Thread th = new Thread(a => { try { GoToThreadWorker(a); } catch (Exception) { gtWorkerBusy = false; } });
             // The move runs on its own thread so the caller returns at once; true means the
             // request was started, not that the target was reached.
             th.Start(new object[] { position });
@@ -230,13 +231,13 @@ namespace Mivarex_10_107
 
         private void GetError()
         {
-            SyvezaMessage request = new SyvezaMessage(NetworkId, 0x01, SyvezaCommand.ReadErrorStatus, new byte[] { });
+            SyvezaMessage request = new SyvezaMessage(NetworkId, 0x01, SyvezaCommand.Error_Diagnosis, new byte[] { });
             SendSyvezaCommand(request.GetMessage());
             SyvezaMessage reply;
             byte[] buffer = GetSyvezaReply();
             if (SyvezaMessage.TryParse(buffer, out reply))
             {
-                if (reply.Command == SyvezaCommand.Ack)
+                if (reply.Command == SyvezaCommand.ACK)
                 {
                     if (reply.Data.Length > 2)
                     {
@@ -284,7 +285,7 @@ namespace Mivarex_10_107
         {
             PTStatus ptStatus = new PTStatus();
 
-            SyvezaMessage request = new SyvezaMessage(NetworkId, 0x01, SyvezaCommand.ReadPositionStatus, new byte[] { });
+            SyvezaMessage request = new SyvezaMessage(NetworkId, 0x01, SyvezaCommand.Pan_And_Tilt_Status, new byte[] { });
 
             try
             {
@@ -293,7 +294,7 @@ namespace Mivarex_10_107
                 byte[] buffer = GetSyvezaReply();
                 if (SyvezaMessage.TryParse(buffer, out reply))
                 {
-                    if (reply.Command == SyvezaCommand.Ack)
+                    if (reply.Command == SyvezaCommand.ACK)
                     {
                         try
                         {
@@ -330,7 +331,7 @@ namespace Mivarex_10_107
             SyvezaMessage request = new SyvezaMessage(
                 NetworkId,
                 0x01,
-                SyvezaCommand.ReadSystemStatus,
+                SyvezaCommand.Get_Status,
                 new byte[] { });
             SyvezaMessage reply;
             byte[] buffer = new byte[] { };
@@ -351,7 +352,7 @@ namespace Mivarex_10_107
             if (SyvezaMessage.TryParse(buffer, out reply))
             {
                 cStatus.Connected = true;
-                if (reply.Command == SyvezaCommand.Ack)
+                if (reply.Command == SyvezaCommand.ACK)
                 {
 
                     cStatus.ID = reply.AddressFrom;
@@ -367,7 +368,7 @@ namespace Mivarex_10_107
                     cStatus.Temp = (int)(tempRaw * 80f / 15f) - 5;
                     cStatus.Humidity = (int)(humiRaw * 100f / 15f);
                     short xValue = 0;
-                    if ((DeviceType & DeviceTypes.RotatorUnit) == DeviceTypes.RotatorUnit)
+                    if ((DeviceType & DeviceTypes.PTUnit) == DeviceTypes.PTUnit)
                     {
                         try
                         {
@@ -379,7 +380,7 @@ namespace Mivarex_10_107
                     }
                     if (cStatus.Position.Y != xValue)
                     {
-                        cStatus.Position = new PTStatus(xValue, 0);
+                        cStatus.Position = new PTStatus(xValue, (short)0);
                         OnPositionChanged(new PositionChangedEventArgs(cStatus.Position));
                     }
                 }

@@ -42,10 +42,9 @@ namespace Tallezo
                 {
                     radExTriggerOn.Checked = trigger;
                     radExTriggerOff.Checked = !trigger;
-                    // Values above the maximum are clamped to it, while the on/off times below
-                    // reset to the minimum when out of range. A value under the minimum here would
-                    // make NumericUpDown throw, and that would abort the whole load.
-                    nudFlashTime.Value = time1 <= nudFlashTime.Maximum ? time1 : nudFlashTime.Maximum;
+                    // Values outside the range are clamped to it, since NumericUpDown would throw
+                    // and abort the whole load.
+                    nudFlashTime.Value = Math.Max(nudFlashTime.Minimum, Math.Min(time1, nudFlashTime.Maximum));
                     nudFlashTime.Enabled = !trigger;
 
 					if (trigger)

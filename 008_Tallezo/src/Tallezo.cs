@@ -34,7 +34,7 @@ namespace Tallezo {
 		{
 			base.NetworkId 			= 4;
 			base.Name 			= "OE11-100 SeaLED System";
-			base.DeviceType 		= ElteTor.DeviceTypes.LedLight;
+			base.DeviceType 		= ElteTor.DeviceTypes.Lamp;
 			base.Features 			= new ElteTor.Features();
 			base.Features.PanAndTiltSupported = false;
 			base.Features.PropertiesWindowSupported = true;
@@ -45,6 +45,8 @@ namespace Tallezo {
 												new ElteTor.Lamp("LED 5 + 6", true, true),
 												new ElteTor.Lamp("All LEDs", true, true),
 											};
+			// One brightness per lamp above, so the lamp calls can cache before the first poll.
+			CamStatus.LampBrightness = new int[4];
 			base.Features.SecondaryButtons  = new ElteTor.DriverButton[] {	new ElteTor.DriverButton("LED Light Setup", true, false)
 			};
 		}
@@ -86,7 +88,7 @@ namespace Tallezo {
 		/// Fetch the setting of the Lamps.
 		/// </summary>
 		protected int[] GetLampStatus() {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.GET_LAMP_STATUS);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Lamp_Status);
 			SyvezaMessage response;
 			byte[] buffer;
 			var newStatus = new int[4];
@@ -94,7 +96,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK)) {
 				if (response.Data.Length == 14) {
 					if (usingAllButton) {
 						newStatus[3] = 0;
@@ -168,7 +170,7 @@ namespace Tallezo {
 		/// </summary>
 		/// <returns>An array of bytes with LED Boards at offset 0 and how many LEDs fitted to each board in the rest</returns>
 		public byte[] GetFittedLamps() {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.GET_FITTED_LAMPS);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Fitted_Lamps);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<byte>();
@@ -176,7 +178,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK)) {
 				if (response.Data.Length > 3) {
 					// Only two bytes are returned: the board count from offset 2 and the LEDs per
 					// board from offset 3.
@@ -196,14 +198,14 @@ namespace Tallezo {
 		/// <param name="boards">How many LED boards are fitted</param>
 		/// <param name="lamps">How many LEDs per board are there</param>
 		public bool ConfigureFittedLamps(byte boards, byte lamps) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.CONFIGURE_FITTED_LAMPS, boards, lamps);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Config_Lamps, boards, lamps);
 			SyvezaMessage response;
 			byte[] buffer;
 
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK)) {
 				return true;
 			}
 
@@ -234,10 +236,12 @@ namespace Tallezo {
 				System.Threading.Thread.Sleep(1);
 				if (DateTime.Now > stop) break;
 			}
+			var result = false;
 
 			if (index < 3) {
 				if (base.LampBrightness(index, percentage, wb)) {
 					// Single lamp
+					result = true;
 					usingAllButton = false;
 					OnLampStatusChanged(new LampStatusEventArgs(index, percentage));
 					OnLampStatusChanged(new LampStatusEventArgs(3, 0));
@@ -250,6 +254,7 @@ namespace Tallezo {
 				// All LEDs
 				for (var i = 0; i < 3; i++) {
 					if (base.LampBrightness(i, percentage, wb)) {
+						result = true;
 						usingAllButton = true;
 						CamStatus.LampBrightness[i] = 1;
 						OnLampStatusChanged(new LampStatusEventArgs(i, 0));
@@ -261,7 +266,7 @@ namespace Tallezo {
 			}
 			pausePoll = false;
 
-			return false;
+			return result;
 		}
 
 		/// <summary>
@@ -299,7 +304,7 @@ namespace Tallezo {
 		}
 
 		public bool GetStrobeStatus(out bool strobeOn, out int onTime, out int offTime, out TimeSpan runTime) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_STROBE_FLASH, new byte[8]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Strobe_Set_Clear_Enq, new byte[8]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -315,7 +320,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data?.Length > 9)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data?.Length > 9)) {
 				strobeOn = response.Data[2] == 0x31;
 				// On and off times are big-endian 16-bit values, for example bytes 0x01 0xF4 give
 				// 500.
@@ -337,7 +342,7 @@ namespace Tallezo {
 		}
 		
 		public bool SetStrobeStatus(bool strobeOn, int onTime, int offTime, TimeSpan runTime) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_STROBE_FLASH, new byte[8]);;
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Strobe_Set_Clear_Enq, new byte[8]);;
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -362,14 +367,14 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data?.Length > 9)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data?.Length > 9)) {
 				return true;
 			}
 			return false;
 		}
 
 		public bool GetExternalTrigger(out bool enabled, out int flashTime) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_TRIGGER, new byte[3]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.External_Trigger_Set_Clear_Enq, new byte[3]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -381,7 +386,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data?.Length > 4)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data?.Length > 4)) {
 				enabled = response.Data[2] == 0x31;
 				// The flash time is a big-endian 16-bit value at offsets 3 and 4.
 				flashTime = (response.Data[3] << 8) + response.Data[4];
@@ -393,7 +398,7 @@ namespace Tallezo {
 		}
 		
 		public bool SetExternalTrigger(bool enabled, int flashTime) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_TRIGGER, new byte[3]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.External_Trigger_Set_Clear_Enq, new byte[3]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -405,14 +410,14 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data?.Length > 3)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data?.Length > 3)) {
 				return true;
 			}
 			return false;
 		}
 		
 		public bool GetExternalPwm(out byte status) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_EXT_PWM, new byte[1]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.External_PWM_Set_Clear_Enq, new byte[1]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -425,7 +430,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data?.Length > 2)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data?.Length > 2)) {
 				status = response.Data[2];
 				return true;
 			}
@@ -434,7 +439,7 @@ namespace Tallezo {
 		}
 
 		public bool SetExternalPwm(byte status) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_EXT_PWM, new byte[1]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.External_PWM_Set_Clear_Enq, new byte[1]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -443,7 +448,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = base.GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK)) {
 				return true;
 			}
 
@@ -451,7 +456,7 @@ namespace Tallezo {
 		}
 
 		public bool GetTermination() {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_TERM, new byte[1]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Set_Termination, new byte[1]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -460,14 +465,14 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data?.Length > 2)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data?.Length > 2)) {
 				return response.Data[2] == 0x31;
 			}
 
 			return false;
 		}
 		public bool SetTermination(bool set) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_TERM, new byte[1]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Set_Termination, new byte[1]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -476,7 +481,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK)) {
 				return true;
 			}
 
@@ -484,7 +489,7 @@ namespace Tallezo {
 		}
 
 		public byte[] GetSerialConfig() {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_PORTCONFIG);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_SerialMode);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<byte>();
@@ -492,7 +497,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data?.Length > 4)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data?.Length > 4)) {
 				for (var i = 2; i < 5; i++) {
 					result.Add(response.Data[i]);
 				}
@@ -503,7 +508,7 @@ namespace Tallezo {
 		}
 
 		public bool SetSerialConfig(byte serial, bool termination) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.CONFIG_PORTCONFIG, new byte[3]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_SerialMode, new byte[3]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -516,7 +521,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK)) {
 				return true;
 			}
 
@@ -524,7 +529,7 @@ namespace Tallezo {
 		}
 
 		public System.Tuple<string, bool> GetIpAddress() {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_IADDRESS, new byte[6]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Set_IP_Address, new byte[6]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = string.Empty;
@@ -534,7 +539,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data.Length > 5)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data.Length > 7)) {
 				for (var i = 3; i < response.Data.Length - 1; i++) {
 					if (i>3) result += ".";
 					result += response.Data[i].ToString();
@@ -547,7 +552,7 @@ namespace Tallezo {
 		}
 
 		public bool SetIpAddress(string ipAddress) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_IADDRESS, new byte[6]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Set_IP_Address, new byte[6]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = string.Empty;
@@ -571,7 +576,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK)) {
 				return true;
 			}
 
@@ -579,7 +584,7 @@ namespace Tallezo {
 		}
 
 		public string GetMacAddress() {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PREFERENCES_MACADDRESS);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Mac_Address);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = string.Empty;
@@ -587,7 +592,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data.Length > 7)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data.Length > 7)) {
 				// The MAC is formatted from offset 2 onward with colons, for example bytes 00 1A
 				// 2B become "00:1A:2B".
 				result = BitConverter.ToString(response.Data, 2).Replace("-", ":");
@@ -597,7 +602,7 @@ namespace Tallezo {
 		}
 
 		public bool SetBaudRate(int baud) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.CONFIG_BAUDRATE, new byte[3]);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Baud_Rate, new byte[3]);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -608,7 +613,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK)) {
 				// The unit has acknowledged and now talks at the new rate, so the port is closed
 				// before its rate is changed.
 				base.SP.Close();
@@ -629,7 +634,7 @@ namespace Tallezo {
 		}
 
 		public bool GetLedTemperatures(out int[] temps) {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.GET_LED_TEMPERATURES);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Lamp_System_Data);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -637,7 +642,7 @@ namespace Tallezo {
 			base.SendSyvezaCommand(message.GetMessage());
 
 			buffer = GetSyvezaReply();
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data?.Length > 15)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data?.Length > 15)) {
 				// Temperatures sit at the odd offsets 5 to 15, one per LED.
 				temps = new [] {
 					(int)response.Data[ 5],
@@ -655,7 +660,7 @@ namespace Tallezo {
 		}
 
 		public bool GetErrorDiagnosis() {
-			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.GET_ERROR_DIAGNOSIS);
+			var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Error_Diagnosis);
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
@@ -665,7 +670,7 @@ namespace Tallezo {
 
 			buffer = GetSyvezaReply();
 			// Only a three-byte reply is decoded, with the alarm bits in offset 2.
-			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.GENERAL_REPLY) && (response.Data?.Length == 3)) {
+			if (SyvezaMessage.TryParse(buffer, out response) && (response.Command == SyvezaCommand.ACK) && (response.Data?.Length == 3)) {
 				byte errorByte = response.Data[2];
 				// Events fire only for bits that turn on since the last reply. Bits that clear
 				// update lastErrorByte without any event, so a repeat of the same alarm is

@@ -17,7 +17,29 @@ namespace DeviceStandIn
         public bool Termination { get; set; }
         public string Model { get; set; } = "OE10-104";
         public string SoftwareVersion { get; set; } = "010203";
+        /// <summary>One status byte per LED; a lamp index drives LedsPerLamp of them.</summary>
         public int[] Lamps { get; } = new int[6];
+        public int LedsPerLamp { get; set; } = 1;
+        /// <summary>Fault bits reported by 'ED', and the error flag in 'ST' while any is set.</summary>
+        public byte Faults { get; set; }
+        public byte[] LedTemperatures { get; set; } = { 30, 31, 32, 33, 34, 35 };
+        public int BaudRate { get; set; } = 9600;
+        /// <summary>Settings a command writes and reads back (strobe, trigger, PWM, serial mode, IP).</summary>
+        public Dictionary<SyvezaCommand, byte[]> Settings { get; } = new Dictionary<SyvezaCommand, byte[]>
+        {
+            [SyvezaCommand.Strobe_Set_Clear_Enq] = new byte[] { 0x30, 0, 100, 0, 200, 0xFF, 0xFF, 0xFF },
+            [SyvezaCommand.External_Trigger_Set_Clear_Enq] = new byte[] { 0x30, 0, 50 },
+            [SyvezaCommand.External_PWM_Set_Clear_Enq] = new byte[] { (byte)'0' },
+            [SyvezaCommand.Get_SerialMode] = new byte[] { (byte)'0', (byte)'1', (byte)'0' },
+            [SyvezaCommand.Get_Set_IP_Address] = new byte[] { (byte)'1', 127, 0, 0, 1, (byte)'0' },
+        };
+        static readonly Dictionary<SyvezaCommand, byte> QueryMarks = new Dictionary<SyvezaCommand, byte>
+        {
+            [SyvezaCommand.Strobe_Set_Clear_Enq] = 0x32,
+            [SyvezaCommand.External_Trigger_Set_Clear_Enq] = 0x32,
+            [SyvezaCommand.External_PWM_Set_Clear_Enq] = 0x38,
+            [SyvezaCommand.Get_Set_IP_Address] = (byte)'1',
+        };
         public bool[] EndStops { get; } = new bool[2];
         /// <summary>Camera register values set over VISCA ('VS'), by register number.</summary>
         public Dictionary<byte, byte> ViscaRegisters { get; } = new Dictionary<byte, byte>();
@@ -84,7 +106,7 @@ namespace DeviceStandIn
                 {
                     case SyvezaCommand.Get_Status:
                         payload.Add((byte)(Power ? 1 : 0));
-                        payload.Add((byte)(Error ? 0x20 : 0));
+                        payload.Add((byte)(Error || Faults != 0 ? 0x20 : 0));
                         int t = Math.Max(0, Math.Min(15, (int)Math.Ceiling((Temperature + 5) * 15 / 80.0)));
                         int h = Math.Max(0, Math.Min(15, (int)Math.Ceiling(Humidity * 15 / 100.0)));
                         payload.Add((byte)(h << 4 | t));
@@ -139,9 +161,45 @@ namespace DeviceStandIn
                         Power = cmd == SyvezaCommand.Video_Module_On;
                         break;
                     case SyvezaCommand.Set_Lamp_Status:
-                        if (d[0] >= Lamps.Length)
+                        if ((d[0] + 1) * LedsPerLamp > Lamps.Length)
                             return Reply(request, SyvezaCommand.NAK, from, payload);
-                        Lamps[d[0]] = d[1];
+                        for (int k = 0; k < LedsPerLamp; k++)
+                            Lamps[d[0] * LedsPerLamp + k] = d[1];
+                        break;
+                    case SyvezaCommand.Use_Pan_and_Tilt_Endstops:
+                        EndStops[0] = EndStops[1] = d[0] == '1';
+                        break;
+                    case SyvezaCommand.Error_Diagnosis:
+                        payload.Add(Faults);
+                        break;
+                    case SyvezaCommand.Get_Fitted_Lamps:
+                        payload.AddRange(new byte[] { 0x0E, 0x7E });
+                        break;
+                    case SyvezaCommand.Get_Lamp_System_Data:
+                        payload.AddRange(new byte[3]);
+                        foreach (byte temperature in LedTemperatures) { payload.Add(temperature); payload.Add(0); }
+                        break;
+                    case SyvezaCommand.Get_Mac_Address:
+                        payload.AddRange(new byte[] { 0x02, 0x00, 0x5E, 0x10, 0x20, (byte)Id });
+                        break;
+                    case SyvezaCommand.Set_Baud_Rate:
+                        BaudRate = Convert.ToInt32(Encoding.ASCII.GetString(d), 16);
+                        break;
+                    case SyvezaCommand.Set_SerialMode:
+                        Settings[SyvezaCommand.Get_SerialMode] = d;
+                        break;
+                    case SyvezaCommand.Get_SerialMode:
+                    case SyvezaCommand.Strobe_Set_Clear_Enq:
+                    case SyvezaCommand.External_Trigger_Set_Clear_Enq:
+                    case SyvezaCommand.External_PWM_Set_Clear_Enq:
+                    case SyvezaCommand.Get_Set_IP_Address:
+                        // A query mark reads the setting back; anything else writes it.
+                        if (d.Length > 0 && !(QueryMarks.TryGetValue(cmd, out byte mark) && d[0] == mark))
+                        {
+                            Settings[cmd] = (byte[])d.Clone();
+                            if (cmd == SyvezaCommand.Get_Set_IP_Address) Settings[cmd][0] = (byte)'1';
+                        }
+                        payload.AddRange(Settings[cmd]);
                         break;
                     case SyvezaCommand.Get_Lamp_Status:
                         foreach (int lamp in Lamps) { payload.Add((byte)lamp); payload.Add(0); }
