@@ -31,12 +31,12 @@ namespace MelveLin
 		protected CameraStatus status = new CameraStatus();
 
 		protected byte lastFocusSpeed = 0;
-		protected FocusAction lastFocusAction = FocusAction.NONE;
+		protected FocusAction lastFocusAction = FocusAction.Stop;
 		protected byte lastZoomSpeed = 0;
-		protected ZoomAction lastZoomAction = ZoomAction.NONE;
+		protected ZoomAction lastZoomAction = ZoomAction.Stop;
 
-		private PanAction lastPanAction = PanAction.NONE;
-		private TiltAction lastTiltAction = TiltAction.NONE;
+		private PanAction lastPanAction = PanAction.Stop;
+		private TiltAction lastTiltAction = TiltAction.Stop;
 		private int lastPanSpeed = 0;
 		private int lastTiltSpeed = 0;
 
@@ -55,7 +55,7 @@ namespace MelveLin
 			Name = "OE14-122 SD-PTZ";
 
 			COMMANDDELAY = 80;
-			DeviceType = DeviceTypes.CAMERA;
+			DeviceType = DeviceTypes.Camera | DeviceTypes.PTUnit;
 			MinimumID = 0;
 			MaximumID = 9999;
 			NetworkId = 0;
@@ -70,7 +70,7 @@ namespace MelveLin
 
 			Features.PowerSupported = true;
 			Features.PanAndTiltSupported = true;
-			Features.Directions = PTDirections.Up_Down_Left_Right;
+			Features.Directions = PTDirections.PanTiltOnly;
 			Features.PresetSupported = true;
 			Features.GoToSupported = true;
 			Features.ZoomSupported = true;
@@ -515,7 +515,7 @@ namespace MelveLin
 		// EXPOSURE MODE INQUIRY
 		private int GetManualExposureMode(out ExposureOptions exp)
 		{
-			ExposureMode mode = ExposureMode.FULLAUTO;
+			ExposureMode mode = ExposureMode.Full_Auto;
 			byte[] buf;
 			int retval = 0;
 			try
@@ -535,16 +535,16 @@ namespace MelveLin
 
 			switch (mode)
 			{
-				case ExposureMode.MANUAL:
+				case ExposureMode.Manual:
 					retval = 1;
 					break;
-				case ExposureMode.BRIGHT:
+				case ExposureMode.Brightness:
 					retval = 2;
 					break;
-				case ExposureMode.IRIS_PRIO:
+				case ExposureMode.Iris_Priority:
 					retval = 3;
 					break;
-				case ExposureMode.SHUTTER_PRIO:
+				case ExposureMode.ShutterPriority:
 					retval = 4;
 					break;
 				default:
@@ -562,16 +562,16 @@ namespace MelveLin
 			switch (index)
 			{
 				case 1:
-					exp = ExposureOptions.IRIS_SHUTTER_GAIN;
+					exp = ExposureOptions.Iris | ExposureOptions.Shutter | ExposureOptions.Gain;
 					break;
 				case 2:
-					exp = ExposureOptions.BRIGHT;
+					exp = ExposureOptions.Brightness;
 					break;
 				case 3:
-					exp = ExposureOptions.IRIS;
+					exp = ExposureOptions.Iris;
 					break;
 				case 4:
-					exp = ExposureOptions.SHUTTER;
+					exp = ExposureOptions.Shutter;
 					break;
 			}
 			return exp;
@@ -689,9 +689,9 @@ namespace MelveLin
 		{
 			// Polling is skipped while any pan, tilt, zoom or focus motion is active, and runs at
 			// most every 5 seconds. GoToPosition pushes nextPoll further out.
-			if (DateTime.Now > nextPoll && lastPanAction == PanAction.NONE
-				&& lastTiltAction == TiltAction.NONE && lastFocusAction == FocusAction.NONE
-				&& lastZoomAction == ZoomAction.NONE)
+			if (DateTime.Now > nextPoll && lastPanAction == PanAction.Stop
+				&& lastTiltAction == TiltAction.Stop && lastFocusAction == FocusAction.Stop
+				&& lastZoomAction == ZoomAction.Stop)
 			{
 				nextPoll = DateTime.Now.AddSeconds(5);
 
@@ -727,9 +727,9 @@ namespace MelveLin
 						// which rounds to 23. A missing key or a missing '.' throws, and the
 						// method returns false.
 						int pos = txt.IndexOf("temp") + 6;
-						status.Temp = (int)Math.Round(float.Parse(txt.Substring(pos, txt.IndexOf(".", pos) - pos + 2)));
+						status.Temp = (int)Math.Round(float.Parse(txt.Substring(pos, txt.IndexOf(".", pos) - pos + 2), System.Globalization.CultureInfo.InvariantCulture));
 						pos = txt.IndexOf("humi") + 6;
-						status.Humidity = (int)Math.Round(float.Parse(txt.Substring(pos, txt.IndexOf(".", pos) - pos + 2)));
+						status.Humidity = (int)Math.Round(float.Parse(txt.Substring(pos, txt.IndexOf(".", pos) - pos + 2), System.Globalization.CultureInfo.InvariantCulture));
 						if (Temperature != status.Temp || Humidity != status.Humidity)
 						{
 							Temperature = status.Temp;
@@ -789,13 +789,13 @@ namespace MelveLin
 			if (panSpeed < PT_STEP)
 			{
 				panSpeed = 0;
-				panAction = PanAction.NONE;
+				panAction = PanAction.Stop;
 			}
 
 			if (tiltSpeed < PT_STEP)
 			{
 				tiltSpeed = 0;
-				tiltAction = TiltAction.NONE;
+				tiltAction = TiltAction.Stop;
 			}
 
 			// Store our action for the thread to handle.
@@ -828,10 +828,10 @@ namespace MelveLin
 
 					// Stop the pending actions.
 					// This check will stop Tilt stops after a Pan action.
-					if (action.PanAction == PanAction.NONE && lastPanAction != PanAction.NONE)
-					{ DoPan(PanAction.NONE, 0); }
-					if (action.TiltAction == TiltAction.NONE && lastTiltAction != TiltAction.NONE)
-					{ DoTilt(TiltAction.NONE, 0); }
+					if (action.PanAction == PanAction.Stop && lastPanAction != PanAction.Stop)
+					{ DoPan(PanAction.Stop, 0); }
+					if (action.TiltAction == TiltAction.Stop && lastTiltAction != TiltAction.Stop)
+					{ DoTilt(TiltAction.Stop, 0); }
 				}
 
 				// Get the latest action from the stack.
@@ -845,7 +845,7 @@ namespace MelveLin
 			}
 
 			// Update our position after finishing.
-			if (lastTiltAction == TiltAction.NONE && lastPanAction == PanAction.NONE)
+			if (lastTiltAction == TiltAction.Stop && lastPanAction == PanAction.Stop)
 			{
 				GetPosition();
 			}
@@ -868,11 +868,11 @@ namespace MelveLin
 			{
 				switch (panAction)
 				{
-					case PanAction.LEFT:
+					case PanAction.Left:
 						speedCmd = Commands.SET_PAN_SPEED.Replace("00", spd.ToString("X2"));
 						actionCmd = Commands.PAN_LEFT;
 						break;
-					case PanAction.RIGHT:
+					case PanAction.Right:
 						speedCmd = Commands.SET_PAN_SPEED.Replace("00", spd.ToString("X2"));
 						actionCmd = Commands.PAN_RIGHT;
 						break;
@@ -905,11 +905,11 @@ namespace MelveLin
 			{
 				switch (tiltAction)
 				{
-					case TiltAction.UP:
+					case TiltAction.Up:
 						speedCmd = Commands.SET_TILT_SPEED.Replace("00", spd.ToString("X2"));
 						actionCmd = Commands.TILT_UP;
 						break;
-					case TiltAction.DOWN:
+					case TiltAction.Down:
 						speedCmd = Commands.SET_TILT_SPEED.Replace("00", spd.ToString("X2"));
 						actionCmd = Commands.TILT_DOWN;
 						break;
@@ -942,9 +942,9 @@ namespace MelveLin
 
 			try
 			{
-				// The reply is never read and the sending flag stays set, so the next WaitForComms
-				// waits its full 500 ms.
+				// The reply is read so that it is not taken for the next command's reply.
 				SendCommand(Commands.GO_TO_POSITION.Replace("xxx", position.X.ToString("000")).Replace("yyy", position.Y.ToString("000")));
+				GetReply(false);
 				retVal = true;
 			}
 			catch { }
@@ -960,18 +960,18 @@ namespace MelveLin
 			// into a stop.
 			byte spd = (byte)((((speed) * 7) / 100) & 15);
 			byte[] cmd = ViscaCommand.CAM_ZOOM_STOP.Clone() as byte[];
-			if (spd == 0) action = ZoomAction.NONE;
+			if (spd == 0) action = ZoomAction.Stop;
 
 			if (action != lastZoomAction || spd != lastZoomSpeed)
 			{
 				switch (action)
 				{
-					case ZoomAction.IN:
+					case ZoomAction.Tele:
 						// The speed goes into the low nibble of byte 4, with 0x2 for in and 0x3
 						// for out. Byte 4 keeps the stop value when the action is NONE.
 						cmd[4] = (byte)(spd | 0x20);
 						break;
-					case ZoomAction.OUT:
+					case ZoomAction.Wide:
 						cmd[4] = (byte)(spd | 0x30);
 						break;
 				}
@@ -1006,10 +1006,10 @@ namespace MelveLin
 			{
 				switch (action)
 				{
-					case FocusAction.IN:
+					case FocusAction.Far:
 						cmd[4] = (byte)(spd | 0x20);
 						break;
-					case FocusAction.OUT:
+					case FocusAction.Near:
 						cmd[4] = (byte)(spd | 0x30);
 						break;
 				}
@@ -1022,7 +1022,7 @@ namespace MelveLin
 			}
 			bool retval = SendViscaSetCommand(cmd);
 			// Don't keep a speed saved for STOP.
-			if (action == FocusAction.NONE) lastFocusSpeed = 0;
+			if (action == FocusAction.Stop) lastFocusSpeed = 0;
 
 			return retval;
 		}
@@ -1136,10 +1136,10 @@ namespace MelveLin
 
 			switch (action)
 			{
-				case GenAction.UP:
+				case GenAction.Increase:
 					cmd = ViscaCommand.CAM_IRIS_UP;
 					break;
-				case GenAction.DOWN:
+				case GenAction.Decrease:
 					cmd = ViscaCommand.CAM_IRIS_DOWN;
 					break;
 				default:
@@ -1156,10 +1156,10 @@ namespace MelveLin
 
 			switch (action)
 			{
-				case GenAction.UP:
+				case GenAction.Increase:
 					cmd = ViscaCommand.CAM_GAIN_UP;
 					break;
-				case GenAction.DOWN:
+				case GenAction.Decrease:
 					cmd = ViscaCommand.CAM_GAIN_DOWN;
 					break;
 				default:
@@ -1175,10 +1175,10 @@ namespace MelveLin
 
 			switch (action)
 			{
-				case GenAction.UP:
+				case GenAction.Increase:
 					cmd = ViscaCommand.CAM_SHUTTER_UP;
 					break;
-				case GenAction.DOWN:
+				case GenAction.Decrease:
 					cmd = ViscaCommand.CAM_SHUTTER_DOWN;
 					break;
 				default:
@@ -1194,10 +1194,10 @@ namespace MelveLin
 
 			switch (action)
 			{
-				case GenAction.UP:
+				case GenAction.Increase:
 					cmd = ViscaCommand.CAM_BRIGHT_UP;
 					break;
-				case GenAction.DOWN:
+				case GenAction.Decrease:
 					cmd = ViscaCommand.CAM_BRIGHT_DOWN;
 					break;
 				default:
@@ -1291,11 +1291,11 @@ namespace MelveLin
 		{
 			byte[] cmd = ViscaCommand.CAM_EXP_COMP_RESET;
 
-			if (action == GenAction.UP)
+			if (action == GenAction.Increase)
 			{
 				cmd = ViscaCommand.CAM_EXP_COMP_UP;
 			}
-			else if (action == GenAction.DOWN)
+			else if (action == GenAction.Decrease)
 			{
 				cmd = ViscaCommand.CAM_EXP_COMP_DOWN;
 			}

@@ -84,6 +84,7 @@ namespace Mivarex_14_212
             Features.AutofocusSupported = true;
             Features.PowerSupported = true;
             Features.LongLineDriveSupported = true;
+            Features.LongLineDriveOptions = new string[10] { "0m", "200m", "400m", "750m", "900m", "1000m", "1100m", "1200m", "1200m*", "1200m#" };
             Features.VideoModeSupported = false;  /* Camera supports SD,HD (determined whether to use call to ConfigureFormat) */
             Features.IRModeSupported = false;
             Features.WhiteBalanceSupported = true;
@@ -229,7 +230,7 @@ namespace Mivarex_14_212
 
         private void SetManualAxisSpeed()
         {
-            SyvezaMessage command = new SyvezaMessage(NetworkId, 1, SyvezaCommand.SetAxisSpeed,
+            SyvezaMessage command = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Axis_Speed_Control,
             new byte[] { 0x31 });
             
             SendSyvezaCommand(command.GetMessage());
@@ -246,18 +247,18 @@ namespace Mivarex_14_212
         {
             bool pan = false;
             bool tilt = false;
-            SyvezaMessage panCommand = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PanSpeed);
+            SyvezaMessage panCommand = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Pan_Speed);
             // When moving, this message has its command replaced by a direction command. It is
             // queued after the speed message so that it starts the motion.
-            SyvezaMessage panStopCommand = new SyvezaMessage(NetworkId, 1, SyvezaCommand.PanStop);
-            SyvezaMessage tiltCommand = new SyvezaMessage(NetworkId, 1, SyvezaCommand.TiltSpeed);
-            SyvezaMessage tiltStopCommand = new SyvezaMessage(NetworkId, 1, SyvezaCommand.TiltStop);
+            SyvezaMessage panStopCommand = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Pan_Stop);
+            SyvezaMessage tiltCommand = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Tilt_Speed);
+            SyvezaMessage tiltStopCommand = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Tilt_Stop);
 
             // if deadband
             if (panSpeed < DEADBAND_PAN)
             {
                 panSpeed = 0;
-                panAction = PanAction.PanAction_None;
+                panAction = PanAction.Stop;
                 // A stop is sent only if the axis was moving. Repeated zero requests send nothing.
                 if (ps > 0)
                 {
@@ -273,7 +274,7 @@ namespace Mivarex_14_212
                 if (Math.Abs(panSpeed - ps) > PT_SPEED_INCREMENT)
                 {
                     panCommand.Data = new byte[] { (byte)panSpeed };
-                    panStopCommand.Command = panAction == PanAction.PanAction_Right ? SyvezaCommand.PanRight : SyvezaCommand.PanLeft;
+                    panStopCommand.Command = panAction == PanAction.Right ? SyvezaCommand.Pan_Right : SyvezaCommand.Pan_Left;
                     ps = panSpeed;
                     pan = true;
                 }
@@ -282,7 +283,7 @@ namespace Mivarex_14_212
             if (tiltSpeed < DEADBAND_TILT)
             {
                 tiltSpeed = 0;
-                tiltAction = TiltAction.TiltAction_None;
+                tiltAction = TiltAction.Stop;
                 if (ts > 0)
                 {
                     tilt = true;
@@ -297,7 +298,7 @@ namespace Mivarex_14_212
                 if (Math.Abs(tiltSpeed - ts) > PT_SPEED_INCREMENT)
                 {
                     tiltCommand.Data = new byte[] { (byte)tiltSpeed };
-                    tiltStopCommand.Command = tiltAction == TiltAction.TiltAction_Up ? SyvezaCommand.TiltUp : SyvezaCommand.TiltDown;
+                    tiltStopCommand.Command = tiltAction == TiltAction.Up ? SyvezaCommand.Tilt_Up : SyvezaCommand.Tilt_Down;
                     ts = tiltSpeed;
                     tilt = true;
                 }
@@ -310,9 +311,9 @@ namespace Mivarex_14_212
                 commandQueue.Clear();
                 commandQueue.Enqueue(panStopCommand.GetMessage());
             }
-            else if (tilt && tiltSpeed == 0)
+            if (tilt && tiltSpeed == 0)
             {
-                commandQueue.Clear();
+                if (!(pan && panSpeed == 0)) commandQueue.Clear();
                 commandQueue.Enqueue(tiltStopCommand.GetMessage());
             }
 
@@ -323,7 +324,7 @@ namespace Mivarex_14_212
                 commandQueue.Enqueue(panCommand.GetMessage());
                 commandQueue.Enqueue(panStopCommand.GetMessage());
             }
-            else if (tilt && tiltSpeed > 0)
+            if (tilt && tiltSpeed > 0)
             {
                 commandQueue.Enqueue(tiltCommand.GetMessage());
                 commandQueue.Enqueue(tiltStopCommand.GetMessage());
@@ -341,14 +342,14 @@ namespace Mivarex_14_212
             
             // While either axis moves, a timer queries status every POLL_INTERVAL (500 ms). It is
             // disposed when both axes are released.
-            if (pollTimer == null && (panAction != PanAction.PanAction_None || tiltAction != TiltAction.TiltAction_None))
+            if (pollTimer == null && (panAction != PanAction.Stop || tiltAction != TiltAction.Stop))
             {
                 if (pollTimer == null)
                 {
                     pollTimer = new Timer(timerCallback, null, POLL_INTERVAL, POLL_INTERVAL);
                 }
             }
-            else if (panAction == PanAction.PanAction_None && tiltAction == TiltAction.TiltAction_None)
+            else if (panAction == PanAction.Stop && tiltAction == TiltAction.Stop)
             {
                 if (pollTimer != null)
                 {
@@ -384,7 +385,7 @@ namespace Mivarex_14_212
                     reply = this.GetSyvezaReply();
                     if (SyvezaMessage.TryParse(reply, out message))
                     {
-                        if (message.Command == SyvezaCommand.Ack)
+                        if (message.Command == SyvezaCommand.ACK)
                         {
                             reply = null;
                             break;
@@ -403,25 +404,25 @@ namespace Mivarex_14_212
         public override bool Zoom(ElteTor.ZoomAction action, int speed)
         {
             bool changed = false;
-            SyvezaMessage command = new SyvezaMessage(NetworkId, 1, SyvezaCommand.ZoomSpeed);
+            SyvezaMessage command = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Zoom_Speed);
             SyvezaMessage stopCommand = new SyvezaMessage(NetworkId, 1);
-            SyvezaCommand moveCommand = SyvezaCommand.ZoomStop;
+            SyvezaCommand moveCommand = SyvezaCommand.Zoom_Stop;
 
             // if deadband
-            if (action != ZoomAction.ZoomAction_None && speed < 20)
+            if (action != ZoomAction.Stop && speed < 20)
             {
                 speed = 0;
-                action = ZoomAction.ZoomAction_None;
+                action = ZoomAction.Stop;
             }
             // Set the speed from background while scale
             speed = (int)((MAX_ZOOM_SPEED / 100.0F) * speed);
 
 
             // if stopping, send the stop command
-            if (action == ZoomAction.ZoomAction_None)
+            if (action == ZoomAction.Stop)
             {
                 speed = 0;
-                moveCommand = SyvezaCommand.ZoomStop;
+                moveCommand = SyvezaCommand.Zoom_Stop;
                 zs = 0;
                 za = action;
                 changed = true;
@@ -436,7 +437,7 @@ namespace Mivarex_14_212
                 if ((speed != zs) || (action != za))
                 {
                     command.Data = new byte[] { (byte)speed };
-                    moveCommand = action == ZoomAction.ZoomAction_In ? SyvezaCommand.ZoomIn : SyvezaCommand.ZoomOut;
+                    moveCommand = action == ZoomAction.Tele ? SyvezaCommand.Zoom_Tele : SyvezaCommand.Zoom_Wide;
                     za = action;
                     changed = true;
                 }
@@ -467,19 +468,19 @@ namespace Mivarex_14_212
         public override bool Focus(ElteTor.FocusAction action, int speed)
         {
             bool changed = false;
-            SyvezaMessage command = new SyvezaMessage(NetworkId, 1, SyvezaCommand.FocusSpeed);
+            SyvezaMessage command = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Set_Focus_Speed);
             SyvezaMessage stopCommand = new SyvezaMessage(NetworkId, 1);
-            SyvezaCommand moveCommand = SyvezaCommand.FocusStop;
+            SyvezaCommand moveCommand = SyvezaCommand.Focus_Stop;
 
-            if (action != FocusAction.FocusAction_None && speed < 20)
+            if (action != FocusAction.Stop && speed < 20)
             {
                 speed = 0;
-                action = FocusAction.FocusAction_None;
+                action = FocusAction.Stop;
             }
             speed = (speed > 50) ? MAX_FOCUS_SPEED : 0;
 
 
-            if (action == FocusAction.FocusAction_None)
+            if (action == FocusAction.Stop)
             {
                 speed = 0;
                 fs = 0;
@@ -491,7 +492,7 @@ namespace Mivarex_14_212
                 if ((speed != fs) || (action != fa))
                 {
                     command.Data = new byte[] { (byte)speed };
-                    moveCommand = action == FocusAction.FocusAction_Near ? SyvezaCommand.FocusNear : SyvezaCommand.FocusFar;
+                    moveCommand = action == FocusAction.Near ? SyvezaCommand.Focus_Near : SyvezaCommand.Focus_Far;
                     fa = action;
                     changed = true;
                 }
@@ -524,11 +525,11 @@ namespace Mivarex_14_212
             SyvezaMessage command = new SyvezaMessage(NetworkId, 1);
             if (active == true)
             {
-                command.Command = SyvezaCommand.AutofocusOn;
+                command.Command = SyvezaCommand.Focus_Auto;
             }
             else
             {
-                command.Command = SyvezaCommand.AutofocusOff;
+                command.Command = SyvezaCommand.Focus_Manual;
             }
             SendSyvezaCommand(command.GetMessage());
             byte[] msg = this.GetSyvezaReply();
@@ -536,7 +537,7 @@ namespace Mivarex_14_212
             bool retVal = false;
             if (SyvezaMessage.TryParse(msg, out reply) == true)
             {
-                if (reply.Command == SyvezaCommand.Ack)
+                if (reply.Command == SyvezaCommand.ACK)
                 {
                     retVal = true;
                 }
@@ -563,7 +564,7 @@ namespace Mivarex_14_212
                     break;
                 case 1: // Position
                     cmd = (short)SyvezaCommand.DisplayOff;
-                    subCmd = (short)SyvezaCommand.DisplayPosition;
+                    subCmd = (short)SyvezaCommand.Display_Control;
                     break;
                 case 2: // Date
                     cmd = setCmd;
@@ -586,7 +587,7 @@ namespace Mivarex_14_212
 
             if ( retVal & retVal2)
             {
-                if (reply.Command == SyvezaCommand.Ack && reply2.Command == SyvezaCommand.Ack)
+                if (reply.Command == SyvezaCommand.ACK && reply2.Command == SyvezaCommand.ACK)
                 {
                     if (subCmd == setSubCmd)
                     {
@@ -631,7 +632,7 @@ namespace Mivarex_14_212
             SyvezaMessage message;
             if (SyvezaMessage.TryParse(reply, out message))
             {
-                if (message.Command == SyvezaCommand.Ack)
+                if (message.Command == SyvezaCommand.ACK)
                 {
                 }
             }
@@ -651,7 +652,7 @@ namespace Mivarex_14_212
             int retVal = 0;
             if (SyvezaMessage.TryParse(reply, out message))
             {
-                if (message.Command == SyvezaCommand.Ack)
+                if (message.Command == SyvezaCommand.ACK)
                 {
                     if (message.Data.Length > 6)
                     {
@@ -675,31 +676,31 @@ namespace Mivarex_14_212
 
 
         /// <summary>
-        /// Maps the camera mode to the index used by SetManualExposureMode. Auto is 1, Shutter 2,
-        /// Bright 3 and aperture 4. Any other mode gives 0.
+        /// Maps the camera mode to the index of ManualExposureModes: Auto 0, Manual 1, Bright 2,
+        /// aperture 3 and Shutter 4.
         /// </summary>
         private int GetManualExposureMode(out ExposureOptions exp)
         {
             ElteTor.ExposureMode expMode = base.GetManualExposureModeVisca();
             int index = 0;
-            exp = ExposureOptions.ExposureOption_None;
+            exp = ExposureOptions.None;
 
             switch (expMode)
             {
-                case ExposureMode.ExposureMode_Auto: // Auto
+                case ExposureMode.Manual: // Manual
                     index = 1;
                     break;
-                case ExposureMode.ExposureMode_Shutter: // Shutter
-                    index = 2;
-                    break;
-                case ExposureMode.ExposureMode_Bright: // Bright
-                    index = 3;
-                    break;
-                case ExposureMode.ExposureMode_Aperature: // Iris
+                case ExposureMode.ShutterPriority: // Shutter
                     index = 4;
                     break;
+                case ExposureMode.Brightness: // Bright
+                    index = 2;
+                    break;
+                case ExposureMode.Iris_Priority: // Iris
+                    index = 3;
+                    break;
                 default:
-                    index = 0; // Manual
+                    index = 0; // Auto
                     break;
             }
             exp = GetExposureOptions(index);
@@ -707,39 +708,39 @@ namespace Mivarex_14_212
         }
         /// <summary>
         /// Returns false without sending anything when the camera is already in the requested mode.
-        /// Any mode outside 1-4 selects Manual.
+        /// Any mode outside 1-4 selects Auto.
         /// </summary>
         public override bool SetManualExposureMode(int mode, out ExposureOptions exp)
         {
             bool retVal = false;
-            exp = ExposureOptions.ExposureOption_None;
+            exp = ExposureOptions.None;
             ElteTor.ExposureMode currMode = base.GetManualExposureModeVisca();
             ElteTor.ExposureMode newMode;
             switch(mode)
             {
                 case 1:
-                    newMode = ExposureMode.ExposureMode_Auto;
+                    newMode = ExposureMode.Manual;
                     break;
                 case 2:
-                    newMode = ExposureMode.ExposureMode_Shutter;
+                    newMode = ExposureMode.Brightness;
                     break;
                 case 3:
-                    newMode = ExposureMode.ExposureMode_Bright;
+                    newMode = ExposureMode.Iris_Priority;
                     break;
                 case 4:
-                    newMode = ExposureMode.ExposureMode_Aperature;
+                    newMode = ExposureMode.ShutterPriority;
                     break;
                 default:
-                    newMode = ExposureMode.ExposureMode_Manual;
+                    newMode = ExposureMode.Full_Auto;
                     break;
             }
 
             if (currMode != newMode)
             {
                 // Switching directly between two non-manual modes first passes through Manual.
-                if (newMode != ExposureMode.ExposureMode_Manual && currMode != ExposureMode.ExposureMode_Manual)
+                if (newMode != ExposureMode.Manual && currMode != ExposureMode.Manual)
                 {
-                    base.SetManualExposureModeVisca(ExposureMode.ExposureMode_Manual);
+                    base.SetManualExposureModeVisca(ExposureMode.Manual);
                 }
                 retVal = base.SetManualExposureModeVisca(newMode);
                 if (retVal == true)
@@ -752,20 +753,20 @@ namespace Mivarex_14_212
 
         private ExposureOptions GetExposureOptions(int index)
         {
-            ExposureOptions exp = ExposureOptions.ExposureOption_None;
+            ExposureOptions exp = ExposureOptions.None;
             switch (index)
             {
                 case 1:
-                    exp = ExposureOptions.ExposureOption_Gain;
+                    exp = ExposureOptions.Iris | ExposureOptions.Shutter | ExposureOptions.Gain;
                     break;
                 case 2:
-                    exp = ExposureOptions.ExposureOption_Shutter;
+                    exp = ExposureOptions.Brightness;
                     break;
                 case 3:
-                    exp = ExposureOptions.ExposureOption_Brightness;
+                    exp = ExposureOptions.Iris;
                     break;
                 case 4:
-                    exp = ExposureOptions.ExposureOption_AE;
+                    exp = ExposureOptions.Shutter;
                     break;
             }
             return exp;

@@ -1,11 +1,5 @@
 using System.Net.Sockets;
 using System.Timers;
-using Crestron.RAD.Common.Interfaces;
-using Crestron.RAD.Common.Interfaces.Driver;
-using Crestron.RAD.Common.BasicDriver;
-using Crestron.RAD.Common.Transports;
-using Crestron.RAD.DeviceTypes.Cameras.Motorized;
-using Crestron.RAD.Common.ExtensionMethods;
 
 namespace MelveLin
 {

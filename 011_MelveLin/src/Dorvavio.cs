@@ -21,6 +21,8 @@ namespace MelveLin
 
 		private enum CameraType { StandAllone, OE14_366, OE14_367, OE14_370, OE14_371 }
 		private CameraType camtype = CameraType.StandAllone;
+		// The model digits from the last ID reply, e.g. "366".
+		private string model = "366";
 
 		private static byte[][] MODEL = new byte[5][];
 
@@ -64,7 +66,7 @@ namespace MelveLin
 			// Supported driver features
 			Features.PowerSupported = true;
 			Features.PanAndTiltSupported = false;
-			Features.Directions = PTDirections.None;
+			Features.Directions = (PTDirections)0;
 			Features.PresetSupported = false;
 			Features.GoToSupported = false;
 			Features.ZoomSupported = true;
@@ -309,6 +311,7 @@ namespace MelveLin
 				{
 					// The four-digit ID is read from characters 6 to 9 of the stand-alone reply.
 					camid = int.Parse(Encoding.ASCII.GetString(data).Substring(6, 4));
+					model = Encoding.ASCII.GetString(data).Substring(3, 3);
 					camtype = CameraType.StandAllone;
 				}
 			}
@@ -338,7 +341,7 @@ namespace MelveLin
 					// In network mode the model code sits at characters 4 to 6 and the ID at 7 to
 					// 10; the model found here sets camtype for later framed sends.
 					camid = int.Parse(Encoding.ASCII.GetString(data).Substring(7, 4));
-					string model = Encoding.ASCII.GetString(data).Substring(4, 3);
+					model = Encoding.ASCII.GetString(data).Substring(4, 3);
 					if (model == "366") camtype = CameraType.OE14_366;
 					else if (model == "367") camtype = CameraType.OE14_367;
 					else if (model == "370") camtype = CameraType.OE14_370;
@@ -405,7 +408,7 @@ namespace MelveLin
 			bool on = false;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_POWER_INQ);
+				SendCommand(ViscaCommand.CAM_POWER_INQ);
 				data = GetReply(true);
 				if (data.Length > 0) { on = (data[2] == 0x02); }
 			}
@@ -421,7 +424,7 @@ namespace MelveLin
 			bool on = false;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_POWER_INQ);
+				SendCommand(ViscaCommand.CAM_POWER_INQ);
 				data = GetReply(true);
 				if (data.Length > 0)
 				{
@@ -440,7 +443,7 @@ namespace MelveLin
 			bool on = false;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_DZOOM_MODE_INQ);
+				SendCommand(ViscaCommand.CAM_DZOOM_MODE_INQ);
 				data = GetReply(true);
 				if (data.Length > 0) { on = (data[2] == 0x02); }
 			}
@@ -456,7 +459,7 @@ namespace MelveLin
 			bool on = false;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_FOCUS_MODE_INQ);
+				SendCommand(ViscaCommand.CAM_FOCUS_MODE_INQ);
 				data = GetReply(true);
 				if (data.Length > 0) { on = (data[2] == 0x02); }
 			}
@@ -472,7 +475,7 @@ namespace MelveLin
 			int mode = 0;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_WB_MODE_INQ);
+				SendCommand(ViscaCommand.CAM_WB_MODE_INQ);
 				data = GetReply(true);
 				if (data.Length > 0)
 				{
@@ -513,7 +516,7 @@ namespace MelveLin
 			int index = 0;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_AE_MODE_INQ);
+				SendCommand(ViscaCommand.CAM_AE_MODE_INQ);
 				data = GetReply(true);
 				if (data.Length > 0)
 				{
@@ -529,10 +532,10 @@ namespace MelveLin
 				case ExposureMode.Manual:
 					index = 1;
 					break;
-				case ExposureMode.Priority:
+				case ExposureMode.Brightness:
 					index = 2;
 					break;
-				case ExposureMode.IrisPriority:
+				case ExposureMode.Iris_Priority:
 					index = 3;
 					break;
 				case ExposureMode.ShutterPriority:
@@ -552,13 +555,13 @@ namespace MelveLin
 			switch (index)
 			{
 				case 1:
-					exp = ExposureOptions.BrightnessGain;
+					exp = ExposureOptions.Brightness | ExposureOptions.Gain;
 					break;
 				case 2:
-					exp = ExposureOptions.Iris;
+					exp = ExposureOptions.Brightness;
 					break;
 				case 3:
-					exp = ExposureOptions.Gain;
+					exp = ExposureOptions.Iris;
 					break;
 				case 4:
 					exp = ExposureOptions.Shutter;
@@ -573,7 +576,7 @@ namespace MelveLin
 			int mode = 0;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_TITLE_DISPLAY_MODE_INQ);
+				SendCommand(ViscaCommand.CAM_DISPLAY_MODE_INQ);
 				data = GetReply(true);
 				if (data.Length > 0)
 				{
@@ -594,7 +597,7 @@ namespace MelveLin
 			int mode = 0;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_PICTURE_EFFECT_MODE_INQ);
+				SendCommand(ViscaCommand.CAM_PICTURE_EFFECT_MODE_INQ);
 				data = GetReply(true);
 				if (data.Length > 0)
 				{
@@ -614,7 +617,7 @@ namespace MelveLin
 			bool on = false;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_EXP_COMP_MODE_INQ);
+				SendCommand(ViscaCommand.CAM_EXP_COMP_MODE_INQ);
 				data = GetReply(true);
 				if (data.Length > 0)
 				{
@@ -633,7 +636,7 @@ namespace MelveLin
 			bool on = false;
 			try
 			{
-				SendCommand(Visca.ViscaCommand.CAM_BACKLIGHT_MODE_INQ);
+				SendCommand(ViscaCommand.CAM_BACKLIGHT_MODE_INQ);
 				data = GetReply(true);
 				if (data.Length > 0)
 				{
@@ -726,7 +729,7 @@ namespace MelveLin
 		{
 			DeviceInfo info = new DeviceInfo();
 			info.DeviceId = GetNetworkId();
-			info.SerialNumber = "14-122-" + info.DeviceId.ToString("0000");
+			info.SerialNumber = "14-" + model + "-" + info.DeviceId.ToString("0000");
 			return info;
 		}
 
@@ -743,13 +746,13 @@ namespace MelveLin
 			{
 				switch (action)
 				{
-					case ZoomAction.TeleDirection:
+					case ZoomAction.Tele:
 						// The high nibble picks the direction (0x2 tele, 0x3 wide) and the low
 						// nibble holds the speed; any other action leaves the stop command as
 						// cloned.
 						newcmd[4] = (byte)(zspeed | 0x20);
 						break;
-					case ZoomAction.WideDirection:
+					case ZoomAction.Wide:
 						newcmd[4] = (byte)(zspeed | 0x30);
 						break;
 					default:
@@ -785,10 +788,10 @@ namespace MelveLin
 			{
 				switch (action)
 				{
-					case FocusAction.InDirection:
+					case FocusAction.Far:
 						newcmd[4] = (byte)(zspeed | 0x20);
 						break;
-					case FocusAction.OutDirection:
+					case FocusAction.Near:
 						newcmd[4] = (byte)(zspeed | 0x30);
 						break;
 					default:
@@ -911,10 +914,10 @@ namespace MelveLin
 			byte[] data;
 			switch (action)
 			{
-				case GenAction.Up:
+				case GenAction.Increase:
 					data = ViscaCommand.CAM_IRIS_UP;
 					break;
-				case GenAction.Down:
+				case GenAction.Decrease:
 					data = ViscaCommand.CAM_IRIS_DOWN;
 					break;
 				default:
@@ -929,10 +932,10 @@ namespace MelveLin
 			byte[] data;
 			switch (action)
 			{
-				case GenAction.Up:
+				case GenAction.Increase:
 					data = ViscaCommand.CAM_GAIN_UP;
 					break;
-				case GenAction.Down:
+				case GenAction.Decrease:
 					data = ViscaCommand.CAM_GAIN_DOWN;
 					break;
 				default:
@@ -947,10 +950,10 @@ namespace MelveLin
 			byte[] data;
 			switch (action)
 			{
-				case GenAction.Up:
+				case GenAction.Increase:
 					data = ViscaCommand.CAM_SHUTTER_UP;
 					break;
-				case GenAction.Down:
+				case GenAction.Decrease:
 					data = ViscaCommand.CAM_SHUTTER_DOWN;
 					break;
 				default:
@@ -965,10 +968,10 @@ namespace MelveLin
 			byte[] data;
 			switch (action)
 			{
-				case GenAction.Up:
+				case GenAction.Increase:
 					data = ViscaCommand.CAM_BRIGHT_UP;
 					break;
-				case GenAction.Down:
+				case GenAction.Decrease:
 					data = ViscaCommand.CAM_BRIGHT_DOWN;
 					break;
 				default:
@@ -1052,11 +1055,11 @@ namespace MelveLin
 		public override bool ExposureComp(GenAction action)
 		{
 			byte[] data = ViscaCommand.CAM_EXP_COMP_RESET;
-			if (action == GenAction.Up)
+			if (action == GenAction.Increase)
 			{
 				data = ViscaCommand.CAM_EXP_COMP_UP;
 			}
-			else if (action == GenAction.Down)
+			else if (action == GenAction.Decrease)
 			{
 				data = ViscaCommand.CAM_EXP_COMP_DOWN;
 			}
@@ -1074,11 +1077,11 @@ namespace MelveLin
 				if (data.Length > 0)
 				{
 					string resp = Encoding.ASCII.GetString(data);
-					// The nine characters from "1412" are the serial, printed as 14-12x-xxxx; the
-					// character after the second dash, a '2', selects PAL.
-					resp = resp.Substring(resp.IndexOf("1412"), 9).Insert(2, "-").Insert(6, "-");
+					// The nine characters from "143" are the serial, printed as 14-3xx-xxxx; the
+					// PAL models end in an even digit (366, 370), as 14-122 does.
+					resp = resp.Substring(resp.IndexOf("143"), 9).Insert(2, "-").Insert(6, "-");
 					info = "Serial Nr:\t" + resp;
-					info += "\r\nFormat:\t" + ((resp[5] == '2') ? "PAL" : "NTSC");
+					info += "\r\nFormat:\t" + (((resp[5] - '0') % 2 == 0) ? "PAL" : "NTSC");
 				}
 			}
 			catch

@@ -15,7 +15,7 @@ namespace MelveLin
         public Ixsafen()
         {
             Name = "OE14-522 HD-PTZ";
-            DeviceType = DeviceTypes.IxteVel;
+            DeviceType = DeviceTypes.Camera | DeviceTypes.PTUnit;
             NetworkId = 2;         // default camera ID
 
             MaxPan = 280;           // 280
@@ -35,7 +35,7 @@ namespace MelveLin
             COMMANDDELAY = 50;
 
             Features.PanAndTiltSupported = true;
-            Features.Directions = PTDirections.eight;
+            Features.Directions = PTDirections.PanTiltCombine;
             Features.GoToSupported = true;
             Features.PresetSupported = true;
             Features.ZoomSupported = true;
@@ -47,7 +47,7 @@ namespace MelveLin
             Features.LongLineDriveSupported = true;
             Features.LongLineDriveOptions = new string[] { "0m", "100m", "200m", "400m", "800m" };
             Features.VideoModeSupported = true;
-            Features.VideoModes = new string[] { "1080i/50", "720p/50", "1080i/59.94", "720p/59.49", "PAL Squeezed", "PAL Cropped", "NTSC Squeezed", "NTSC Cropped" };
+            Features.VideoModes = new string[] { "1080i/50", "720p/50", "1080i/59.94", "720p/59.94", "PAL Squeezed", "PAL Cropped", "NTSC Squeezed", "NTSC Cropped" };
             Features.IRModeSupported = false;
             Features.WhiteBalanceSupported = true;
             Features.WhiteBalanceModes = new string[] { "Auto", "In Door", "Out Door" };
@@ -177,7 +177,7 @@ namespace MelveLin
         ElteTor.CameraStatus GetStatusOld()
         {
             ElteTor.CameraStatus status = new ElteTor.CameraStatus();
-            SyvezaMessage cmd = new SyvezaMessage(NetworkId, (int)AddressTo.OE14_522_HD_PTZ, SyvezaCommand.SyvezaCommand55, new byte[0]);
+            SyvezaMessage cmd = new SyvezaMessage(NetworkId, HOST_ADDRESS, SyvezaCommand.Get_Status, new byte[0]);
             SyvezaMessage reply;
             byte[] rx_data = new byte[0];
             for (int t = 0; t < 3; t++)
@@ -189,7 +189,7 @@ namespace MelveLin
             if (SyvezaMessage.TryParse(rx_data, out reply))
             {
                 status.Connected = true;
-                if (reply.Command == SyvezaCommand.Reply06)
+                if (reply.Command == SyvezaCommand.ACK)
                 {
                     status.ID = reply.AddressFrom;
                     byte i = reply.Data[2];
@@ -220,7 +220,7 @@ namespace MelveLin
             ElteTor.PTStatus pos = new PTStatus(0, 0);
             // Old firmware is only queried while both axes are stopped. Otherwise this returns
             // 0,0.
-            if (swVersion > OLD_VERSION || (propCommand.PanAction == PanAction.stop && propCommand.TiltAction == TiltAction.stop))
+            if (swVersion > OLD_VERSION || (propCommand.PanAction == PanAction.Stop && propCommand.TiltAction == TiltAction.Stop))
             {
                 pos = base.GetStatus().Position;
             }
@@ -284,9 +284,9 @@ namespace MelveLin
             // Autofocus is switched through the proportional command's focus action. Infinity
             // means on and stop means off.
             if (active)
-                propCommand.FocusAction = FocusAction.infinity;
+                propCommand.FocusAction = FocusAction.Auto;
             else
-                propCommand.FocusAction = FocusAction.stop;
+                propCommand.FocusAction = FocusAction.Stop;
             return BuildProportionalCommand();
         }
         public override bool SetLongLineDrive(int opt)
@@ -315,19 +315,19 @@ namespace MelveLin
         private int GetVideoMode()
         {
             int index = 0;
-            // The register codes map to VideoModes indexes out of code order. For example, 0x01
+            // The register codes map to VideoModes indexes out of code order. For example, 0x11
             // maps to index 2.
             int result = ViscaRegisterValueEnquiry(0x70); // VIDEO register
             switch (result)
             {
-                case 0x01: index = 2; break; //1080i/50
-                case 0x02: index = 3; break; //720p/50
-                case 0x03: index = 7; break;//NTSC WIDE SQUEEZE
-                case 0x04: index = 6; break;//PAL WIDE SQUEEZE
-                case 0x11: index = 0; break;// 1080i/59.94
-                case 0x12: index = 1; break; //720p/59.94
+                case 0x01: index = 0; break; //1080i/50
+                case 0x02: index = 1; break; //720p/50
+                case 0x03: index = 6; break;//NTSC WIDE SQUEEZE
+                case 0x04: index = 4; break;//PAL WIDE SQUEEZE
+                case 0x11: index = 2; break;// 1080i/59.94
+                case 0x12: index = 3; break; //720p/59.94
                 case 0x13: index = 5; break;//PAL WIDE CROP
-                case 0x14: index = 4; break;//NTSC WIDE CROP
+                case 0x14: index = 7; break;//NTSC WIDE CROP
             }
 
             return index;
@@ -339,27 +339,27 @@ namespace MelveLin
         }
         public override bool SetManualExposureMode(int mode, out ElteTor.ExposureOptions exp)
         {
-            ExposureMode expMode = ExposureMode.auto;
-            exp = ElteTor.ExposureOptions.NoChange;
+            ExposureMode expMode = ExposureMode.Full_Auto;
+            exp = ElteTor.ExposureOptions.None;
 
             // A mode outside 0..3 is still sent as auto, then the method reports false.
             switch (mode)
             {
-                case 0: expMode = ExposureMode.auto; break;
-                case 1: expMode = ExposureMode.manual; break;
-                case 2: expMode = ExposureMode.shutterPriority; break;
-                case 3: expMode = ExposureMode.irisPriority; break;
+                case 0: expMode = ExposureMode.Full_Auto; break;
+                case 1: expMode = ExposureMode.Manual; break;
+                case 2: expMode = ExposureMode.ShutterPriority; break;
+                case 3: expMode = ExposureMode.Iris_Priority; break;
             }
 
             if (!SetManualExposureModeVisca(expMode)) return false;
             switch (mode)
             {
-                case 0: exp = ElteTor.ExposureOptions.NoChange; break;
-                case 1: exp = ElteTor.ExposureOptions.Inc; break;
-                case 2: exp = ElteTor.ExposureOptions.SPriorityIris; break;
-                case 3: exp = ElteTor.ExposureOptions.IrisPriorityGain; break;
+                case 0: exp = ElteTor.ExposureOptions.None; break;
+                case 1: exp = (ElteTor.ExposureOptions.Iris | ElteTor.ExposureOptions.Shutter | ElteTor.ExposureOptions.Gain); break;
+                case 2: exp = ElteTor.ExposureOptions.Shutter; break;
+                case 3: exp = ElteTor.ExposureOptions.Iris; break;
                 default:
-                    exp = ElteTor.ExposureOptions.NoChange;
+                    exp = ElteTor.ExposureOptions.None;
                     return false;
 
             }
@@ -369,13 +369,13 @@ namespace MelveLin
         {
             ExposureMode expMode = GetManualExposureModeVisca();
             int mode = 0;
-            exp = ElteTor.ExposureOptions.NoChange;
+            exp = ElteTor.ExposureOptions.None;
             switch (expMode)
             {
-                case ExposureMode.auto: mode = 0; break;
-                case ExposureMode.manual: mode = 1; exp = ElteTor.ExposureOptions.Inc; break;
-                case ExposureMode.shutterPriority: mode = 2; exp = ElteTor.ExposureOptions.SPriorityIris; break;
-                case ExposureMode.irisPriority: mode = 3; exp = ElteTor.ExposureOptions.IrisPriorityGain; break;
+                case ExposureMode.Full_Auto: mode = 0; break;
+                case ExposureMode.Manual: mode = 1; exp = (ElteTor.ExposureOptions.Iris | ElteTor.ExposureOptions.Shutter | ElteTor.ExposureOptions.Gain); break;
+                case ExposureMode.ShutterPriority: mode = 2; exp = ElteTor.ExposureOptions.Shutter; break;
+                case ExposureMode.Iris_Priority: mode = 3; exp = ElteTor.ExposureOptions.Iris; break;
                 default: mode = 0; break;
             }
             return mode;

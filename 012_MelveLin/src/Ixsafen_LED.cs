@@ -23,7 +23,7 @@ namespace MelveLin
             // several threads at once can give two instances the same id.
             _classId = _classCount++;
             Name = "OE14-522LED HD-PTZ";
-            DeviceType = DeviceTypes.IxteVelLed;
+            DeviceType = DeviceTypes.Camera | DeviceTypes.PTUnit | DeviceTypes.Lamp;
             NetworkId = 2;         // default camera ID
              
             MaxPan = 280;           // 280
@@ -43,7 +43,7 @@ namespace MelveLin
             COMMANDDELAY = 50;
 
             Features.PanAndTiltSupported = true;
-            Features.Directions = PTDirections.eight;
+            Features.Directions = PTDirections.PanTiltCombine;
             Features.GoToSupported = true;
             Features.PresetSupported = true;
             Features.ZoomSupported = true;
@@ -55,7 +55,7 @@ namespace MelveLin
             Features.LongLineDriveSupported = true;
             Features.LongLineDriveOptions = new string[] { "0m", "100m", "200m", "400m", "800m" };
             Features.VideoModeSupported = true;
-            Features.VideoModes = new string[] { "1080i/50", "720p/50", "1080i/59.94", "720p/59.49", "PAL Squeezed", "PAL Cropped", "NTSC Squeezed", "NTSC Cropped" };
+            Features.VideoModes = new string[] { "1080i/50", "720p/50", "1080i/59.94", "720p/59.94", "PAL Squeezed", "PAL Cropped", "NTSC Squeezed", "NTSC Cropped" };
             Features.IRModeSupported = false;
             Features.WhiteBalanceSupported = true;
             Features.WhiteBalanceModes = new string[] { "Auto", "In Door", "Out Door" };
@@ -204,7 +204,7 @@ namespace MelveLin
         ElteTor.CameraStatus GetStatusOld()
         {
             ElteTor.CameraStatus status = new ElteTor.CameraStatus();
-            SyvezaMessage cmd = new SyvezaMessage(NetworkId, (int)AddressTo.OE14_522_HD_PTZ, SyvezaCommand.SyvezaCommand55, new byte[0]);
+            SyvezaMessage cmd = new SyvezaMessage(NetworkId, HOST_ADDRESS, SyvezaCommand.Get_Status, new byte[0]);
             SyvezaMessage reply;
             byte[] rx_data = new byte[0];
             for (int t = 0; t < 3; t++)
@@ -216,7 +216,7 @@ namespace MelveLin
             if (SyvezaMessage.TryParse(rx_data, out reply))
             {
                 status.Connected = true;
-                if (reply.Command == SyvezaCommand.Reply06)
+                if (reply.Command == SyvezaCommand.ACK)
                 {
                     status.ID = reply.AddressFrom;
                     // Byte 2 carries the power bit in bit 0. Byte 3 carries flash-charged in bit 4
@@ -249,7 +249,7 @@ namespace MelveLin
             ElteTor.PTStatus pos = new PTStatus(0, 0);
             // Old firmware is only asked for position while both axes are stopped. While the
             // camera is moving, this returns 0,0.
-            if (swVersion > OLD_VERSION || (propCommand.PanAction == PanAction.stop && propCommand.TiltAction == TiltAction.stop))
+            if (swVersion > OLD_VERSION || (propCommand.PanAction == PanAction.Stop && propCommand.TiltAction == TiltAction.Stop))
             {
                 pos = base.GetStatus().Position;
             }
@@ -314,9 +314,9 @@ namespace MelveLin
             // Autofocus is driven through the proportional command's focus action rather than a
             // dedicated command. Infinity means on and stop means off.
             if (active)
-                propCommand.FocusAction = FocusAction.infinity;
+                propCommand.FocusAction = FocusAction.Auto;
             else
-                propCommand.FocusAction = FocusAction.stop;
+                propCommand.FocusAction = FocusAction.Stop;
             return BuildProportionalCommand();
         }
         public override bool SetLongLineDrive(int opt)
@@ -351,8 +351,9 @@ namespace MelveLin
             bool success = base.LampBrightness(index, percentage, wb);
             if (success)
             {
-                // Brightness is cached on success so the UI reflects it before the next poll.
-                CamStatus.LampBrightness[0] = percentage;
+                // Brightness is cached on success so the UI reflects it before the next poll; the
+                // camera has one lamp, so the cache is that one value even while it was empty.
+                CamStatus.LampBrightness = new[] { percentage };
             }
             return success;
         }
@@ -361,18 +362,18 @@ namespace MelveLin
         {
             int index = 0;
             // The register codes are mapped to VideoModes indexes. The order does not match the
-            // code order; for example, 0x11 maps to index 0.
+            // code order; for example, 0x11 maps to index 2.
             int result = ViscaRegisterValueEnquiry(0x70); // VIDEO register
             switch (result)
             {
-                case 0x01: index = 2; break; //1080i/50
-                case 0x02: index = 3; break; //720p/50
-                case 0x03: index = 7; break;//NTSC WIDE SQUEEZE
-                case 0x04: index = 6; break;//PAL WIDE SQUEEZE
-                case 0x11: index = 0; break;// 1080i/59.94
-                case 0x12: index = 1; break; //720p/59.94
+                case 0x01: index = 0; break; //1080i/50
+                case 0x02: index = 1; break; //720p/50
+                case 0x03: index = 6; break;//NTSC WIDE SQUEEZE
+                case 0x04: index = 4; break;//PAL WIDE SQUEEZE
+                case 0x11: index = 2; break;// 1080i/59.94
+                case 0x12: index = 3; break; //720p/59.94
                 case 0x13: index = 5; break;//PAL WIDE CROP
-                case 0x14: index = 4; break;//NTSC WIDE CROP
+                case 0x14: index = 7; break;//NTSC WIDE CROP
             }
 
             return index;
@@ -385,27 +386,27 @@ namespace MelveLin
         }
         public override bool SetManualExposureMode(int mode, out ElteTor.ExposureOptions exp)
         {
-            ExposureMode expMode = ExposureMode.auto;
-            exp = ElteTor.ExposureOptions.NoChange;
+            ExposureMode expMode = ExposureMode.Full_Auto;
+            exp = ElteTor.ExposureOptions.None;
 
             // A mode outside 0..3 is still sent as auto, and the method then reports false.
             switch (mode)
             {
-                case 0: expMode = ExposureMode.auto; break;
-                case 1: expMode = ExposureMode.manual; break;
-                case 2: expMode = ExposureMode.shutterPriority; break;
-                case 3: expMode = ExposureMode.irisPriority; break;
+                case 0: expMode = ExposureMode.Full_Auto; break;
+                case 1: expMode = ExposureMode.Manual; break;
+                case 2: expMode = ExposureMode.ShutterPriority; break;
+                case 3: expMode = ExposureMode.Iris_Priority; break;
             }
 
             if (!SetManualExposureModeVisca(expMode)) return false;
             switch (mode)
             {
-                case 0: exp = ElteTor.ExposureOptions.NoChange; break;
-                case 1: exp = ElteTor.ExposureOptions.Inc; break;
-                case 2: exp = ElteTor.ExposureOptions.SPriorityIris; break;
-                case 3: exp = ElteTor.ExposureOptions.IrisPriorityGain; break;
+                case 0: exp = ElteTor.ExposureOptions.None; break;
+                case 1: exp = (ElteTor.ExposureOptions.Iris | ElteTor.ExposureOptions.Shutter | ElteTor.ExposureOptions.Gain); break;
+                case 2: exp = ElteTor.ExposureOptions.Shutter; break;
+                case 3: exp = ElteTor.ExposureOptions.Iris; break;
                 default:
-                    exp = ElteTor.ExposureOptions.NoChange;
+                    exp = ElteTor.ExposureOptions.None;
                     return false;
 
             }
@@ -415,13 +416,13 @@ namespace MelveLin
         {
             ExposureMode expMode = GetManualExposureModeVisca();
             int mode = 0;
-            exp = ElteTor.ExposureOptions.NoChange;
+            exp = ElteTor.ExposureOptions.None;
             switch (expMode)
             {
-                case ExposureMode.auto: mode = 0; break;
-                case ExposureMode.manual: mode = 1; exp = ElteTor.ExposureOptions.Inc; break;
-                case ExposureMode.shutterPriority: mode = 2; exp = ElteTor.ExposureOptions.SPriorityIris; break;
-                case ExposureMode.irisPriority: mode = 3; exp = ElteTor.ExposureOptions.IrisPriorityGain; break;
+                case ExposureMode.Full_Auto: mode = 0; break;
+                case ExposureMode.Manual: mode = 1; exp = (ElteTor.ExposureOptions.Iris | ElteTor.ExposureOptions.Shutter | ElteTor.ExposureOptions.Gain); break;
+                case ExposureMode.ShutterPriority: mode = 2; exp = ElteTor.ExposureOptions.Shutter; break;
+                case ExposureMode.Iris_Priority: mode = 3; exp = ElteTor.ExposureOptions.Iris; break;
                 default: mode = 0; break;
             }
             return mode;

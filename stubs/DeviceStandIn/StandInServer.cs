@@ -91,32 +91,25 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// Takes each whole frame off the front of the buffer and returns the replies; bytes
-        /// before a '&lt;' and frames that do not check are dropped.
+        /// Takes each whole frame off the front of the buffer and returns the devices' replies;
+        /// the devices on one link speak one protocol, so the first one cuts the frames.
         /// </summary>
         IEnumerable<byte[]> Answer(List<byte> buffer)
         {
             var replies = new List<byte[]>();
-            while (true)
+            var devices = Devices.ToArray();
+            byte[] frame;
+            while (devices.Length > 0 && (frame = devices[0].NextFrame(buffer)) != null)
             {
-                int start = buffer.IndexOf(0x3C);
-                if (start < 0) { buffer.Clear(); break; }
-                buffer.RemoveRange(0, start);
-                if (buffer.Count < 6 || buffer.Count < buffer[5] + 12) break;
-                byte[] frame = buffer.Take(buffer[5] + 12).ToArray();
-                if (!SyvezaMessage.TryParse(frame, out SyvezaMessage request))
+                foreach (var device in devices)
                 {
-                    buffer.RemoveAt(0);
-                    continue;
-                }
-                buffer.RemoveRange(0, frame.Length);
-                foreach (var device in Devices.ToArray())
-                {
-                    var reply = device.Handle(request);
+                    var reply = device.Answer(frame);
                     if (reply != null)
-                        replies.Add(reply.GetMessage());
+                        replies.Add(reply);
                 }
             }
+            if (devices.Length == 0)
+                buffer.Clear();
             return replies;
         }
 

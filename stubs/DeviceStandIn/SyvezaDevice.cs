@@ -43,6 +43,15 @@ namespace DeviceStandIn
         public bool[] EndStops { get; } = new bool[2];
         /// <summary>Camera register values set over VISCA ('VS'), by register number.</summary>
         public Dictionary<byte, byte> ViscaRegisters { get; } = new Dictionary<byte, byte>();
+        /// <summary>Camera registers read by the register-value inquiry (81 09 04 24 rr FF).</summary>
+        public Dictionary<byte, byte> CameraRegisters { get; } = new Dictionary<byte, byte>();
+        /// <summary>On-screen display: 00 off, 08 position, 03 date (81 09 7E 7E 02 FF).</summary>
+        public byte Osd { get; set; }
+        /// <summary>The raw level byte of the last long-line drive command ('L' n).</summary>
+        public byte LongLineDriveLevel { get; set; }
+        /// <summary>Video register value for each 'SV' mode 1..8.</summary>
+        static readonly byte[] VideoCodes = { 0, 0x01, 0x02, 0x11, 0x12, 0x04, 0x13, 0x03, 0x14 };
+        int axisSpeedPan, axisSpeedTilt;
         /// <summary>Every request received, for a test to read.</summary>
         public List<SyvezaMessage> Received { get; } = new List<SyvezaMessage>();
 
@@ -86,6 +95,56 @@ namespace DeviceStandIn
         static byte[] Digits(int value) => Encoding.ASCII.GetBytes(value.ToString("000"));
 
         static int Number(byte[] data, int start) => int.Parse(Encoding.ASCII.GetString(data, start, 3));
+
+        /// <summary>Drives the head: rate -1, 0 or 1 per axis at a speed of 0..99.</summary>
+        protected void Drive(int? panDirection, int panBy, int? tiltDirection, int tiltBy)
+        {
+            lock (this)
+            {
+                Update();
+                if (panDirection.HasValue) { panRate = panDirection.Value; panSpeed = panBy; panTarget = null; }
+                if (tiltDirection.HasValue) { tiltRate = tiltDirection.Value; tiltSpeed = tiltBy; tiltTarget = null; }
+            }
+        }
+
+        protected void GoTo(double? panTo, double? tiltTo)
+        {
+            lock (this)
+            {
+                Update();
+                if (panTo.HasValue) { panTarget = panTo; panRate = 0; }
+                if (tiltTo.HasValue) { tiltTarget = tiltTo; tiltRate = 0; }
+            }
+        }
+
+        /// <summary>
+        /// Takes the next whole frame off the front of a link's buffer, or null when none is
+        /// complete yet; bytes before a '&lt;' and frames that do not check are dropped.
+        /// </summary>
+        public virtual byte[] NextFrame(List<byte> buffer)
+        {
+            while (true)
+            {
+                int start = buffer.IndexOf(0x3C);
+                if (start < 0) { buffer.Clear(); return null; }
+                buffer.RemoveRange(0, start);
+                if (buffer.Count < 6 || buffer.Count < buffer[5] + 12) return null;
+                byte[] frame = buffer.GetRange(0, buffer[5] + 12).ToArray();
+                if (SyvezaMessage.IsValidSyvezaPacket(frame))
+                {
+                    buffer.RemoveRange(0, frame.Length);
+                    return frame;
+                }
+                buffer.RemoveAt(0);
+            }
+        }
+
+        /// <summary>The bytes this device answers a frame with, or null.</summary>
+        public virtual byte[] Answer(byte[] frame)
+        {
+            SyvezaMessage.TryParse(frame, out var request);
+            return Handle(request)?.GetMessage();
+        }
 
         /// <summary>
         /// The reply to one request, or null when it is not addressed to this device.
@@ -156,6 +215,10 @@ namespace DeviceStandIn
                         if (d[0] == '2') payload.Add((byte)(Termination ? '1' : '0'));
                         else Termination = d[0] == '1';
                         break;
+                    default:
+                        if ((ushort)cmd >> 8 == 'L' && ((ushort)cmd & 0xFF) <= '8')
+                            LongLineDriveLevel = (byte)cmd;
+                        break;
                     case SyvezaCommand.Video_Module_On:
                     case SyvezaCommand.Video_Module_Off:
                         Power = cmd == SyvezaCommand.Video_Module_On;
@@ -204,7 +267,51 @@ namespace DeviceStandIn
                     case SyvezaCommand.Get_Lamp_Status:
                         foreach (int lamp in Lamps) { payload.Add((byte)lamp); payload.Add(0); }
                         break;
+                    case SyvezaCommand.Set_Pan_Speed:
+                        axisSpeedPan = Math.Min(99, (int)d[0]);
+                        break;
+                    case SyvezaCommand.Set_Tilt_Speed:
+                        axisSpeedTilt = Math.Min(99, (int)d[0]);
+                        break;
+                    case SyvezaCommand.Pan_Left:
+                    case SyvezaCommand.Pan_Right:
+                    case SyvezaCommand.Pan_Stop:
+                        panRate = cmd == SyvezaCommand.Pan_Right ? 1 : cmd == SyvezaCommand.Pan_Left ? -1 : 0;
+                        panSpeed = axisSpeedPan;
+                        panTarget = null;
+                        break;
+                    case SyvezaCommand.Tilt_Up:
+                    case SyvezaCommand.Tilt_Down:
+                    case SyvezaCommand.Tilt_Stop:
+                        tiltRate = cmd == SyvezaCommand.Tilt_Up ? 1 : cmd == SyvezaCommand.Tilt_Down ? -1 : 0;
+                        tiltSpeed = axisSpeedTilt;
+                        tiltTarget = null;
+                        break;
+                    case SyvezaCommand.DisplayOff:
+                    case SyvezaCommand.Display_Control:
+                    case (SyvezaCommand)('D' << 8 | 'O'):
+                        Osd = (byte)(cmd == SyvezaCommand.DisplayOff ? 0x00 : cmd == SyvezaCommand.Display_Control ? 0x08 : 0x03);
+                        break;
+                    case SyvezaCommand.Set_Video_Mode:
+                        if (d[0] < 1 || d[0] >= VideoCodes.Length)
+                            return Reply(request, SyvezaCommand.NAK, from, payload);
+                        CameraRegisters[0x70] = VideoCodes[d[0]];
+                        break;
+                    case SyvezaCommand.Get_Long_Line_Drive_Status:
+                        payload.Add(LongLineDriveLevel);
+                        break;
                     case SyvezaCommand.Sony_VISCA:
+                        if (d.Length >= 6 && d[1] == 0x09 && d[2] == 0x7E)
+                        {
+                            payload.AddRange(new byte[] { 0x90, 0x50, 0, 0, Osd, 0xFF });
+                            break;
+                        }
+                        if (d.Length >= 6 && d[1] == 0x09 && d[3] == 0x24)
+                        {
+                            CameraRegisters.TryGetValue(d[4], out byte register);
+                            payload.AddRange(new byte[] { 0x90, 0x50, (byte)(register >> 4), (byte)(register & 0xF), 0xFF });
+                            break;
+                        }
                         // 81 01 04 rr vv FF sets register rr; 81 09 04 rr FF asks for it.
                         if (d.Length >= 5 && d[1] == 0x09)
                         {

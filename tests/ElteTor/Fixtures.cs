@@ -16,11 +16,16 @@ namespace Tests.ElteTor
         public StandInServer Server { get; }
         public T Driver { get; } = new T();
 
-        public Rig(int id = 7)
+        public Rig(int id = 7) : this(new SyvezaDevice(id), id)
         {
-            Device = new SyvezaDevice(id);
+        }
+
+        /// <summary>networkId is the address the driver sends to (0: a stand-alone camera).</summary>
+        public Rig(SyvezaDevice device, int networkId)
+        {
+            Device = device;
             Server = new StandInServer(Device).StartTcp();
-            Driver.NetworkId = id;
+            Driver.NetworkId = networkId;
             Driver.SP = new TcpPort("127.0.0.1", Server.Port) { ReadTimeout = 300, WriteTimeout = 300 };
         }
 

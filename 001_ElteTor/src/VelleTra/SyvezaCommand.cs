@@ -123,6 +123,8 @@ namespace VelleTra
         Shutter_Half_Press_Release = 'S' << 8 | 'R',
         // 23 DP 4450　Display control
         Display_Control = 'D' << 8 | 'P',
+        // DF 4446 Display off (OE14-212)
+        DisplayOff = 'D' << 8 | 'F',
         // 24 ML 4D4C　Metering light
         Metering_Light = 'M' << 8 | 'L',
         // 25 ER　4552 Erase
