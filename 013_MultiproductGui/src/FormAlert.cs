@@ -93,6 +93,9 @@ namespace MultiproductGui
             lbl.ForeColor = color ?? ForeColor;
             flp1.Controls.Add(lbl);
         }
+        /// <summary>Only this station's rows are shown, marked read and archived.</summary>
+        private string StationFilter => "station='" + station.Name.Replace("'", "''") + "'";
+
         private void FlpLineBreak()
         {
             // Assumes at least one label was added; lst always holds the header row, so each pass
@@ -105,7 +108,7 @@ namespace MultiproductGui
             // Commits any pending grid edit before the table is changed and saved.
             dataGridView1.EndEdit();
             // Marks read only when the dialog closes, so unread rows stay bold while it is open.
-            foreach (DataRow row in dsLogs.LogsTable.Select("read=false"))
+            foreach (DataRow row in dsLogs.LogsTable.Select(StationFilter + " AND read=false"))
                 row["read"] = true;
 
             dsLogs.SaveData(logfile);
@@ -119,12 +122,12 @@ namespace MultiproductGui
 
         private void cmbFilter_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string filter = String.Empty;
+            string filter = StationFilter;
             switch (cmbFilter.SelectedIndex)
             {
-                case 0: filter = "read=false"; break;
-                // Index 2 ("All") leaves the filter empty, which shows every row.
-                case 1: filter = "archive=false"; break;
+                case 0: filter += " AND read=false"; break;
+                // Index 2 ("All") shows every row of the station.
+                case 1: filter += " AND archive=false"; break;
                 default: break;
             }
             bsLogsTable.Filter = filter;
@@ -154,7 +157,7 @@ namespace MultiproductGui
             {
                 // Changes rows in memory only; they are written to the log file when the dialog
                 // closes.
-                foreach (DataRow row in dsLogs.LogsTable.Rows)
+                foreach (DataRow row in dsLogs.LogsTable.Select(StationFilter))
                     row["archive"] = true;
             }
         }

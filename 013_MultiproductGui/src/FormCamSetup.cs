@@ -118,18 +118,18 @@ namespace MultiproductGui
                 // Each driver is listed under only the first role it supports, checked in the
                 // order camera, P&T, lamp. A combined driver appears only in the camera list and
                 // fills the other roles through setDriver.
-                if ((driver.DeviceType & ElteTor.DeviceType.Camera)
-                    == ElteTor.DeviceType.Camera)
+                if ((driver.DeviceType & ElteTor.DeviceTypes.Camera)
+                    == ElteTor.DeviceTypes.Camera)
                 {
                     cmboCamDriver.Items.Add(driver.Name);
                 }
-                else if ((driver.DeviceType & ElteTor.DeviceType.Ptz)
-                    == ElteTor.DeviceType.Ptz)
+                else if ((driver.DeviceType & ElteTor.DeviceTypes.PTUnit)
+                    == ElteTor.DeviceTypes.PTUnit)
                 {
                     cmboPtzDriver.Items.Add(driver.Name);
                 }
-                else if ((driver.DeviceType & ElteTor.DeviceType.Lamp)
-                    == ElteTor.DeviceType.Lamp)
+                else if ((driver.DeviceType & ElteTor.DeviceTypes.Lamp)
+                    == ElteTor.DeviceTypes.Lamp)
                 {
                     cmboLampDriver.Items.Add(driver.Name);
                 }
@@ -422,7 +422,7 @@ namespace MultiproductGui
                     // A camera driver that also does pan and tilt takes over that role. The P&T
                     // combos are reset to "None" and the station reuses the camera driver and
                     // port.
-                    if ((cam.CameraDriver.DeviceType & DeviceType.Ptz) == DeviceType.Ptz)
+                    if ((cam.CameraDriver.DeviceType & DeviceTypes.PTUnit) == DeviceTypes.PTUnit)
                     {
                         cmboPtzDriver.SelectedIndex = 0;
                         cmboPtzPort.SelectedIndex = 0;
@@ -431,7 +431,7 @@ namespace MultiproductGui
                         cam.PTSerialPort = cam.CameraSerialPort;
                     }
 
-                    if ((cam.CameraDriver.DeviceType & DeviceType.Lamp) == DeviceType.Lamp)
+                    if ((cam.CameraDriver.DeviceType & DeviceTypes.Lamp) == DeviceTypes.Lamp)
                     {
                         cmboLampDriver.SelectedIndex = 0;
                         cmboLampPort.SelectedIndex = 0;
@@ -459,7 +459,7 @@ namespace MultiproductGui
             {
                 // The P&T section is skipped entirely when the camera driver already covers pan
                 // and tilt, so what was assigned above is kept.
-                if ((cam.CameraDriver.DeviceType & DeviceType.Ptz) != DeviceType.Ptz)
+                if ((cam.CameraDriver.DeviceType & DeviceTypes.PTUnit) != DeviceTypes.PTUnit)
                 {
                     if (cmboPtzDriver.SelectedIndex > 0)
                     {
@@ -469,7 +469,7 @@ namespace MultiproductGui
                         }
                         cam.PTSerialPort = cmboPtzPort.Text;
 
-                        if ((cam.PTDriver.DeviceType & DeviceType.Lamp) == DeviceType.Lamp)
+                        if ((cam.PTDriver.DeviceType & DeviceTypes.Lamp) == DeviceTypes.Lamp)
                         {
                             cmboLampDriver.SelectedIndex = 0;
                             cmboLampPort.SelectedIndex = 0;
@@ -495,8 +495,8 @@ namespace MultiproductGui
             {
                 // The lamp is chosen from its own combo only when neither the camera nor the P&T
                 // driver already covers it.
-                if ((cam.CameraDriver.DeviceType & DeviceType.Lamp) != DeviceType.Lamp
-                    && (cam.PTDriver.DeviceType & DeviceType.Lamp) != DeviceType.Lamp)
+                if ((cam.CameraDriver.DeviceType & DeviceTypes.Lamp) != DeviceTypes.Lamp
+                    && (cam.PTDriver.DeviceType & DeviceTypes.Lamp) != DeviceTypes.Lamp)
                 {
                     if (cmboLampDriver.SelectedIndex > 0)
                     {
@@ -553,11 +553,11 @@ namespace MultiproductGui
 
             // The P&T and lamp driver combos are locked while an earlier driver already covers
             // that role.
-            cmboPtzDriver.Enabled = ((cam.CameraDriver.DeviceType & DeviceType.Ptz)
-                                        != DeviceType.Ptz);
-            cmboLampDriver.Enabled = ((cam.CameraDriver.DeviceType & DeviceType.Lamp)
-                                        != DeviceType.Lamp
-                                    && ((cam.PTDriver.DeviceType & DeviceType.Lamp) != DeviceType.Lamp));
+            cmboPtzDriver.Enabled = ((cam.CameraDriver.DeviceType & DeviceTypes.PTUnit)
+                                        != DeviceTypes.PTUnit);
+            cmboLampDriver.Enabled = ((cam.CameraDriver.DeviceType & DeviceTypes.Lamp)
+                                        != DeviceTypes.Lamp
+                                    && ((cam.PTDriver.DeviceType & DeviceTypes.Lamp) != DeviceTypes.Lamp));
 
             cmboCamPort.Enabled = camDvc;
             cmboPtzPort.Enabled = ptzDvc;
@@ -568,14 +568,14 @@ namespace MultiproductGui
             btnMorePt.Enabled = ptzDvc && cam.PTDriver.AvailableFeatures.PropertiesWindowSupported && cmboPtzPort.SelectedIndex > 0;
             btnMoreLamp.Enabled = lampDvc && cam.LampDriver.AvailableFeatures.PropertiesWindowSupported && cmboLampPort.SelectedIndex > 0;
 
-            chkPanInverted.Enabled = (cam.PTDriver.DeviceType & DeviceType.Ptz)
-                == DeviceType.Ptz;
-            // Tilt inversion is offered unless the P&T driver reports PTDirections.PT, and low
-            // power only when it reports PTDirections.U.
-            chkTiltInverted.Enabled = (cam.PTDriver.DeviceType & DeviceType.Ptz) == DeviceType.Ptz
-                                    && cam.PTDriver.AvailableFeatures.Directions != PTDirections.PT;
-            chkLowPowerMode.Enabled = (cam.PTDriver.DeviceType & DeviceType.Ptz) == DeviceType.Ptz
-                                    && cam.PTDriver.AvailableFeatures.Directions == PTDirections.U;
+            chkPanInverted.Enabled = (cam.PTDriver.DeviceType & DeviceTypes.PTUnit)
+                == DeviceTypes.PTUnit;
+            // Tilt inversion is offered unless the P&T driver reports PTDirections.RotateOnly, and low
+            // power only when it reports PTDirections.PanTiltCombine.
+            chkTiltInverted.Enabled = (cam.PTDriver.DeviceType & DeviceTypes.PTUnit) == DeviceTypes.PTUnit
+                                    && cam.PTDriver.AvailableFeatures.Directions != PTDirections.RotateOnly;
+            chkLowPowerMode.Enabled = (cam.PTDriver.DeviceType & DeviceTypes.PTUnit) == DeviceTypes.PTUnit
+                                    && cam.PTDriver.AvailableFeatures.Directions == PTDirections.PanTiltCombine;
 
             btnNetwork.Enabled = cam.CameraDriver.AvailableFeatures.NetworkingSupported
                 || cam.PTDriver.AvailableFeatures.NetworkingSupported
@@ -634,11 +634,12 @@ namespace MultiproductGui
             cmboCamDriver.Items.Clear();
             cmboPtzDriver.Items.Clear();
             cmboLampDriver.Items.Clear();
-            // All drivers loaded for this dialog are disposed on close, including those now held
-            // by the station, so the caller gets a station whose drivers are already disposed.
+            // The drivers loaded for this dialog are disposed on close, except those the station
+            // now holds.
             for (int i = 0; i < drivers.Length; i++)
             {
-                drivers[i].Dispose();
+                if (drivers[i] != cam.CameraDriver && drivers[i] != cam.PTDriver && drivers[i] != cam.LampDriver)
+                    drivers[i].Dispose();
                 drivers[i] = null;
             }
             drivers = null;

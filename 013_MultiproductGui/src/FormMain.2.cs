@@ -11,7 +11,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Accord.Video.FFMPEG;
 using FenriZo;
-using SyvezaInterfaceControls;
 using SyvezaVideoDisplay;
 using ElteTor;
 using ElteTor.EventArgs;
@@ -48,12 +47,6 @@ namespace MultiproductGui
                 }
             }
             dynamicControls.Clear();
-
-            // Removing before adding keeps exactly one UpdatePtPosition subscription, so calling
-            // this method again for the same driver does not make each position change update the
-            // display twice; removing a handler that is not attached does nothing.
-            selectedCam.PTDriver.PositionChanged -= UpdatePtPosition;
-            selectedCam.PTDriver.PositionChanged += UpdatePtPosition;
 
             // Capture Snapshot
             mbCapture.Visible = selectedCam.CaptureDevice.DeviceName.ToLower(CultureInfo.CurrentCulture) != "none";
@@ -200,6 +193,7 @@ namespace MultiproductGui
             pmbJogStills.Visible = selectedCam.CameraDriver.AvailableFeatures.JogDialSupported;
             mbtnStillsMode.Visible = selectedCam.CameraDriver.AvailableFeatures.StillsModeSupported;
             mbtnUsb.Visible = selectedCam.CameraDriver.AvailableFeatures.UsbSupported;
+            mbtnFileTransfer.Visible = selectedCam.CameraDriver.AvailableFeatures.UsbSupported;
             mbtnFlash.Visible = selectedCam.CameraDriver.AvailableFeatures.FlashSupported;
             mbtnIntervalometer.Visible = selectedCam.CameraDriver.AvailableFeatures.IntervalometerSupported;
 
@@ -506,9 +500,8 @@ namespace MultiproductGui
                         lblEffect.Text = selectedCam.CameraDriver.AvailableFeatures.PictureEffects[cStatus.PictureEffectIndex].Replace("&", "&&");
                     }
                 if (selectedCam.CameraDriver.AvailableFeatures.IsoOptions != null)
+                    if (cStatus.IsoIndex >= 0 && selectedCam.CameraDriver.AvailableFeatures.IsoOptions.Length > cStatus.IsoIndex)
                 {
-                    // Unlike the other option lists, IsoIndex is not range-checked, so an index
-                    // outside IsoOptions throws here.
                     lblIso.Text = selectedCam.CameraDriver.AvailableFeatures.IsoOptions[cStatus.IsoIndex];
                 }
                 if (selectedCam.CameraDriver.AvailableFeatures.ManualExposureModes != null)
@@ -519,10 +512,10 @@ namespace MultiproductGui
                 // Each manual exposure control is enabled only while its flag is set in
                 // ExposureOption; for example, a value holding Shutter and Gain enables only those
                 // two controls.
-                pmbBright.Enabled = (cStatus.ExposureOption & CameraStatus.LockableExposure.Bright) == CameraStatus.LockableExposure.Bright;
-                pmbShutterSpeed.Enabled = (cStatus.ExposureOption & CameraStatus.LockableExposure.Shutter) == CameraStatus.LockableExposure.Shutter;
-                pmbIris.Enabled = (cStatus.ExposureOption & CameraStatus.LockableExposure.Iris) == CameraStatus.LockableExposure.Iris;
-                pmbGain.Enabled = (cStatus.ExposureOption & CameraStatus.LockableExposure.Gain) == CameraStatus.LockableExposure.Gain;
+                pmbBright.Enabled = (cStatus.ExposureOption & ExposureOptions.Brightness) == ExposureOptions.Brightness;
+                pmbShutterSpeed.Enabled = (cStatus.ExposureOption & ExposureOptions.Shutter) == ExposureOptions.Shutter;
+                pmbIris.Enabled = (cStatus.ExposureOption & ExposureOptions.Iris) == ExposureOptions.Iris;
+                pmbGain.Enabled = (cStatus.ExposureOption & ExposureOptions.Gain) == ExposureOptions.Gain;
                 if (selectedCam.CameraDriver.AvailableFeatures.StillsModes != null)
                     if (cStatus.StillsModeIndex >= 0 && selectedCam.CameraDriver.AvailableFeatures.StillsModes.Length > cStatus.StillsModeIndex)
                     {
@@ -589,6 +582,16 @@ namespace MultiproductGui
 
         private void selectedVid_NewFrame(object sender, NewFrameEventArgs eventArgs)
         {
+            if (InvokeRequired)
+            {
+                // The source reuses its bitmap once this returns, so the window gets a copy.
+                Bitmap frame = (Bitmap)eventArgs.Image.Clone();
+                OnUiThread(() => { selectedVid_NewFrame(sender, new NewFrameEventArgs(frame)); frame.Dispose(); });
+                return;
+            }
+            // Each frame restarts the wait after which the feed counts as lost.
+            frameTimer.Stop();
+            frameTimer.Start();
             if (lblVidError.Visible)
             {
                 lblVidError.Visible = false;
@@ -612,6 +615,7 @@ namespace MultiproductGui
 
         private void selectedVid_VideoError(object sender, VideoErrorEventArgs eventArgs)
         {
+            if (OnUiThread(() => selectedVid_VideoError(sender, eventArgs))) return;
             lblVidError.BringToFront();
             lblVidError.Visible = true;
             lblVidError.Text = eventArgs.Message;
@@ -672,9 +676,10 @@ namespace MultiproductGui
                         selectedVid.StartRecord(recordFile, VideoCodec.MPEG4, fps, bitrate);
 
                         mbCapture.Buttons[0].Icon = Properties.Resources.RecordStop;
-                        // The monitor runs on the thread pool with the video source as its state,
+                        // The monitor runs on its own thread with the video source as its state,
                         // separate from the UI thread.
-                        ThreadPool.QueueUserWorkItem(RecordMonitor, selectedVid);
+                        recordMonitor = new Thread(RecordMonitor) { IsBackground = true };
+                        recordMonitor.Start(selectedVid);
                     }
                     // ReSharper disable once EmptyGeneralCatchClause
                     catch (Exception)
@@ -686,9 +691,8 @@ namespace MultiproductGui
             {
                 //take snapshot
                 Image img = null;
-                // The loop keeps checking pbVideo.Image for up to 500 ms without sleeping, waiting
-                // for a first frame. It runs on the UI thread, so no new frame can be painted in
-                // while it waits.
+                // The loop waits up to 500 ms for a first frame, letting the window take in the
+                // frames that arrive meanwhile.
                 DateTime sshTimeout = DateTime.Now.AddMilliseconds(500);
                 while (img == null)
                 {
@@ -696,6 +700,11 @@ namespace MultiproductGui
                     if (DateTime.Now > sshTimeout)
                     {
                         break;
+                    }
+                    if (img == null)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
                     }
                 }
                 if (img != null)

@@ -39,10 +39,13 @@ namespace MultiproductGui
             while (vd.IsRecording)
             {
                 // Stops recording once free space falls under 5% of the drive, by raising the same
-                // click the capture button gets. Integer math truncates: 49 GB free of 1000 GB
-                // gives 4 and stops; 50 GB gives 5 and keeps going.
+                // click the capture button gets, on the window's thread. Integer math truncates:
+                // 49 GB free of 1000 GB gives 4 and stops; 50 GB gives 5 and keeps going.
                 if (di.AvailableFreeSpace * 100 / di.TotalSize < 5)
-                    mbCapture_ButtonClick(mbCapture, new MMultiButtonClickEventArgs(0, MouseButtons.Left));
+                {
+                    OnUiThread(() => mbCapture_ButtonClick(mbCapture, new MMultiButtonClickEventArgs(0, MouseButtons.Left)));
+                    break;
+                }
                 else if (maxSize != 0)
                 {
                     try
@@ -69,7 +72,7 @@ namespace MultiproductGui
                                 // Gives the stopped writer a short pause to let go of its file
                                 // before a new one is started.
                                 Thread.Sleep(100);
-                                vd.StartRecord(recordFile, Accord.Video.FFMPEG.VideoCodec.MPEG4, 0, 6000000);
+                                vd.StartRecord(recordFile, Accord.Video.FFMPEG.VideoCodec.MPEG4, Settings.Default.RecordFPS, 6000000);
                                 // Tracks the new file so the size check measures the file now
                                 // being written.
                                 fi = new FileInfo(recordFile);
@@ -124,7 +127,7 @@ namespace MultiproductGui
                     try
                     {
                         // A successful picture clears the video toggle on button 1.
-                        if (selectedCam.CameraDriver.ShutterPress(ShutterAction.TakePicture))
+                        if (selectedCam.CameraDriver.ShutterPress(ShutterAction.FullPress))
                         {
                             mbShutter.Buttons[1].ToggleDown = false;
                         }
@@ -145,10 +148,10 @@ namespace MultiproductGui
                         // Button 1 toggles: when it is down, the press aborts; when it is up, the
                         // press starts video. If the driver refuses, the toggle is set to show
                         // video running unless the press was an abort.
-                        ShutterAction action = mbShutter.Buttons[1].ToggleDown ? ShutterAction.AbortPicture : ShutterAction.StartVideo;
+                        ShutterAction action = mbShutter.Buttons[1].ToggleDown ? ShutterAction.Release : ShutterAction.HalfPress;
                         if (!selectedCam.CameraDriver.ShutterPress(action))
                         {
-                            mbShutter.Buttons[1].ToggleDown = action != ShutterAction.AbortPicture;
+                            mbShutter.Buttons[1].ToggleDown = action != ShutterAction.Release;
                         }
                     }
                     catch (SerialPortException ex)
@@ -171,8 +174,8 @@ namespace MultiproductGui
             // camera before the command is sent.
             if (selectedCam != null && selectedCam.PTDriver.GetType() != typeof(ElteTor.BasicDriver))
             {
-                ElteTor.PanAction panAction = ElteTor.PanAction.None;
-                ElteTor.TiltAction tiltAction = ElteTor.TiltAction.None;
+                ElteTor.PanAction panAction = ElteTor.PanAction.Stop;
+                ElteTor.TiltAction tiltAction = ElteTor.TiltAction.Stop;
                 switch (e.PanAction)
                 {
                     case FenriZo.PanAction.Left:
@@ -237,8 +240,8 @@ namespace MultiproductGui
                 joystickXPos = e.X_Pos;
                 joystickYPos = e.Y_Pos;
 
-                FenriZo.PanAction pan = FenriZo.PanAction.None;
-                FenriZo.TiltAction tilt = FenriZo.TiltAction.None;
+                FenriZo.PanAction pan = FenriZo.PanAction.Stop;
+                FenriZo.TiltAction tilt = FenriZo.TiltAction.Stop;
                 // Speed is the size of the deflection. Direction is only set beyond ±5, so a
                 // deflection of 3 sends speed 3 with no action.
                 int panSpeed = Math.Abs(e.X_Pos), tiltSpeed = Math.Abs(e.Y_Pos);
@@ -262,8 +265,8 @@ namespace MultiproductGui
             }
             else if (e.X_Pos < neutralSpot && joystickXPos > neutralSpot && e.Y_Pos < neutralSpot && joystickYPos > neutralSpot)
             {
-                FenriZo.PanAction pan = FenriZo.PanAction.None;
-                FenriZo.TiltAction tilt = FenriZo.TiltAction.None;
+                FenriZo.PanAction pan = FenriZo.PanAction.Stop;
+                FenriZo.TiltAction tilt = FenriZo.TiltAction.Stop;
                 int panSpeed = 0, tiltSpeed = 0;
                 ptControl1_OnNavigateChange(ptControl1, new PtNavigateEventArgs(0, Directions.None, pan, panSpeed, tilt, tiltSpeed));
             }
@@ -282,11 +285,11 @@ namespace MultiproductGui
                     {
                         if (e.Z_Pos > 0)
                         {
-                            pmbZoom_ButtonDown(pmbZoom, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Plus, e.Z_Pos, MouseButtons.Left));
+                            pmbZoom_ButtonDown(pmbZoom, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Right, e.Z_Pos, MouseButtons.Left));
                         }
                         else
                         {
-                            pmbZoom_ButtonDown(pmbZoom, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Minus,Math.Abs(e.Z_Pos),MouseButtons.Left));
+                            pmbZoom_ButtonDown(pmbZoom, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Left,Math.Abs(e.Z_Pos),MouseButtons.Left));
                         }
                     }
                 }
@@ -300,11 +303,11 @@ namespace MultiproductGui
                     {
                         if (e.Z_Pos > 0)
                         {
-                            pmbFocus_ButtonDown(pmbFocus, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Plus, e.Z_Pos, MouseButtons.Left));
+                            pmbFocus_ButtonDown(pmbFocus, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Right, e.Z_Pos, MouseButtons.Left));
                         }
                         else
                         {
-                            pmbFocus_ButtonDown(pmbFocus, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Minus, Math.Abs(e.Z_Pos), MouseButtons.Left));
+                            pmbFocus_ButtonDown(pmbFocus, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Left, Math.Abs(e.Z_Pos), MouseButtons.Left));
                         }
                     }
                 }
@@ -389,19 +392,19 @@ namespace MultiproductGui
                     {
                         if (btnCommand == StaticValues.ZoomWide && pmbZoom.Visible)
                         {
-                            pmbZoom_ButtonDown(pmbZoom, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Minus, zoomSpeed, MouseButtons.Left));
+                            pmbZoom_ButtonDown(pmbZoom, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Left, zoomSpeed, MouseButtons.Left));
                         }
                         else if (btnCommand == StaticValues.ZoomTele && pmbZoom.Visible)
                         {
-                            pmbZoom_ButtonDown(pmbZoom, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Plus, zoomSpeed, MouseButtons.Left));
+                            pmbZoom_ButtonDown(pmbZoom, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Right, zoomSpeed, MouseButtons.Left));
                         }
                         else if (btnCommand == StaticValues.FocusNear && !selectedCam.Autofocus && pmbFocus.Visible)
                         {
-                            pmbFocus_ButtonDown(pmbFocus, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Minus, focusSpeed, MouseButtons.Left));
+                            pmbFocus_ButtonDown(pmbFocus, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Left, focusSpeed, MouseButtons.Left));
                         }
                         else if (btnCommand == StaticValues.FocusFar && !selectedCam.Autofocus && pmbFocus.Visible)
                         {
-                            pmbFocus_ButtonDown(pmbFocus, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Plus, focusSpeed, MouseButtons.Left));
+                            pmbFocus_ButtonDown(pmbFocus, new MPlusMinusSliderEventArgs(MPlusMinusSlider.ClickedButton.Right, focusSpeed, MouseButtons.Left));
                         }
                         else if (btnCommand == StaticValues.AutoFocus)
                         {
@@ -412,7 +415,7 @@ namespace MultiproductGui
                             chkAutoFocus_CheckedChanged(check, new EventArgs());
                         }
                     }
-                    else if (selectedCam.LampEnabled)
+                    if (selectedCam.LampEnabled)
                     {
                         if (btnCommand == StaticValues.Lamp)
                         {
@@ -429,7 +432,7 @@ namespace MultiproductGui
                                 else if (dynamicControls[i].GetType() == typeof(LampPlusMinusButton))
                                 {
                                     pmbLamp_ButtonClick(dynamicControls[i], 
-                                        new MPlusMinusButtonClickEventArgs(MPlusMinusButton.ClickedButton.Center, MouseButtons.Left));
+                                        new MPlusMinusButtonClickEventArgs(MPlusMinusButton.ClickedButton.Middle, MouseButtons.Left));
                                     break;
                                 }
                             }
@@ -461,9 +464,9 @@ namespace MultiproductGui
                     else if (btnCommand == StaticValues.ZoomTele)
                         pmbZoom_MouseUp(pmbZoom, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                     else if (btnCommand == StaticValues.FocusNear && !selectedCam.Autofocus)
-                        pmbFocus_MouseUp(pmbZoom, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                        pmbFocus_MouseUp(pmbFocus, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                     else if (btnCommand == StaticValues.FocusFar && !selectedCam.Autofocus)
-                        pmbFocus_MouseUp(pmbZoom, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                        pmbFocus_MouseUp(pmbFocus, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 }
             }
         }
@@ -615,22 +618,22 @@ namespace MultiproductGui
 
         private void pmbZoom_ButtonDown(object sender, MPlusMinusSliderEventArgs e)
         {
-            ZoomAction action = ZoomAction.None;
+            ZoomAction action = ZoomAction.Stop;
             // Only a left button drives zoom, and a Center click leaves the action as None, so no
             // command is sent.
             if (selectedCam != null && e.MouseButton == MouseButtons.Left)
             {
-                if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Plus)
+                if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Right)
                 {
-                    action = ZoomAction.ZoomIn;
+                    action = ZoomAction.Tele;
                 }
-                else if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Minus)
+                else if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Left)
                 {
-                    action = ZoomAction.ZoomOut;
+                    action = ZoomAction.Wide;
                 }
                 try
                 {
-                    if (action != ZoomAction.None)
+                    if (action != ZoomAction.Stop)
                         selectedCam.CameraDriver.Zoom(action, e.Speed);
                 }
                 catch (SerialPortException ex)
@@ -652,7 +655,7 @@ namespace MultiproductGui
                 try
                 {
                     // Zoom with None and speed 0 stops an ongoing zoom.
-                    selectedCam.CameraDriver.Zoom(ZoomAction.None, 0);
+                    selectedCam.CameraDriver.Zoom(ZoomAction.Stop, 0);
                 }
                 catch (SerialPortException ex)
                 {
@@ -694,7 +697,7 @@ namespace MultiproductGui
                         check.AutoSize = true;
                         check.Text = "Macro Focus On";
                         check.Font = new Font(pmbFocus.Font, FontStyle.Bold);
-                        check.Checked = selectedCam.Autofocus;
+                        check.Checked = selectedCam.MacroFocus;
                         check.CheckedChanged += new EventHandler(chkMacroFocus_CheckedChanged);
                         check.Location = new Point(xPosition, currentY);
                         currentY += check.Height + 5;
@@ -761,7 +764,7 @@ namespace MultiproductGui
                     {
                         if (selectedCam.CameraDriver.MacroFocusOn(cb.Checked))
                         {
-                            selectedCam.Autofocus = cb.Checked;
+                            selectedCam.MacroFocus = cb.Checked;
                             lblAutoFocus.Text = selectedCam.Autofocus ? AutoFocusOn : AutoFocusOff;
                         }
                         else
@@ -778,21 +781,21 @@ namespace MultiproductGui
 
         private void pmbFocus_ButtonDown(object sender, MPlusMinusSliderEventArgs e)
         {
-            FocusAction action = FocusAction.None;
-            if (selectedCam != null && e.ClickedButton != MPlusMinusSlider.ClickedButton.Center && e.MouseButton == MouseButtons.Left)
+            FocusAction action = FocusAction.Stop;
+            if (selectedCam != null && e.ClickedButton != MPlusMinusSlider.ClickedButton.Middle && e.MouseButton == MouseButtons.Left)
             {
-                if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Plus)
+                if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Right)
                 {
                     // Plus maps to FocusOut and Minus maps to FocusIn.
-                    action = FocusAction.FocusOut;
+                    action = FocusAction.Far;
                 }
-                else if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Minus)
+                else if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Left)
                 {
-                    action = FocusAction.FocusIn;
+                    action = FocusAction.Near;
                 }
                 try
                 {
-                    if (action != FocusAction.None)
+                    if (action != FocusAction.Stop)
                         selectedCam.CameraDriver.Focus(action, e.Speed);
                 }
                 catch (SerialPortException ex)
@@ -815,7 +818,7 @@ namespace MultiproductGui
             {
                 try
                 {
-                    selectedCam.CameraDriver.Focus(FocusAction.None, 0);
+                    selectedCam.CameraDriver.Focus(FocusAction.Stop, 0);
                 }
                 catch (SerialPortException ex)
                 {
@@ -832,6 +835,7 @@ namespace MultiproductGui
         #region Lamp buttons
         private void LampDriver_LampStatusChanged(object sender, LampStatusEventArgs e)
         {
+            if (OnUiThread(() => LampDriver_LampStatusChanged(sender, e))) return;
             // A lamp index past the end of dynamicControls is ignored. A brightness of 0 shows the
             // off label and disables the side buttons.
             Control c = dynamicControls.Count > e.LampIndex ? dynamicControls[e.LampIndex] : null;
@@ -839,6 +843,10 @@ namespace MultiproductGui
             {
                 ((LampPlusMinusButton)c).SideButtonsActive = e.Brightness > 0;
                 ((DynamicControlBase)c).Status = e.Brightness > 0 ? e.Brightness.ToString() : LabelOff;
+            }
+            else if (c is LampButton)
+            {
+                ((DynamicControlBase)c).Status = e.Brightness > 0 ? LabelOn : LabelOff;
             }
         }
         #endregion

@@ -35,7 +35,7 @@ namespace MultiproductGui
 
             if (selectedCam != null)
             {
-                if (e.ClickedButton == MPlusMinusButton.ClickedButton.MidButton)   // ON/OFF
+                if (e.ClickedButton == MPlusMinusButton.ClickedButton.Middle)   // ON/OFF
                 {
                     try
                     {
@@ -86,9 +86,9 @@ namespace MultiproductGui
 
                         // Steps are 5 and the value is kept within 5..100, so minus never reaches
                         // 0. For example 10 - 5 gives 5, 8 - 5 gives 5, and 97 + 5 gives 100.
-                        if (e.ClickedButton == MPlusMinusButton.ClickedButton.LeftButton)   // Decrease
+                        if (e.ClickedButton == MPlusMinusButton.ClickedButton.Left)   // Decrease
                             nBrightness = (nBrightness - 5 <= 5 ? 5 : nBrightness - 5);
-                        else if (e.ClickedButton == MPlusMinusButton.ClickedButton.RightButton)   // Increase
+                        else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Right)   // Increase
                             nBrightness = (nBrightness + 5 >= 100 ? 100 : nBrightness + 5);
 
                         // When clamping leaves the value unchanged, the driver is not called. This
@@ -270,9 +270,8 @@ namespace MultiproductGui
             // than from btn.
             MButton btn = (MButton)sender;
 
-            if (selectedCam != null)
+            if (selectedCam != null && selectedCam.CameraDriver.AvailableFeatures.LongLineDriveOptions != null)
             {
-                // The options array is used without a null check, unlike the other popup lists.
                 string[] arrLld = selectedCam.CameraDriver.AvailableFeatures.LongLineDriveOptions;
 
                 ListBox listBox = new ListBox();
@@ -585,22 +584,20 @@ namespace MultiproductGui
 
                         if (lblDisplay.Text.Length > 0)
                         {
-                            // The label is lowercased with the current culture before comparison.
-                            // It matches only if LabelOff is itself lowercase, and the result is 1
-                            // when it matches and 0 otherwise.
-                            nFlags = (lblDisplay.Text.ToLower(CultureInfo.CurrentCulture) == LabelOff) ? 1 : 0;
+                            // The result is 1 (switch on) while the label shows off, and 0 otherwise.
+                            nFlags = (lblDisplay.Text == LabelOff) ? 1 : 0;
                         }
 
-                        // The outcome of this toggle is written to lblIrMode, with empty text for
+                        // The outcome of this toggle is written to lblDisplay, with empty text for
                         // the -1 case.
                         if (selectedCam.CameraDriver.SetDisplay(nFlags))
                         {
                             if (nFlags == 1) 
-                                lblIrMode.Text = LabelOn;   // IR
+                                lblDisplay.Text = LabelOn;
                             else if (nFlags == 0) 
-                                lblIrMode.Text = LabelOff;  // NightLight
+                                lblDisplay.Text = LabelOff;
                             else 
-                                lblIrMode.Text = string.Empty;
+                                lblDisplay.Text = string.Empty;
                         }
                     }
                     catch (System.Exception err)
@@ -758,11 +755,11 @@ namespace MultiproductGui
                 {
                     // Sharpness is stepped blind. The driver tracks the value and no label is
                     // updated.
-                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.LeftButton)
-                        selectedCam.CameraDriver.Sharpness(GenAction.Down);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.RightButton)
-                        selectedCam.CameraDriver.Sharpness(GenAction.Up);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.MidButton)
+                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.Left)
+                        selectedCam.CameraDriver.Sharpness(GenAction.Decrease);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Right)
+                        selectedCam.CameraDriver.Sharpness(GenAction.Increase);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Middle)
                         selectedCam.CameraDriver.Sharpness(GenAction.Reset);
                 }
                 catch (System.Exception err)
@@ -787,7 +784,7 @@ namespace MultiproductGui
 
             if (selectedCam != null)
             {
-                if (e.ClickedButton == MPlusMinusButton.ClickedButton.MidButton)
+                if (e.ClickedButton == MPlusMinusButton.ClickedButton.Middle)
                 {
                     // The popup toggle check applies only to the mid part, so side presses never
                     // close an open ISO popup.
@@ -825,13 +822,13 @@ namespace MultiproductGui
                         popup.Show(p);
                     }
                 }
-                else if (e.ClickedButton == MPlusMinusButton.ClickedButton.LeftButton)
+                else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Left)
                 {
                     try
                     {
                         // After the driver steps down, the label moves one entry back in
                         // IsoOptions.
-                        if (selectedCam.CameraDriver.Iso(GenAction.Down))
+                        if (selectedCam.CameraDriver.Iso(GenAction.Decrease))
                         {
                             string[] arr = selectedCam.CameraDriver.AvailableFeatures.IsoOptions;
 
@@ -867,7 +864,7 @@ namespace MultiproductGui
                     try
                     {
                         // Any click other than the mid or left part steps up.
-                        if (selectedCam.CameraDriver.Iso(GenAction.Up))
+                        if (selectedCam.CameraDriver.Iso(GenAction.Increase))
                         {
                             string[] arr = selectedCam.CameraDriver.AvailableFeatures.IsoOptions;
 
@@ -941,7 +938,7 @@ namespace MultiproductGui
             {
                 // Exposure compensation reacts only to the left mouse button. The mid part toggles
                 // compensation on and off.
-                if (e.MouseButton == MouseButtons.Left && e.ClickedButton == MPlusMinusButton.ClickedButton.MidButton)
+                if (e.MouseButton == MouseButtons.Left && e.ClickedButton == MPlusMinusButton.ClickedButton.Middle)
                 {
                     try
                     {
@@ -962,22 +959,22 @@ namespace MultiproductGui
                         MessageBox.Show(this, err.Message, "Error");
                     }
                 }
-                else if (e.ClickedButton == MPlusMinusButton.ClickedButton.LeftButton && e.MouseButton == MouseButtons.Left && lblExposureComp.Text == LabelOn)
+                else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Left && e.MouseButton == MouseButtons.Left && lblExposureComp.Text == LabelOn)
                 {
                     try
                     {
-                        selectedCam.CameraDriver.ExposureComp(GenAction.Down);
+                        selectedCam.CameraDriver.ExposureComp(GenAction.Decrease);
                     }
                     catch (System.Exception err)
                     {
                         MessageBox.Show(this, err.Message, "Error");
                     }
                 }
-                else if (e.ClickedButton == MPlusMinusButton.ClickedButton.RightButton && e.MouseButton == MouseButtons.Left && lblExposureComp.Text == LabelOn)
+                else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Right && e.MouseButton == MouseButtons.Left && lblExposureComp.Text == LabelOn)
                 {
                     try
                     {
-                        selectedCam.CameraDriver.ExposureComp(GenAction.Up);
+                        selectedCam.CameraDriver.ExposureComp(GenAction.Increase);
                     }
                     catch (System.Exception err)
                     {
@@ -1051,9 +1048,9 @@ namespace MultiproductGui
                     // disabled otherwise. These controls are updated only when the driver accepts
                     // the mode.
                     this.pmbBright.Enabled= (exOptions & ExposureOptions.Brightness) == ExposureOptions.Brightness ;
-                    this.pmbShutterSpeed.Enabled  = (exOptions & ExposureOptions.ShutterSpeed) == ExposureOptions.ShutterSpeed ;
-                    this.pmbIris.Enabled = (exOptions & ExposureOptions.Aperture) ==  ExposureOptions.Aperture;
-                    this.pmbGain.Enabled  = (exOptions & ExposureOptions.AGC) == ExposureOptions.AGC ;
+                    this.pmbShutterSpeed.Enabled  = (exOptions & ExposureOptions.Shutter) == ExposureOptions.Shutter ;
+                    this.pmbIris.Enabled = (exOptions & ExposureOptions.Iris) ==  ExposureOptions.Iris;
+                    this.pmbGain.Enabled  = (exOptions & ExposureOptions.Gain) == ExposureOptions.Gain ;
                 }
             }
             catch
@@ -1082,11 +1079,11 @@ namespace MultiproductGui
                 {
                     // Brightness is stepped or reset without any feedback in the UI. It stays
                     // usable only while the current exposure mode enables pmbBright.
-                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.LeftButton)
-                        selectedCam.CameraDriver.Brightness(GenAction.Down);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.RightButton)
-                        selectedCam.CameraDriver.Brightness(GenAction.Up);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.MidButton)
+                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.Left)
+                        selectedCam.CameraDriver.Brightness(GenAction.Decrease);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Right)
+                        selectedCam.CameraDriver.Brightness(GenAction.Increase);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Middle)
                         selectedCam.CameraDriver.Brightness(GenAction.Reset);
                 }
                 catch (System.Exception err)

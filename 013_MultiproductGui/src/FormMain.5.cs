@@ -27,12 +27,12 @@ namespace MultiproductGui
                 {
                     // Plus sends Start, minus sends Stop and the centre button sends Default.
                     // Driver errors are shown to the user instead of being thrown.
-                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.Plus)
-                        selectedCam.CameraDriver.Iris(GenAction.Start);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Minus)
-                        selectedCam.CameraDriver.Iris(GenAction.Stop);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Button)
-                        selectedCam.CameraDriver.Iris(GenAction.Default);
+                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.Right)
+                        selectedCam.CameraDriver.Iris(GenAction.Increase);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Left)
+                        selectedCam.CameraDriver.Iris(GenAction.Decrease);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Middle)
+                        selectedCam.CameraDriver.Iris(GenAction.Reset);
                 }
                 catch (Exception exc)
                 {
@@ -47,12 +47,12 @@ namespace MultiproductGui
             {
                 try
                 {
-                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.Plus)
-                        selectedCam.CameraDriver.ShutterSpeed(GenAction.Start);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Minus)
-                        selectedCam.CameraDriver.ShutterSpeed(GenAction.Stop);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Button)
-                        selectedCam.CameraDriver.ShutterSpeed(GenAction.Default);
+                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.Right)
+                        selectedCam.CameraDriver.ShutterSpeed(GenAction.Increase);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Left)
+                        selectedCam.CameraDriver.ShutterSpeed(GenAction.Decrease);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Middle)
+                        selectedCam.CameraDriver.ShutterSpeed(GenAction.Reset);
                 }
                 catch (Exception exc)
                 {
@@ -67,12 +67,12 @@ namespace MultiproductGui
             {
                 try
                 {
-                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.Plus)
-                        selectedCam.CameraDriver.Gain(GenAction.Start);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Minus)
-                        selectedCam.CameraDriver.Gain(GenAction.Stop);
-                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Button)
-                        selectedCam.CameraDriver.Gain(GenAction.Default);
+                    if (e.ClickedButton == MPlusMinusButton.ClickedButton.Right)
+                        selectedCam.CameraDriver.Gain(GenAction.Increase);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Left)
+                        selectedCam.CameraDriver.Gain(GenAction.Decrease);
+                    else if (e.ClickedButton == MPlusMinusButton.ClickedButton.Middle)
+                        selectedCam.CameraDriver.Gain(GenAction.Reset);
                 }
                 catch (Exception exc)
                 {
@@ -89,10 +89,10 @@ namespace MultiproductGui
                 {
                     GenAction action;
                     // Only the plus side sends Start; any other part of the control sends Stop.
-                    if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Plus)
-                        action = GenAction.Start;
+                    if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Right)
+                        action = GenAction.Increase;
                     else
-                        action = GenAction.Stop;
+                        action = GenAction.Decrease;
                     try
                     {
                         selectedCam.CameraDriver.JogDialOperation(action);
@@ -113,7 +113,7 @@ namespace MultiproductGui
                 {
                     // Releasing the mouse always sends Default, whichever button was pressed,
                     // which ends the jog started on button down.
-                    selectedCam.CameraDriver.JogDialOperation(GenAction.Default);
+                    selectedCam.CameraDriver.JogDialOperation(GenAction.Reset);
                 }
                 catch (Exception exc)
                 {
@@ -126,14 +126,14 @@ namespace MultiproductGui
         {
             if (selectedCam != null)
             {
-                // Any button index other than 0 to 3 sends MenuAction.B.
-                MenuAction action = MenuAction.B;
+                // Any button index other than 0 to 3 sends MenuAction.Close.
+                MenuAction action = MenuAction.Close;
                 switch (e.ButtonIndex)
                 {
-                    case 0: action = MenuAction.On; break;
-                    case 1: action = MenuAction.Off; break;
-                    case 2: action = MenuAction.Current; break;
-                    case 3: action = MenuAction.MacroFocusOn; break;
+                    case 0: action = MenuAction.Menu; break;
+                    case 1: action = MenuAction.Function; break;
+                    case 2: action = MenuAction.Set; break;
+                    case 3: action = MenuAction.Delete; break;
                 }
                 try
                 {
@@ -150,14 +150,14 @@ namespace MultiproductGui
         {
             if (selectedCam != null)
             {
-                // Any arrow not listed below sends MenuAction.B.
-                MenuAction action = MenuAction.B;
+                // Any arrow not listed below sends MenuAction.Close.
+                MenuAction action = MenuAction.Close;
                 switch (e.ButtonClicked)
                 {
-                    case MArrows.ButtonSelect.left: action = MenuAction.Left; break;
-                    case MArrows.ButtonSelect.right: action = MenuAction.Right; break;
-                    case MArrows.ButtonSelect.up: action = MenuAction.Up; break;
-                    case MArrows.ButtonSelect.down: action = MenuAction.Down; break;
+                    case MArrows.ButtonSelect.Left: action = MenuAction.NavLeft; break;
+                    case MArrows.ButtonSelect.Right: action = MenuAction.NavRight; break;
+                    case MArrows.ButtonSelect.Up: action = MenuAction.NavUp; break;
+                    case MArrows.ButtonSelect.Down: action = MenuAction.NavDown; break;
                 }
                 try
                 {
@@ -300,11 +300,11 @@ namespace MultiproductGui
                             MessageBox.Show(this, exc.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
-                    else if (e.ButtonIndex == 2)
+                    else if (e.ButtonIndex == 2) // Unlock
                     {
                         try
                         {
-                            selectedCam.CameraDriver.LockOn(true);
+                            selectedCam.CameraDriver.LockOn(false);
                         }
                         catch (Exception exc)
                         {
@@ -467,9 +467,9 @@ namespace MultiproductGui
                 foreach (var vid in videoThumbs)
                     ((IDisposable)vid).Dispose();
                 videoThumbs.Clear();
-                if (cmboSelect.SelectedIndex >= 0 && cmboSelect.SelectedIndex < cameras.Count)
+                if (selectedCam != null && cameras.Contains(selectedCam))
                 {
-                    CameraStation.InitSerialPort(cameras[cmboSelect.SelectedIndex]);
+                    CameraStation.InitSerialPort(selectedCam);
                 }
                 SetView();
                 var cds = new CameraDataSet(cameras);
@@ -539,13 +539,13 @@ namespace MultiproductGui
                     videoThumbs.Clear();
 
 
-                    // The old station is disposed before its slot is overwritten. The replacement
-                    // then gets its serial port initialised and becomes selectedCam before SetView
-                    // rebuilds the view.
-                    cameras[cmboSelect.SelectedIndex].Dispose();
-                    cameras[cmboSelect.SelectedIndex] = null;
-                    cameras[cmboSelect.SelectedIndex] = frm.Camera;
-                    CameraStation.InitSerialPort(cameras[cmboSelect.SelectedIndex]);
+                    // The old station is disposed before its slot in the full list is overwritten.
+                    // The replacement then gets its serial port initialised and becomes
+                    // selectedCam before SetView rebuilds the view.
+                    int slot = cameras.IndexOf(tobeEdited);
+                    cameras[slot].Dispose();
+                    cameras[slot] = frm.Camera;
+                    CameraStation.InitSerialPort(cameras[slot]);
                     selectedCam = frm.Camera;
                     SetView();
                     var cds = new CameraDataSet(cameras);
@@ -677,7 +677,7 @@ namespace MultiproductGui
         {
             // Losing focus sends a stop for both pan and tilt at zero speed, so movement started
             // from this window does not continue in the background.
-            ptControl1_OnNavigateChange(ptControl1, new PtNavigateEventArgs(0, Directions.none, PanAction.Stop, 0, TiltAction.Stop, 0));
+            ptControl1_OnNavigateChange(ptControl1, new PtNavigateEventArgs(0, Directions.None, FenriZo.PanAction.Stop, 0, FenriZo.TiltAction.Stop, 0));
         }
 
 #region Timers
@@ -735,7 +735,7 @@ namespace MultiproductGui
             }
             // The tick only ever switches the message icon on. It goes back to the plain icon only
             // after the alert form has been shown.
-            if (problem)
+            if (problem && !OnUiThread(() => btnMessage.Picture = Resources.MessageOn))
             {
                 btnMessage.Picture = Resources.MessageOn;
             }

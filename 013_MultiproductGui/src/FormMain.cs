@@ -11,8 +11,6 @@ using System.Xml.Serialization;
 using System.Threading;
 using Accord.Video.FFMPEG;
 using System.Diagnostics;
-using ElteTor.DataTypes;
-using HMIControls;
 using SyvezaVideoDisplay;
 using ElteTor.EventArgs;
 using System.Data;
@@ -489,6 +487,9 @@ namespace MultiproductGui
         private void comboSelect_SelectedIndexChanged(object sender, EventArgs e)
         {
             StopPoll();
+            // Clearing the list leaves nothing chosen (-1): there is no station to show.
+            if (cmboSelect.SelectedIndex < 0)
+                return;
 
             // Only detaches when all three drivers are non-null; a station missing any driver
             // keeps its previous subscriptions attached.
@@ -513,9 +514,7 @@ namespace MultiproductGui
             // Rebuilt with the same filter as SetView so combo indices map one-to-one onto this
             // array; the two filters must stay identical.
             CameraStation[] cams = cameras.Where(c => (c.CamEnabled || c.PTEnabled || c.LampEnabled)).ToArray();
-            // SelectedIndex is -1 when nothing is chosen, which still passes this test and would
-            // index out of range; the fallback to the first station only covers an index past the
-            // end.
+            // An index past the end falls back to the first station.
             if (cams.Length > cmboSelect.SelectedIndex)
             {
                 selectedCam = cams[cmboSelect.SelectedIndex];
@@ -592,6 +591,7 @@ namespace MultiproductGui
             {
                 this.selectedVid.NewFrame += new VideoDisplay.NewFrameEventHandler(selectedVid_NewFrame);
                 this.selectedVid.VideoError += new VideoDisplay.VideoErrorEventHandler(selectedVid_VideoError);
+                frameTimer.Start();
                 if (this.selectedVid.IsRecording)
                     mbCapture.Buttons[0].Icon = MultiproductGui.Properties.Resources.RecordStop;
                 else
@@ -625,6 +625,7 @@ namespace MultiproductGui
         //**********************************//
         private void DriverErrorEvent(object sender, DriverErrorEventArgs e)
         {
+            if (OnUiThread(() => DriverErrorEvent(sender, e))) return;
             LogsDataSet.AddLog(logfile, DateTime.Now, selectedCam.Name, (sender as DriverBase).Name, e.Message, false);
             this.btnMessage.Picture = global::MultiproductGui.Properties.Resources.MessageOn;
         }
@@ -632,6 +633,7 @@ namespace MultiproductGui
         //**********************************//
         private void TempratureHumidityChanged(object sender, TempHumChangedEventArgs e)
         {
+            if (OnUiThread(() => TempratureHumidityChanged(sender, e))) return;
             string msg = "Temperature: " + e.Temperature.ToString() + " Humidity: " + e.Humidity.ToString();
             LogsDataSet.AddLog(logfile, DateTime.Now, selectedCam.Name, (sender as DriverBase).Name, msg, false);
             // The alert icon turns on only when a reading exceeds the sending driver's own limits;
@@ -645,6 +647,7 @@ namespace MultiproductGui
         //**********************************//
         private void ConnectionStatusChanged(object sender, EventArgs e)
         {
+            if (OnUiThread(() => ConnectionStatusChanged(sender, e))) return;
             // The log is read, appended and written back here, unlike the static AddLog used
             // elsewhere, so AlertOn can check existing entries for this station.
             LogsDataSet lds = new LogsDataSet();
@@ -674,6 +677,26 @@ namespace MultiproductGui
             lds.SaveData(logfile);
         }
 
+        /// <summary>
+        /// Drivers, the poll timer and the capture card raise their events on their own threads:
+        /// a handler called there is queued to the window's thread instead (true), or, once the
+        /// window is gone, dropped.
+        /// </summary>
+        private bool OnUiThread(Action handler)
+        {
+            if (!InvokeRequired)
+                return false;
+            try
+            {
+                if (!IsDisposed)
+                    BeginInvoke(handler);
+            }
+            catch (InvalidOperationException)
+            {
+            }
+            return true;
+        }
+
         //**********************************//
         private void LogSerialPortException(DriverBase driver, Exception ex)
         {
@@ -690,6 +713,7 @@ namespace MultiproductGui
         //**********************************//
         private void PTZDriver_PositionChanged(object sender, PositionChangedEventArgs e)
         {
+            if (OnUiThread(() => PTZDriver_PositionChanged(sender, e))) return;
             this.lblPan.Text = e.Position.X.ToString();
             this.lblTilt.Text = e.Position.Y.ToString();
         }

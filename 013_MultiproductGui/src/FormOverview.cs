@@ -166,6 +166,9 @@ namespace MultiproductGui
         private int getCameraIndex()
         {
             TreeNode child = treeView1.SelectedNode;
+            // -1 while no node is selected, so the buttons then do nothing.
+            if (child == null)
+                return -1;
             // Climbs from any depth to the station node; its index among the root nodes equals the
             // station's index in Cameras because BuildTree adds nodes in collection order.
             while (child.Parent != null)
@@ -181,6 +184,7 @@ namespace MultiproductGui
         private void cameraSetup(object sender, EventArgs e)
         {
             int Index = getCameraIndex();
+            if (Index < 0) return;
             CameraStation Cam = Cameras[Index];
 
             // Close serial ports before lauching the setup gui and re-open in case some
@@ -214,6 +218,7 @@ namespace MultiproductGui
         private void networkSetup(object sender, EventArgs e)
         {
             int Index = getCameraIndex();
+            if (Index < 0) return;
             CameraStation Cam = Cameras[Index];
 
             // Close serial ports before lauching the setup gui and re-open in case some
@@ -239,6 +244,7 @@ namespace MultiproductGui
         private void miDeviceInfo_Click(object sender, EventArgs e)
         {
             int Index = getCameraIndex();
+            if (Index < 0) return;
             CameraStation Cam = Cameras[Index];
 
             DeviceInfo info;
@@ -327,6 +333,7 @@ namespace MultiproductGui
         private void btnRemove_Click(object sender, EventArgs e)
         {
             int Index = getCameraIndex();
+            if (Index < 0) return;
 
             string mess = "Are you sure you want to remmove the following camera station?\r\n\r\n";
             mess += Cameras[Index].Name;

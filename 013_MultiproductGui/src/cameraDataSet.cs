@@ -287,7 +287,8 @@ namespace MultiproductGui
             // Resolved against the current working directory, not the executable's folder.
             DirectoryInfo di = new DirectoryInfo("drivers");
             List<ElteTor.DriverBase> drivers = new List<ElteTor.DriverBase>();
-            FileInfo[] files = di.GetFiles();
+            // Without the folder there are no drivers to offer.
+            FileInfo[] files = di.Exists ? di.GetFiles() : new FileInfo[0];
             foreach (FileInfo file in files)
             {
                 try
