@@ -328,6 +328,8 @@ namespace MultiproductGui
         //**********************************//
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // No poll may reopen a port once the drivers are disposed below.
+            StopPoll();
             Properties.Settings.Default.Save();
 
             // Each capture is stopped and waited on before the station data is saved and drivers

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -11,7 +12,8 @@ namespace Tests.FenriZo
     public static class Ui
     {
         public static void Raise(Control c, string method, EventArgs e) =>
-            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() == typeof(MouseEventArgs) ? typeof(MouseEventArgs) : e.GetType() == typeof(PaintEventArgs) ? typeof(PaintEventArgs) : typeof(EventArgs) }, null)
+            c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
+                .First(m => m.Name == method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsInstanceOfType(e))
                 .Invoke(c, new object[] { e });
 
         static MouseEventArgs At(Point p, MouseButtons b = MouseButtons.Left) => new MouseEventArgs(b, 1, p.X, p.Y, 0);

@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DeviceStandIn;
+using VideoDisplayCamera = SyvezaVideoDisplay.VideoDisplay.Camera;
+using MultiproductGui;
+using Xunit;
+using static Tests.FenriZo.Ui;
+using static Tests.Gui.GuiRig;
+
+namespace Tests.Gui
+{
+    public class StationTests
+    {
+        const string HdCamera = "OE14-522LED HD-PTZ";
+        const string LampHub = "OE11-100 SeaLED System";
+        const string HdOnly = "OE14-522 HD-PTZ";
+
+        [Fact]
+        public void StartShowsEnabledStationsAndOffersTheOthersInTheOverview()
+        {
+            using (var rig = new GuiRig(Station(1, "Harbour", HdCamera, "Cam1", 2), Station(2, "Quay", LampHub, "Gone", 4)))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                rig.Serve("Gone", new SyvezaDevice(4));
+                rig.Servers.Last().Dispose();
+
+                string[] tree = null;
+                AnswerMessageBox("Yes");
+                WhenOpen<FormOverview>(overview =>
+                {
+                    tree = Field<TreeView>(overview, "treeView1").Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()).ToArray();
+                    overview.Close();
+                });
+                var form = rig.Start();
+                WaitFor(() => tree != null);
+                Assert.Equal(new[] { "Harbour", "Quay" }, tree);
+                var select = rig.Control<ComboBox>("cmboSelect");
+                Assert.Equal(new[] { "Harbour" }, select.Items.Cast<string>().ToArray());
+            }
+        }
+    
+        static void Pick(ComboBox combo, string item)
+        {
+            combo.SelectedIndex = combo.Items.Cast<object>().Select(i => i is VideoDisplayCamera c ? c.Name : combo.GetItemText(i)).ToList().IndexOf(item);
+        }
+
+        [Fact]
+        public void AddAStationAndItIsSavedToTheStationFile()
+        {
+            using (var rig = new GuiRig())
+            {
+                var device = rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                InDialog<FormCamSetup>(dlg =>
+                {
+                    Field<TextBox>(dlg, "txtCamName").Text = "Pier";
+                    Pick(Field<ComboBox>(dlg, "cmboCamDriver"), HdCamera);
+                    Pick(Field<ComboBox>(dlg, "cmboCamPort"), "Cam1");
+                    Pick(Field<ComboBox>(dlg, "cmboCaptureCard"), "Stand-in Capture Card 2");
+                    Field<CheckBox>(dlg, "chkPanInverted").Checked = true;
+                    Field<Button>(dlg, "btnOk").PerformClick();
+                });
+                Click(rig.Control<Control>("mbtnAddCamera"));
+                var station = form.Cameras.Single();
+                Assert.Equal("Pier", station.Name);
+                Assert.True(station.CamEnabled && station.PTEnabled);
+                Assert.Same(station.CameraDriver, station.PTDriver);
+                Assert.Equal(new[] { "Pier" }, rig.Control<ComboBox>("cmboSelect").Items.Cast<string>());
+                string saved = File.ReadAllText(StationFile);
+                Assert.Contains("<name>Pier</name>", saved);
+                Assert.Contains("<camera>" + HdCamera + "</camera>", saved);
+                Assert.Contains("<camport>Cam1</camport>", saved);
+                Assert.Contains("<paninverted>true</paninverted>", saved);
+                Assert.Contains("stand-in#capture#2", saved);
+            }
+        }
+
+        [Fact]
+        public void EditAStationAndOpenItsDriversOwnDialog()
+        {
+            using (var rig = new GuiRig(Station(1, "Dock", "None", "", 0), Station(2, "Harbour", HdOnly, "Cam1", 2)))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                rig.Serve("Lamp1", new SyvezaDevice(4));
+                AnswerMessageBox("No");
+                var form = rig.Start();
+                bool driverDialog = false;
+                InDialog<FormCamSetup>(dlg =>
+                {
+                    Assert.Equal("Harbour", Field<TextBox>(dlg, "txtCamName").Text);
+                    Pick(Field<ComboBox>(dlg, "cmboLampDriver"), LampHub);
+                    Pick(Field<ComboBox>(dlg, "cmboLampPort"), "Lamp1");
+                    WhenOpenNamed("FormMore", more => { driverDialog = true; more.Close(); });
+                    Field<Button>(dlg, "btnMoreLamp").PerformClick();
+                    Field<Button>(dlg, "btnOk").PerformClick();
+                });
+                AnswerMessageBox("No");
+                Click(rig.Control<Control>("btnCameraSetup"));
+                Assert.True(driverDialog);
+                Assert.Equal(2, form.Cameras.Count);
+                Assert.Equal("None", form.Cameras[0].LampDriver.Name);
+                var edited = form.Cameras[1];
+                Assert.Equal(LampHub, edited.LampDriver.Name);
+                Assert.True(edited.LampEnabled && edited.CamEnabled);
+                Assert.Contains("<lampport>Lamp1</lampport>", File.ReadAllText(StationFile));
+            }
+        }
+
+        [Fact]
+        public void NetworkWizardFindsAndChangesTheId()
+        {
+            using (var rig = new GuiRig(Station(1, "Harbour", HdCamera, "Cam1", 2)))
+            {
+                var device = rig.Serve("Cam1", new SyvezaDevice(17));
+                var form = rig.Start();
+                InDialog<FormCamSetup>(dlg =>
+                {
+                    InDialog<FormNetworkSetup>(net =>
+                    {
+                        Raise(Field<LinkLabel>(net, "lnkFindId"), "OnLinkClicked", new LinkLabelLinkClickedEventArgs(null));
+                        Assert.Equal(17, Field<NumericUpDown>(net, "nudCurrId").Value);
+                        Field<CheckBox>(net, "chkChangeId").Checked = true;
+                        Field<NumericUpDown>(net, "nudNewId").Value = 9;
+                        Field<Button>(net, "btnNext").PerformClick();
+                        Assert.Contains("Request successfull", Field<RichTextBox>(net, "txtSummary").Text);
+                        Field<Button>(net, "btnNext").PerformClick();
+                    });
+                    Field<Button>(dlg, "btnNetwork").PerformClick();
+                    Field<Button>(dlg, "btnOk").PerformClick();
+                });
+                Click(rig.Control<Control>("btnCameraSetup"));
+                Assert.Equal(9, device.Id);
+                Assert.Equal(9, form.Cameras[0].CameraDriver.NetworkId);
+                Assert.Contains("<camaddress>9</camaddress>", File.ReadAllText(StationFile));
+            }
+        }
+
+        [Fact]
+        public void OverviewShowsIdsPortsAndClashesAndManagesStations()
+        {
+            using (var rig = new GuiRig(Station(1, "Harbour", HdCamera, "Cam1", 2), Station(2, "Pier", HdCamera, "Cam1", 2)))
+            {
+                var device = rig.Serve("Cam1", new SyvezaDevice(2) { Model = "OE14-522" });
+                var form = rig.Start();
+                string info = null;
+                bool setupOpened = false;
+                InDialog<FormOverview>(overview =>
+                {
+                    var tree = Field<TreeView>(overview, "treeView1");
+                    var camera = tree.Nodes[0].Nodes[0];
+                    Assert.Equal("Camera:   " + HdCamera, camera.Text);
+                    Assert.Equal("Network Id:     2", camera.Nodes[0].Text);
+                    Assert.Equal(System.Drawing.Color.Red, camera.Nodes[0].ForeColor);
+                    Assert.Equal("Serial Port:    Cam1", camera.Nodes[1].Text);
+
+                    tree.SelectedNode = null;
+                    Field<Button>(overview, "btnRemove").PerformClick();
+
+                    tree.SelectedNode = camera;
+                    var text = AnswerMessageBox("OK");
+                    Field<ToolStripMenuItem>(overview, "miDeviceInfo").PerformClick();
+                    info = text();
+
+                    WhenOpen<FormCamSetup>(dlg => { setupOpened = true; dlg.Close(); });
+                    Field<Button>(overview, "btnSetup").PerformClick();
+
+                    tree.SelectedNode = tree.Nodes[1];
+                    AnswerMessageBox("Yes");
+                    Field<Button>(overview, "btnRemove").PerformClick();
+                    Assert.Equal(1, tree.Nodes.Count);
+                    Assert.Equal(System.Drawing.Color.Black, tree.Nodes[0].Nodes[0].Nodes[0].ForeColor);
+                    overview.Close();
+                });
+                Click(rig.Control<Control>("mbtnOverview"));
+                Assert.Contains("Software Version:\t01.02.03", info);
+                Assert.True(setupOpened);
+                Assert.Equal(new[] { "Harbour" }, form.Cameras.Select(c => c.Name));
+                Assert.DoesNotContain("Pier", File.ReadAllText(StationFile));
+            }
+        }
+    }
+}
