@@ -38,6 +38,9 @@ namespace Tests.Drivers
             if (failure != null) throw failure;
         }
 
+        /// <summary>The last drive command the device got is a stop.</summary>
+        internal static bool Stopped(SyvezaDevice device) => device.Received.ToArray().Last(m => m.Command == SyvezaCommand.Proportional_control).Data[0] == 0;
+
         static void PresetsAndNetworkId(DriverBase driver, SyvezaDevice device, Func<int> heading)
         {
             Assert.True(driver.SetPresetLocation(3));
@@ -60,8 +63,9 @@ namespace Tests.Drivers
                 var driver = rig.Driver;
                 Assert.Equal(PTDirections.RotateOnly, driver.AvailableFeatures.Directions);
                 Assert.True(driver.PanTilt(PanAction.Right, 80, TiltAction.Stop, 0));
-                Thread.Sleep(300);
+                WaitFor(() => rig.Device.Tilt > 95);
                 driver.PanTilt(PanAction.Stop, 0, TiltAction.Stop, 0);
+                WaitFor(() => Stopped(rig.Device));
                 WaitFor(() => driver.GetPosition().X > 90);
                 Assert.True(driver.GetPosition().X > 90);
                 PresetsAndNetworkId(driver, rig.Device, () => rig.Device.Tilt);
@@ -110,8 +114,9 @@ namespace Tests.Drivers
             {
                 var driver = rig.Driver;
                 Assert.True(driver.PanTilt(PanAction.Left, 60, TiltAction.Down, 60));
-                Thread.Sleep(300);
+                WaitFor(() => rig.Device.Pan < 85 && rig.Device.Tilt < 85);
                 driver.PanTilt(PanAction.Stop, 0, TiltAction.Stop, 0);
+                WaitFor(() => Stopped(rig.Device));
                 WaitFor(() => driver.GetPosition().X < 90);
                 Assert.True(driver.GetPosition().Y < 90);
                 Assert.True(driver.GoToPosition(new PTStatus(120, 60)));
@@ -156,9 +161,9 @@ namespace Tests.Drivers
                 var driver = rig.Driver;
                 Assert.Equal(PTDirections.RotateOnly, driver.AvailableFeatures.Directions);
                 Assert.True(driver.PanTilt(PanAction.Left, 80, TiltAction.Stop, 0));
-                Thread.Sleep(300);
+                WaitFor(() => rig.Device.Tilt < 85);
                 driver.PanTilt(PanAction.Stop, 0, TiltAction.Stop, 0);
-                WaitFor(() => rig.Device.Tilt < 90);
+                WaitFor(() => Stopped(rig.Device));
                 Assert.True(rig.Device.Tilt < 90);
                 Assert.True(driver.GoToPosition(new PTStatus(250, 0)));
                 WaitFor(() => rig.Device.Tilt == 250);

@@ -150,7 +150,7 @@ namespace Tests.Drivers
             {
                 var d = rig.Driver;
                 d.PanTilt(PanAction.Right, 50, TiltAction.Up, 50);
-                Thread.Sleep(400);
+                WaitFor(() => rig.Device.Pan > 95 && rig.Device.Tilt > 95);
                 d.PanTilt(PanAction.Stop, 0, TiltAction.Stop, 0);
                 Thread.Sleep(300);
                 var moved = d.GetPosition();
@@ -167,9 +167,9 @@ namespace Tests.Drivers
             {
                 var d = rig.Driver;
                 Assert.True(d.PanTilt(PanAction.Right, 60, TiltAction.Up, 60));
-                Thread.Sleep(400);
+                WaitFor(() => rig.Device.Pan > 95 && rig.Device.Tilt > 95);
                 d.PanTilt(PanAction.Stop, 0, TiltAction.Stop, 0);
-                Thread.Sleep(300);
+                WaitFor(() => new[] { SyvezaCommand.Pan_Stop, SyvezaCommand.Tilt_Stop }.All(c => rig.Device.Received.ToArray().Any(m => m.Command == c)));
                 Assert.True(rig.Device.Pan > 90 && rig.Device.Tilt > 90);
                 Assert.True(d.GoToPosition(new PTStatus(10, 100)));
                 WaitFor(() => rig.Device.Pan == 10 && rig.Device.Tilt == 100);
@@ -179,9 +179,9 @@ namespace Tests.Drivers
             {
                 var d = rig.Driver;
                 Assert.True(d.PanTilt(PanAction.Left, 60, TiltAction.Down, 60));
-                Thread.Sleep(400);
+                WaitFor(() => rig.Device.Pan < 85 && rig.Device.Tilt < 85);
                 d.PanTilt(PanAction.Stop, 0, TiltAction.Stop, 0);
-                WaitFor(() => rig.Device.Received.Last().Command != SyvezaCommand.Proportional_control);
+                WaitFor(() => DriversATests.Stopped(rig.Device));
                 Assert.True(rig.Device.Pan < 90 && rig.Device.Tilt < 90);
                 Assert.True(d.SetPresetLocation(8));
                 Assert.True(d.GoToPosition(new PTStatus(200, 150)));

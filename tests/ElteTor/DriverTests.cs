@@ -88,7 +88,7 @@ namespace Tests.ElteTor
             using (var rig = new Rig<SyvezaFullDriver>())
             {
                 Assert.True(rig.Driver.PanTilt(PanAction.Right, 80, TiltAction.Up, 80));
-                Thread.Sleep(300);
+                WaitFor(() => rig.Device.Pan > 95 && rig.Device.Tilt > 95);
                 Assert.True(rig.Driver.PanTilt(PanAction.Stop, 0, TiltAction.Stop, 0));
                 WaitFor(() => rig.Driver.GetPosition().X > 90);
                 var moved = rig.Driver.GetPosition();

@@ -92,7 +92,13 @@ namespace Tests.Gui
                     Assert.Equal("Harbour", Field<TextBox>(dlg, "txtCamName").Text);
                     Pick(Field<ComboBox>(dlg, "cmboLampDriver"), LampHub);
                     Pick(Field<ComboBox>(dlg, "cmboLampPort"), "Lamp1");
-                    WhenOpenNamed("FormMore", more => { driverDialog = true; more.Close(); });
+                    WhenOpenNamed("FormMore", more =>
+                    {
+                        // The dialog reads the hub's settings in the background as it opens.
+                        WaitFor(() => !(bool)more.GetType().GetField("loading", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(more));
+                        driverDialog = true;
+                        more.Close();
+                    });
                     Field<Button>(dlg, "btnMoreLamp").PerformClick();
                     Field<Button>(dlg, "btnOk").PerformClick();
                 });
