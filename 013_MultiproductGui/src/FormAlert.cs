@@ -230,7 +230,6 @@ namespace MultiproductGui
             // 
             this.bsLogsTable.DataMember = "LogsTable";
             this.bsLogsTable.DataSource = this.dsLogs;
-            this.bsLogsTable.Sort = "time DESC";
             // 
             // dsLogs
             // 
@@ -349,6 +348,8 @@ namespace MultiproductGui
             ((ISupportInitialize)(this.dataGridView1)).EndInit();
             ((ISupportInitialize)(this.bsLogsTable)).EndInit();
             ((ISupportInitialize)(this.dsLogs)).EndInit();
+            // Set once the source is bound, since Mono refuses a sort while the binding is initialising.
+            this.bsLogsTable.Sort = "time DESC";
             this.ResumeLayout(false);
             this.PerformLayout();
         }

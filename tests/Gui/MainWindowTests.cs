@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DeviceStandIn;
+using FenriZo;
+using MultiproductGui;
+using MultiproductGui.Data;
+using Xunit;
+using static Tests.FenriZo.Ui;
+using static Tests.Gui.GuiRig;
+
+namespace Tests.Gui
+{
+    public class MainWindowTests
+    {
+        const string LedCamera = "OE14-522LED HD-PTZ";
+        const string LampHub = "OE11-100 SeaLED System";
+
+        static int ptDirections(FormMain form) => Field<PtControl2>(form, "ptControl1").DirectionCount;
+
+        [Fact]
+        public void SelectingAStationShowsItsFeaturesAndStatusAndPolls()
+        {
+            using (var rig = new GuiRig(Station(1, "Harbour", LedCamera, "Cam1", 2), Station(2, "Quay", "None", "", 0, lamp: LampHub, lampPort: "Lamp1", lampId: 4)))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                var hub = rig.Serve("Lamp1", new SyvezaDevice(4) { LedsPerLamp = 2 });
+                hub.Lamps[0] = hub.Lamps[1] = 40;
+                var form = rig.Start();
+                var tabs = rig.Control<System.Windows.Forms.TabControl>("tabControl1");
+                Assert.Equal(new[] { "tpControl", "tpImage", "tpExposure", "tpSetup" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Name));
+                Assert.Equal(ptDirections(form), 8);
+
+                rig.Control<ComboBox>("cmboSelect").SelectedIndex = 1;
+                Pump(300);
+                Assert.Equal(new[] { "tpOther", "tpSetup" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Name));
+                var rows = rig.Control<TabPage>("tpOther").Controls.OfType<DynamicControlBase>().ToArray();
+                Assert.Equal(new[] { "All LEDs", "LED 1 + 2", "LED 3 + 4", "LED 5 + 6", "LED Light Setup" }, rows.Select(r => r.Label).OrderBy(l => l));
+                Assert.Equal("40", rows.OfType<LampPlusMinusButton>().Single(r => r.Index == 0).Status);
+                Assert.True(rig.Control<System.Timers.Timer>("pollTimer1").Enabled);
+                Assert.Equal(1, Setting<int>("CurrentCamIndex"));
+            }
+        }
+
+        [Fact]
+        public void PollingLogsChangesAndTheAlertViewerShowsTheStationsAlerts()
+        {
+            using (var rig = new GuiRig(Station(1, "Harbour", LedCamera, "Cam1", 2)))
+            {
+                var camera = rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                camera.Temperature = 40;
+                WaitFor(() => File.Exists(LogFile) && File.ReadAllText(LogFile).Contains("Temperature: 38"));
+                rig.Servers[0].Devices.Clear();
+                WaitFor(() => File.ReadAllText(LogFile).Contains("Disconnected"));
+                LogsDataSet.AddLog(LogFile, DateTime.Now, "Harbour", "Hub", "Lamp fault", false);
+                LogsDataSet.AddLog(LogFile, DateTime.Now, "Quay", "Hub", "Lamp fault", false);
+                Assert.True(LogsDataSet.AlertOn(LogFile, "Harbour"));
+
+                int shown = -1;
+                InDialog<FormAlert>(alert =>
+                {
+                    var grid = Field<DataGridView>(alert, "dataGridView1");
+                    shown = grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow);
+                    Assert.All(grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow), r => Assert.Equal("Harbour", r.Cells[2].Value));
+                    AnswerMessageBox("Yes");
+                    Raise(Field<LinkLabel>(alert, "lnkArchive"), "OnLinkClicked", new LinkLabelLinkClickedEventArgs(null));
+                    Field<ComboBox>(alert, "cmbFilter").SelectedIndex = 1;
+                    Assert.Equal(0, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+                    alert.Close();
+                });
+                Click(rig.Control<Control>("btnMessage"));
+                Assert.True(shown >= 3);
+                Assert.False(LogsDataSet.AlertOn(LogFile, "Harbour"));
+                Assert.True(LogsDataSet.AlertOn(LogFile, "Quay"));
+            }
+        }
+
+        [Fact]
+        public void OptionsAboutAndFileTransferDoTheirJobs()
+        {
+            using (var rig = new GuiRig(Station(1, "Harbour", LedCamera, "Cam1", 2)))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                string pictures = Folder("pictures");
+                InDialog<FormProperties>(options =>
+                {
+                    Field<NumericUpDown>(options, "nudFps").Value = 12;
+                    Field<TextBox>(options, "txtSnapshotLocation").Text = pictures;
+                    var z = Field<ComboBox>(options, "cmbZAxis");
+                    z.SelectedIndex = z.Items.IndexOf("Focus");
+                    Field<ComboBox[]>(options, "cmbButtons")[0].SelectedItem = "Preset 3";
+                    Field<Button>(options, "btnOk").PerformClick();
+                });
+                Click(rig.Control<Control>("mbtnOptions"));
+                Assert.Equal(12, Setting<int>("RecordFPS"));
+                Assert.Equal("Focus", Setting<string>("JsZAxis"));
+                Assert.Equal("Preset 3", Setting<System.Collections.Specialized.StringCollection>("JsButtonCommands")[0]);
+                Assert.Equal(pictures + @"\", Setting<string>("SnapshotLocation"));
+                Assert.Contains("Cam1", Setting<IpComInfoCollection>("IpComSettings").Select(p => p.Name));
+
+                string about = null;
+                InDialog<FormAbout>(dlg => { about = Field<TextBox>(dlg, "txtInfo").Text; dlg.Close(); });
+                Click(rig.Control<Control>("btnHelp"));
+                Assert.Contains("Multiproduct GUI", about);
+                Assert.Contains(LedCamera + " (ID 2)", about);
+
+                string card = Folder("card");
+                File.WriteAllText(Path.Combine(card, "a.jpg"), "a");
+                File.WriteAllText(Path.Combine(card, "b.JPG"), "b");
+                File.WriteAllText(Path.Combine(card, "notes.txt"), "c");
+                InDialog<FormTransfer>(dlg =>
+                {
+                    Field<TextBox>(dlg, "txtSource").Text = card;
+                    Field<Button>(dlg, "btnCopy").PerformClick();
+                    dlg.Close();
+                });
+                Click(rig.Control<Control>("mbtnFileTransfer"));
+                Assert.Equal(new[] { "a.jpg", "b.JPG" }, Directory.GetFiles(pictures).Select(Path.GetFileName).OrderBy(n => n.ToLower()));
+            }
+        }
+
+        [Fact]
+        public void CloseSavesStationsAndTheWindowComesBackAsItWas()
+        {
+            using (var rig = new GuiRig(Station(1, "Harbour", LedCamera, "Cam1", 2, capture: "Stand-in Capture Card 1", moniker: @"@device:pnp:\\?\stand-in#capture#1")))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                form.Cameras[0].PTDriver.Presets[4] = new global::ElteTor.PTStatus(123, 45);
+                form.Width = 1111;
+                form.Height = 800;
+                Pump(200);
+                int width = form.Width, height = form.Height;
+                form.Close();
+                Assert.Contains("<x>123</x>", File.ReadAllText(StationFile));
+                typeof(FormMain).Assembly.GetType("MultiproductGui.Properties.Settings").GetMethod("Reload").Invoke(
+                    typeof(FormMain).Assembly.GetType("MultiproductGui.Properties.Settings").GetProperty("Default").GetValue(null), null);
+                Assert.Equal(width, Setting<int>("FormWidth"));
+
+                using (var next = new FormMain())
+                {
+                    Assert.Equal(width, next.Width);
+                    // X may trim the height by a few pixels for the frame.
+                    Assert.InRange(next.Height, height - 10, height);
+                    Assert.Equal(new global::ElteTor.PTStatus(123, 45), next.Cameras[0].PTDriver.Presets[4]);
+                    next.Close();
+                }
+            }
+        }
+    }
+}
