@@ -1,3 +1,6 @@
+// Names the class the install engine loads as its user interface.
+[assembly: Microsoft.Tools.WindowsInstallerXml.Bootstrapper.BootstrapperApplication(typeof(InstallerBA.InstallerBAClass))]
+
 namespace InstallerBA
 {
     using InstallerBase;

@@ -93,15 +93,11 @@ namespace InstallerBA
 
         private void UpdateDrivers()
         {
-            // The subfolder is appended with no separator, so InstallLocation needs a trailing
-            // backslash; "C:\Program Files\" gives "C:\Program Files\Lormemex Maritime
-            // Ltd\MultiProductGui\drivers".
-            var di = new DirectoryInfo(InstallLocation + @"Lormemex Maritime Ltd\MultiProductGui\drivers");
+            // The subfolder is joined with a separator, as the chosen folder has none at its end.
+            var di = new DirectoryInfo(Path.Combine(InstallLocation, @"Lormemex Maritime Ltd\MultiProductGui\drivers"));
 
             foreach (var driver in _drivers)
             {
-                driver.PropertyChanged += Di_PropertyChanged;
-
                 // With no drivers folder every driver is ticked; otherwise only drivers whose file
                 // already exists are ticked.
                 driver.IsChecked = !di.Exists || File.Exists(di.FullName + @"\" + driver.FileName);
@@ -109,6 +105,8 @@ namespace InstallerBA
                 // A driver already on disk is ticked and locked, so an update keeps it; missing
                 // ones stay choosable.
                 driver.Enabled = !di.Exists || !File.Exists(di.FullName + @"\" + driver.FileName);                
+                // A tick left at its first value raises no change, so each is written here.
+                Di_PropertyChanged(driver, new PropertyChangedEventArgs("IsChecked"));
             }
 
             OnPropertyChanged("Drivers");

@@ -24,6 +24,9 @@ namespace InstallerBase
 		/// The user has chosen to upgrade the product.
 		/// </summary>
 		Upgrade,
+
+		/// <summary>The same version is installed: drivers can be added.</summary>
+		Update,
 		
 		/// <summary>
 		/// The MSI installa is being "downgraded" to an MSI generated earlier.

@@ -13,7 +13,8 @@ namespace InstallerBase
 		/// Set from ApplyPhaseCount; until that event arrives it is zero, so the progress formulas
 		/// below would divide by zero.
 		/// </summary>
-		private int PhaseCount { get; set; }
+		/// <summary>One until the engine tells the count, so the progress never divides by zero.</summary>
+		private int PhaseCount { get; set; } = 1;
 		private int CacheProgress { get; set; }
 		private int ExecuteProgress { get; set; }
 
