@@ -721,7 +721,9 @@ namespace MultiproductGui
                     saveFile += ".jpg";
                     try
                     {
-                        img.Save(saveFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        // Through a file stream, so the path is opened as the other files are.
+                        using (var file = File.Create(saveFile))
+                            img.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     catch (Exception ex)
                     {

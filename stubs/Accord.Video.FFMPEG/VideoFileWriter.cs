@@ -31,6 +31,8 @@ namespace Accord.Video.FFMPEG
                 throw new ArgumentException("The frame rate must be positive", nameof(frameRate));
             this.width = width;
             this.height = height;
+            // The callers write Windows paths; ffmpeg here wants this system's separators.
+            fileName = fileName.Replace('\\', Path.DirectorySeparatorChar);
             var info = new ProcessStartInfo("ffmpeg",
                 $"-loglevel error -y -f rawvideo -pix_fmt bgr24 -s {width}x{height} -r {frameRate} -i - -c:v mpeg4 -b:v {bitRate} \"{fileName}\"")
             {

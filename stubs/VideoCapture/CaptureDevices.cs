@@ -83,6 +83,19 @@ namespace VideoCapture
                 thread.Join(1000);
         }
 
+        readonly Random random = new Random();
+
+        /// <summary>A band of noise across the middle, as a live picture has, so video files grow as real ones do.</summary>
+        void Snow(Bitmap frame)
+        {
+            var band = new Rectangle(0, Height / 2 - 30, Width, 60);
+            var data = frame.LockBits(band, System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            var bytes = new byte[data.Stride * band.Height];
+            random.NextBytes(bytes);
+            System.Runtime.InteropServices.Marshal.Copy(bytes, 0, data.Scan0, bytes.Length);
+            frame.UnlockBits(data);
+        }
+
         void Run()
         {
             int n = 0;
@@ -104,6 +117,7 @@ namespace VideoCapture
                             g.FillRectangle(Brushes.Orange, (n * 4) % Width, 0, 24, Height);
                             g.DrawString(DateTime.Now.ToString("HH:mm:ss.f"), font, Brushes.White, 10, 10);
                         }
+                        Snow(frame);
                         Frame?.Invoke(frame);
                     }
                     n++;

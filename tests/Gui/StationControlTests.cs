@@ -1,0 +1,235 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DeviceStandIn;
+using FenriZo;
+using MultiproductGui;
+using VelleTra;
+using Xunit;
+using static Tests.FenriZo.Ui;
+using static Tests.Gui.GuiRig;
+
+namespace Tests.Gui
+{
+    public class StationControlTests
+    {
+        const string Led = "OE14-522LED HD-PTZ";
+        const string Moniker = @"@device:pnp:\\?\stand-in#capture#1";
+
+        static string LedStation(bool panInverted = false) =>
+            Station(1, "Harbour", Led, "Cam1", 2, Led, "Cam1", 2, Led, "Cam1", 2, "Stand-in Capture Card 1", Moniker)
+                .Replace("<paninverted>false", "<paninverted>" + (panInverted ? "true" : "false"));
+
+        static SyvezaMessage LastDrive(SyvezaDevice d) => d.Received.ToArray().LastOrDefault(m => m.Command == SyvezaCommand.Proportional_control);
+
+        /// <summary>Presses the side of a FenriZo plus/minus control (left or right) as the pointer does.</summary>
+        static void Press(Control c, bool right, bool release = true)
+        {
+            var p = new Point(right ? c.Width - 15 : 15, c.Height / 2);
+            Move(c, p);
+            Down(c, p);
+            if (release) { Up(c, p); Raise(c, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
+        }
+
+        [Fact]
+        public void PadDrivesTheHeadWithInversionAndStopsWhenTheWindowLosesFocus()
+        {
+            using (var rig = new GuiRig(LedStation(panInverted: true)))
+            {
+                var device = rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                var pad = rig.Control<PtControl2>("ptControl1");
+                Down(pad, new Point(pad.Width / 2, pad.Height / 2));
+                Drag(pad, new Point(pad.Width - 5, pad.Height / 2));
+                WaitFor(() => LastDrive(device)?.Data[0] == 0x02);
+                Assert.Equal(0x02, LastDrive(device).Data[0]);
+                WaitFor(() => device.Pan < 85);
+                Raise(form, "OnDeactivate", EventArgs.Empty);
+                WaitFor(() => LastDrive(device).Data[0] == 0);
+                Assert.Equal(0, LastDrive(device).Data[0]);
+                WaitFor(() => rig.Control<Label>("lblPan").Text == device.Pan.ToString());
+                Assert.Equal(device.Pan.ToString(), rig.Control<Label>("lblPan").Text);
+            }
+        }
+
+        [Fact]
+        public void GoToAndPresetsAreKeptInTheStationFile()
+        {
+            using (var rig = new GuiRig(LedStation()))
+            {
+                var device = rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                rig.Control<NumericUpDown>("nudGoToX").Value = 120;
+                rig.Control<NumericUpDown>("nudGoToY").Value = 150;
+                Click(rig.Control<Control>("btnGoTo"));
+                WaitFor(() => device.Pan == 120 && device.Tilt == 150);
+                Thread.Sleep(500);
+                rig.Control<RadioButton>("radSet").Checked = true;
+                Click(rig.Control<Control>("btnPreset2"));
+                Assert.True(rig.Control<RadioButton>("radGoTo").Checked);
+                rig.Control<NumericUpDown>("nudGoToX").Value = 100;
+                Click(rig.Control<Control>("btnGoTo"));
+                WaitFor(() => device.Pan == 100);
+                Thread.Sleep(500);
+                Click(rig.Control<Control>("btnPreset2"));
+                WaitFor(() => device.Pan == 120);
+                Assert.Equal(150, device.Tilt);
+                form.Close();
+                Assert.Contains("<x>120</x>", File.ReadAllText(StationFile));
+            }
+        }
+
+        [Fact]
+        public void ZoomFocusAutofocusAndDigitalZoom()
+        {
+            using (var rig = new GuiRig(LedStation()))
+            {
+                var device = rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                var zoom = rig.Control<MPlusMinusSlider>("pmbZoom");
+                Press(zoom, right: true, release: false);
+                WaitFor(() => (LastDrive(device)?.Data[0] & 0x40) == 0x40);
+                Assert.Equal(0x40, LastDrive(device).Data[0] & 0xC0);
+                Up(zoom, new Point(zoom.Width - 15, 30));
+                WaitFor(() => (LastDrive(device).Data[0] & 0xC0) == 0);
+
+                var focus = rig.Control<MPlusMinusSlider>("pmbFocus");
+                Press(focus, right: true, release: false);
+                WaitFor(() => (LastDrive(device).Data[0] & 0x30) == 0x20);
+                Assert.Equal(0x20, LastDrive(device).Data[0] & 0x30);
+                Up(focus, new Point(focus.Width - 15, 30));
+
+                Move(zoom, new Point(zoom.Width / 2, 30));
+                Raise(zoom, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, zoom.Width / 2, 30, 0));
+                var popup = Field<PopupWindow>(form, "popup");
+                ((CheckBox)((ToolStripControlHost)popup.Items[0]).Control).Checked = true;
+                Assert.Equal(5, device.ViscaRegisters[0x26]);
+                Assert.Equal("Digital On", rig.Control<Label>("lblDigitalZoom").Text);
+
+                Move(focus, new Point(focus.Width / 2, 30));
+                Raise(focus, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, focus.Width / 2, 30, 0));
+                popup = Field<PopupWindow>(form, "popup");
+                var af = ((Control)((ToolStripControlHost)popup.Items[0]).Control).Controls.OfType<CheckBox>().First();
+                af.Checked = true;
+                WaitFor(() => (LastDrive(device).Data[0] & 0x30) == 0x30);
+                Assert.Equal("AF", rig.Control<Label>("lblAutoFocus").Text);
+            }
+        }
+
+        [Fact]
+        public void LampButtonsSwitchAndDimTheLampAndShowItsStatus()
+        {
+            using (var rig = new GuiRig(LedStation()))
+            {
+                var device = rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                var lamp = rig.Control<TabPage>("tpOther").Controls.OfType<LampPlusMinusButton>().Single();
+                var inner = lamp.Controls.OfType<MPlusMinusButton>().Single();
+                Move(inner, new Point(inner.Width / 2, 30));
+                Raise(inner, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, inner.Width / 2, 30, 0));
+                Assert.Equal(100, device.Lamps[1]);
+                Assert.Equal("100", lamp.Status);
+                Move(inner, new Point(10, 30));
+                Raise(inner, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 30, 0));
+                Assert.Equal(95, device.Lamps[1]);
+                Assert.Equal("95", lamp.Status);
+            }
+        }
+
+        [Fact]
+        public void PowerAndCameraSettingsFromTheirButtonsAndLists()
+        {
+            using (var rig = new GuiRig(LedStation()))
+            {
+                var device = rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                Assert.Equal("On", rig.Control<Label>("lblPowerStatus").Text);
+                Click(rig.Control<Control>("mbtnCameraPower"));
+                Assert.Equal("Off", rig.Control<Label>("lblPowerStatus").Text);
+                Assert.False(device.Power);
+
+                Click(rig.Control<Control>("mbtnExposureMode"));
+                var list = (ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control;
+                list.SelectedIndex = 2;
+                Assert.Equal("Shutter Priority", rig.Control<Label>("lblExposureMode").Text);
+                Assert.Equal((byte)global::ElteTor.ExposureMode.ShutterPriority, device.ViscaRegisters[0x39]);
+                Assert.True(rig.Control<Control>("pmbShutterSpeed").Enabled);
+                Assert.False(rig.Control<Control>("pmbIris").Enabled);
+
+                Press(rig.Control<MPlusMinusButton>("pmbShutterSpeed"), right: true);
+                Assert.Equal(0x02, device.ViscaRegisters[0x0A]);
+
+                Click(rig.Control<Control>("mbtnWhiteBalance"));
+                list = (ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control;
+                list.SelectedIndex = 2;
+                Assert.Equal(0x02, device.ViscaRegisters[0x35]);
+                Assert.Equal("Out Door", rig.Control<Label>("lblWhiteBalance").Text);
+
+                Click(rig.Control<Control>("mbtnVideoMode"));
+                list = (ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control;
+                list.SelectedIndex = 1;
+                Assert.Equal(0x02, device.CameraRegisters[0x70]);
+            }
+        }
+
+        [Fact]
+        public void LiveVideoShowsFramesAndTheFeedLostMessage()
+        {
+            using (var rig = new GuiRig(LedStation()))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                var picture = rig.Control<PictureBox>("pbVideo");
+                WaitFor(() => picture.Image != null);
+                Assert.NotNull(picture.Image);
+                VideoCapture.CaptureDevices.Unplug(Moniker);
+                try
+                {
+                    var error = rig.Control<Label>("lblVidError");
+                    WaitFor(() => error.Visible);
+                    Assert.True(error.Text == "Capture device lost" || error.Text == "Video Feed Lost");
+                    WaitFor(() => error.Text == "Video Feed Lost", 3000);
+                    Assert.Equal("Video Feed Lost", error.Text);
+                }
+                finally
+                {
+                    VideoCapture.CaptureDevices.Replug(Moniker);
+                }
+            }
+        }
+
+        [Fact]
+        public void RecordSplitsAtTheSizeLimitAndSnapshotsLandInTheirFolders()
+        {
+            string videos = Folder("videos") + @"\";
+            string pictures = Folder("snaps") + @"\";
+            Set("RecordLocation", videos);
+            Set("SnapshotLocation", pictures);
+            Set("RecordFPS", 10);
+            Set("MaxFileSize", 1u);
+            using (var rig = new GuiRig(LedStation()))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                WaitFor(() => rig.Control<PictureBox>("pbVideo").Image != null);
+                var capture = rig.Control<MMultiButton>("mbCapture");
+                Paint(capture);
+                Raise(capture, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, capture.Width / 4, 30, 0));
+                Raise(capture, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, capture.Width / 4, 30, 0));
+                WaitFor(() => Directory.GetFiles(videos.TrimEnd('\\'), "*.avi").Length >= 2, 30000);
+                Raise(capture, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, capture.Width / 4, 30, 0));
+                var files = Directory.GetFiles(videos.TrimEnd('\\'), "Harbour_*.avi");
+                Assert.True(files.Length >= 2);
+                Assert.True(files.Min(f => new FileInfo(f).Length) > 0);
+
+                Raise(capture, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, capture.Width * 3 / 4, 30, 0));
+                Raise(capture, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, capture.Width * 3 / 4, 30, 0));
+                Assert.Single(Directory.GetFiles(pictures.TrimEnd('\\'), "Harbour_*.jpg"));
+            }
+            Set("MaxFileSize", 2048u);
+        }
+    }
+}
