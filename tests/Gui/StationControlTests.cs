@@ -231,5 +231,78 @@ namespace Tests.Gui
             }
             Set("MaxFileSize", 2048u);
         }
+    
+        [Fact]
+        public void JoystickPansZoomsAndRunsItsButtonCommands()
+        {
+            var state = new SlimDX.DirectInput.JoystickState { X = 32767, Y = 32767, Z = 32767 };
+            SlimDX.DirectInput.DirectInput.Attach("Pad One", state);
+            Set("Joystick", "Pad One");
+            Set("JsZAxis", "Zoom");
+            var buttons = new System.Collections.Specialized.StringCollection();
+            buttons.AddRange(new[] { "Preset 2", "Zoom Tele" });
+            Set("JsButtonCommands", buttons);
+            var sliders = new System.Collections.Specialized.StringCollection();
+            sliders.Add("Zoom Speed");
+            Set("JsSliderCommands", sliders);
+            try
+            {
+                using (var rig = new GuiRig(LedStation()))
+                {
+                    var device = rig.Serve("Cam1", new SyvezaDevice(2));
+                    var form = rig.Start();
+                    var joystick = rig.Control<BasicJoystick>("joystick");
+                    state.X = 65535;
+                    joystick.UpdateStatus();
+                    WaitFor(() => (LastDrive(device)?.Data[0] & 0x01) == 0x01);
+                    Assert.Equal(0x01, LastDrive(device).Data[0] & 0x03);
+                    state.X = 32767;
+                    joystick.UpdateStatus();
+                    WaitFor(() => (LastDrive(device).Data[0] & 0x03) == 0);
+
+                    state.Z = 65535;
+                    joystick.UpdateStatus();
+                    WaitFor(() => (LastDrive(device).Data[0] & 0x40) == 0x40);
+                    Assert.Equal(0x40, LastDrive(device).Data[0] & 0xC0);
+                    state.Z = 32767;
+                    joystick.UpdateStatus();
+
+                    state.Sliders = new[] { 65535 / 2, 0 };
+                    joystick.UpdateStatus();
+                    Assert.Equal(49, Field<int>(form, "joystickSlider1Pos"));
+
+                    state.Buttons[0] = true;
+                    joystick.UpdateStatus();
+                    WaitFor(() => device.Pan == 180 && device.Tilt == 180);
+                    Assert.Equal(180, device.Tilt);
+                }
+            }
+            finally
+            {
+                SlimDX.DirectInput.DirectInput.DetachAll();
+                Set("Joystick", "");
+            }
+        }
+
+        [Fact]
+        public void ADriversOwnButtonOpensItsSetup()
+        {
+            using (var rig = new GuiRig(Station(1, "Quay", "None", "", 0, lamp: "OE11-100 SeaLED System", lampPort: "Lamp1", lampId: 4)))
+            {
+                rig.Serve("Lamp1", new SyvezaDevice(4) { LedsPerLamp = 2 });
+                var form = rig.Start();
+                var setup = rig.Control<TabPage>("tpOther").Controls.OfType<MiscOnOffButton>().Single();
+                Assert.Equal("LED Light Setup", setup.Label);
+                bool opened = false;
+                WhenOpenNamed("FormMore", more =>
+                {
+                    WaitFor(() => !(bool)more.GetType().GetField("loading", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(more));
+                    opened = true;
+                    more.Close();
+                });
+                Click(setup.Controls.OfType<MButton>().Single());
+                Assert.True(opened);
+            }
+        }
     }
 }
