@@ -245,13 +245,14 @@ namespace Tests.Gui
             var sliders = new System.Collections.Specialized.StringCollection();
             sliders.Add("Zoom Speed");
             Set("JsSliderCommands", sliders);
+            BasicJoystick joystick = null;
             try
             {
                 using (var rig = new GuiRig(LedStation()))
                 {
                     var device = rig.Serve("Cam1", new SyvezaDevice(2));
                     var form = rig.Start();
-                    var joystick = rig.Control<BasicJoystick>("joystick");
+                    joystick = rig.Control<BasicJoystick>("joystick");
                     state.X = 65535;
                     joystick.UpdateStatus();
                     WaitFor(() => (LastDrive(device)?.Data[0] & 0x01) == 0x01);
@@ -279,6 +280,7 @@ namespace Tests.Gui
             }
             finally
             {
+                joystick?.Dispose(); // the form leaves its joystick polling
                 SlimDX.DirectInput.DirectInput.DetachAll();
                 Set("Joystick", "");
             }
