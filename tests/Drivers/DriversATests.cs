@@ -167,7 +167,7 @@ namespace Tests.Drivers
                 Assert.True(rig.Device.Tilt < 90);
                 Assert.True(driver.GoToPosition(new PTStatus(250, 0)));
                 WaitFor(() => rig.Device.Tilt == 250);
-                Thread.Sleep(600);
+                WaitFor(() => !Field<bool>(driver, "gtWorkerBusy")); // the go-to thread still reads the port until the heading settles
                 Assert.Equal(250, driver.GetPosition().X);
                 Thread.Sleep(400);
                 PresetsAndNetworkId(driver, rig.Device, () => rig.Device.Tilt);

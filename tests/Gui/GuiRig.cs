@@ -135,7 +135,7 @@ namespace Tests.Gui
             return () => shown;
         }
 
-        static Button FindButton(Control parent, string text)
+        internal static Button FindButton(Control parent, string text)
         {
             foreach (Control c in parent.Controls)
             {

@@ -274,8 +274,10 @@ namespace Tests.Gui
 
                     state.Buttons[0] = true;
                     joystick.UpdateStatus();
-                    WaitFor(() => device.Pan == 180 && device.Tilt == 180);
-                    Assert.Equal(180, device.Tilt);
+                    // The go-to is checked as sent: a later stop (the window losing focus) may cut the move short.
+                    Func<SyvezaMessage> goTo = () => device.Received.ToArray().LastOrDefault(m => m.Command == SyvezaCommand.Go_To_Location);
+                    WaitFor(() => goTo() != null);
+                    Assert.Equal("180180", System.Text.Encoding.ASCII.GetString(goTo().Data, 0, 6));
                 }
             }
             finally
@@ -283,6 +285,35 @@ namespace Tests.Gui
                 joystick?.Dispose(); // the form leaves its joystick polling
                 SlimDX.DirectInput.DirectInput.DetachAll();
                 Set("Joystick", "");
+            }
+        }
+
+        [Fact]
+        public void OpeningARecordingHandsItQuotedToThePlayer()
+        {
+            using (var rig = new GuiRig(LedStation()))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                rig.Start();
+                string file = Path.Combine(Path.GetTempPath(), "rec " + Guid.NewGuid().ToString("N") + ".avi");
+                File.WriteAllText(file, "");
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (!(f is FormMain) && f.Visible && FindButton(f, "Open") is Button open)
+                        {
+                            timer.Dispose();
+                            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                            open.PerformClick();
+                            return;
+                        }
+                };
+                timer.Start();
+                // The player's fixed path is not on this machine, so starting it fails with the command it was given.
+                var error = Assert.ThrowsAny<Exception>(() => Click(rig.Control<Control>("mbtnOpenVideo"))).GetBaseException();
+                Assert.Contains("wmplayer.exe", error.Message);
+                Assert.Contains("\"" + file + "\"", error.Message);
             }
         }
 
