@@ -297,19 +297,12 @@ namespace Tests.Gui
                 rig.Start();
                 string file = Path.Combine(Path.GetTempPath(), "rec " + Guid.NewGuid().ToString("N") + ".avi");
                 File.WriteAllText(file, "");
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
+                // Mono's open-file dialog is a form of type CommonDialog.DialogForm.
+                WhenOpenNamed("DialogForm", f =>
                 {
-                    foreach (Form f in Application.OpenForms)
-                        if (!(f is FormMain) && f.Visible && FindButton(f, "Open") is Button open)
-                        {
-                            timer.Dispose();
-                            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                            open.PerformClick();
-                            return;
-                        }
-                };
-                timer.Start();
+                    f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    FindButton(f, "Open").PerformClick();
+                });
                 // The player's fixed path is not on this machine, so starting it fails with the command it was given.
                 var error = Assert.ThrowsAny<Exception>(() => Click(rig.Control<Control>("mbtnOpenVideo"))).GetBaseException();
                 Assert.Contains("wmplayer.exe", error.Message);
