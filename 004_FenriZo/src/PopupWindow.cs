@@ -26,6 +26,14 @@ namespace FenriZo
             this.Creator = creator;
         }
         public object Creator { get; private set; }
+
+        protected override void Dispose(bool disposing)
+        {
+            // Mono keeps a closed drop-down as the keyboard capture, and its next mouse click
+            // reads the capture's handle; an item click is what lets go of it.
+            if (disposing) OnItemClicked(new ToolStripItemClickedEventArgs(_host));
+            base.Dispose(disposing);
+        }
         private Control _content;
         private ToolStripControlHost _host;
     }

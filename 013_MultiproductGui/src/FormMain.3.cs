@@ -145,10 +145,10 @@ namespace MultiproductGui
                 {
                     try
                     {
-                        // Button 1 toggles: when it is down, the press aborts; when it is up, the
-                        // press starts video. If the driver refuses, the toggle is set to show
-                        // video running unless the press was an abort.
-                        ShutterAction action = mbShutter.Buttons[1].ToggleDown ? ShutterAction.Release : ShutterAction.HalfPress;
+                        // Button 1 toggles, and has already flipped: pressed down, it half-presses;
+                        // popped up, it releases. If the driver refuses, the toggle is set to show
+                        // the half press unless the press was a release.
+                        ShutterAction action = mbShutter.Buttons[1].ToggleDown ? ShutterAction.HalfPress : ShutterAction.Release;
                         if (!selectedCam.CameraDriver.ShutterPress(action))
                         {
                             mbShutter.Buttons[1].ToggleDown = action != ShutterAction.Release;

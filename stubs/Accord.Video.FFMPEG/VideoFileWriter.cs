@@ -33,6 +33,8 @@ namespace Accord.Video.FFMPEG
             this.height = height;
             // The callers write Windows paths; ffmpeg here wants this system's separators.
             fileName = fileName.Replace('\\', Path.DirectorySeparatorChar);
+            // Opening fails where the file cannot be made, before any frame is written.
+            File.Create(fileName).Dispose();
             var info = new ProcessStartInfo("ffmpeg",
                 $"-loglevel error -y -f rawvideo -pix_fmt bgr24 -s {width}x{height} -r {frameRate} -i - -c:v mpeg4 -b:v {bitRate} \"{fileName}\"")
             {

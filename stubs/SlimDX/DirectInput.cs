@@ -2,7 +2,7 @@
 // members BasicJoystick calls. With nothing configured it lists no joystick. A test attaches one
 // with DirectInput.Attach and sets its state; for a run by hand, the environment variable
 // SLIMDX_JOYSTICK names a text file of "key=value" lines, read on every poll:
-//   name=Stand-in Joystick   x=32767   y=32767   z=32767   sliders=0,65535   buttons=0,3
+//   name=Stand-in   x=32767   y=32767   z=32767   sliders=0,65535   buttons=0,3
 // (axes and sliders 0..65535, buttons lists the pressed button numbers).
 using System;
 using System.Collections.Generic;

@@ -239,6 +239,9 @@ namespace Tests.FenriZo
             Assert.True(popup.Visible);
             Assert.True(popup.Top >= at.Y - 1);
             popup.Close();
+            popup.Dispose();
+            // Mono's message loop reads the keyboard capture's handle on every click.
+            Assert.Null(typeof(Application).GetField("keyboard_capture", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null));
 
             WhenOpen<SyvezaMessageBox>(box => Field<FlowLayoutPanel>(box, "pnlButtons").Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick());
             Assert.Equal(DialogResult.No, SyvezaMessageBox.Show("Save the station?", "Stations", MessageBoxButtons.YesNoCancel));

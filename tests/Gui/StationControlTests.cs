@@ -310,6 +310,99 @@ namespace Tests.Gui
             }
         }
 
+        /// <summary>
+        /// Gives the second station this camera driver and selects it, as the program joins a
+        /// station. No plug-in in drivers/ has stills or a wiper; ElteTor's own protocol driver has stills.
+        /// </summary>
+        static void SelectWith(GuiRig rig, global::ElteTor.DriverBase camera)
+        {
+            var station = rig.Form.Cameras[1];
+            station.CameraDriver.CloseSerialPort();
+            camera.NetworkId = 2;
+            station.CameraDriver = camera;
+            CameraStation.InitSerialPort(station);
+            rig.Control<ComboBox>("cmboSelect").SelectedIndex = 1;
+            Assert.Same(camera, Field<CameraStation>(rig.Form, "selectedCam").CameraDriver);
+        }
+
+        /// <summary>A camera with a wiper and washer, as its plug-in would be.</summary>
+        class WiperCamera : global::ElteTor.SyvezaFullDriver
+        {
+            public readonly System.Collections.Generic.List<string> Calls = new System.Collections.Generic.List<string>();
+            public override bool WiperOn(bool active) { Calls.Add("wiper " + active); return true; }
+            public override bool WasherOn(bool active) { Calls.Add("washer " + active); return true; }
+        }
+
+        [Fact]
+        public void WiperTogglesAndTheWasherRunsWhileHeld()
+        {
+            using (var rig = new GuiRig(LedStation(), Station(2, "Quay", Led, "Cam1", 2)))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                rig.Start();
+                var camera = new WiperCamera();
+                SelectWith(rig, camera);
+                Click(rig.Control<Control>("mbtnWiper"));
+                Assert.Equal("On", rig.Control<Label>("lblWiper").Text);
+                Click(rig.Control<Control>("mbtnWiper"));
+                var washer = rig.Control<Control>("mbtnWasher");
+                Down(washer, new Point(20, 20));
+                Up(washer, new Point(20, 20));
+                Assert.Equal(new[] { "wiper True", "wiper False", "washer True", "washer False" }, camera.Calls);
+                Assert.Equal("Off", rig.Control<Label>("lblWiper").Text);
+            }
+        }
+
+        [Fact]
+        public void StillsCameraShutterModeMenuFlashUsbAndIntervalometer()
+        {
+            using (var rig = new GuiRig(LedStation(), Station(2, "Quay", Led, "Cam1", 2)))
+            {
+                var device = rig.Serve("Cam1", new SyvezaDevice(2));
+                var form = rig.Start();
+                SelectWith(rig, new global::ElteTor.SyvezaFullDriver());
+                Func<SyvezaCommand, SyvezaMessage> sent = c => device.Received.ToArray().LastOrDefault(m => m.Command == c);
+                var shutter = rig.Control<MMultiButton>("mbShutter");
+                Paint(shutter);
+                Click(shutter, new Point(shutter.Width / 4, 30));
+                Click(shutter, new Point(shutter.Width * 3 / 4, 30));
+                Assert.NotNull(sent(SyvezaCommand.Take_Photograph));
+                Assert.NotNull(sent(SyvezaCommand.Shutter_Half_Press));
+
+                Click(rig.Control<Control>("mbtnStillsMode"));
+                ((ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control).SelectedIndex = 1;
+                Assert.Equal("Playback", rig.Control<Label>("lblStillsMode").Text);
+                Assert.Equal(1, sent(SyvezaCommand.Stills_Mode_Selection).Data[0]);
+
+                var menu = rig.Control<MMultiButton>("mbMenuCommands");
+                Paint(menu);
+                Click(menu, new Point(10, 30));
+                Assert.NotNull(sent(SyvezaCommand.Menu_Button));
+                var arrows = rig.Control<Control>("mbMenuNavigate");
+                Paint(arrows);
+                Click(arrows, new Point(arrows.Width / 2, arrows.Height - 8));
+                Assert.Equal(1, sent(SyvezaCommand.Arrow_Buttons).Data[0]);
+
+                Click(rig.Control<Control>("mbtnFlash"));
+                Assert.Equal("On", rig.Control<Label>("lblFlash").Text);
+                Assert.NotNull(sent(SyvezaCommand.Flash_On));
+                Click(rig.Control<Control>("mbtnUsb"));
+                Assert.NotNull(sent(SyvezaCommand.USB_Download));
+
+                InDialog<FormIntervalometer>(d =>
+                {
+                    Field<NumericUpDown>(d, "nudMinutes").Value = 5;
+                    FindButton(d, "OK").PerformClick();
+                });
+                var asked = AnswerMessageBox("Yes");
+                Click(rig.Control<Control>("mbtnIntervalometer"));
+                ((ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control).SelectedIndex = 0;
+                Assert.StartsWith("Do you want to start the intervalometer", asked());
+                var start = sent(SyvezaCommand.Intervalometer).Data;
+                Assert.Equal(new byte[] { 0, 0, 0, 5, 0, 0, (byte)'1' }, start.Skip(8).ToArray());
+            }
+        }
+
         [Fact]
         public void ADriversOwnButtonOpensItsSetup()
         {
