@@ -23,7 +23,11 @@ namespace Tests.Gui
             Station(1, "Harbour", Led, "Cam1", 2, Led, "Cam1", 2, Led, "Cam1", 2, "Stand-in Capture Card 1", Moniker)
                 .Replace("<paninverted>false", "<paninverted>" + (panInverted ? "true" : "false"));
 
-        static SyvezaMessage LastDrive(SyvezaDevice d) => d.Received.ToArray().LastOrDefault(m => m.Command == SyvezaCommand.Proportional_control);
+        static SyvezaMessage LastSent(SyvezaDevice d, SyvezaCommand command) => d.Received.ToArray().LastOrDefault(m => m.Command == command);
+        static SyvezaMessage LastDrive(SyvezaDevice d) => LastSent(d, SyvezaCommand.Proportional_control);
+
+        /// <summary>The list in the drop-down that the main window has open.</summary>
+        static ListBox PopupList(Form form) => (ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control;
 
         /// <summary>Presses the side of a FenriZo plus/minus control (left or right) as the pointer does.</summary>
         static void Press(Control c, bool right, bool release = true)
@@ -152,7 +156,7 @@ namespace Tests.Gui
                 Assert.False(device.Power);
 
                 Click(rig.Control<Control>("mbtnExposureMode"));
-                var list = (ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control;
+                var list = PopupList(form);
                 list.SelectedIndex = 2;
                 Assert.Equal("Shutter Priority", rig.Control<Label>("lblExposureMode").Text);
                 Assert.Equal((byte)global::ElteTor.ExposureMode.ShutterPriority, device.ViscaRegisters[0x39]);
@@ -163,13 +167,13 @@ namespace Tests.Gui
                 Assert.Equal(0x02, device.ViscaRegisters[0x0A]);
 
                 Click(rig.Control<Control>("mbtnWhiteBalance"));
-                list = (ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control;
+                list = PopupList(form);
                 list.SelectedIndex = 2;
                 Assert.Equal(0x02, device.ViscaRegisters[0x35]);
                 Assert.Equal("Out Door", rig.Control<Label>("lblWhiteBalance").Text);
 
                 Click(rig.Control<Control>("mbtnVideoMode"));
-                list = (ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control;
+                list = PopupList(form);
                 list.SelectedIndex = 1;
                 Assert.Equal(0x02, device.CameraRegisters[0x70]);
             }
@@ -275,7 +279,7 @@ namespace Tests.Gui
                     state.Buttons[0] = true;
                     joystick.UpdateStatus();
                     // The go-to is checked as sent: a later stop (the window losing focus) may cut the move short.
-                    Func<SyvezaMessage> goTo = () => device.Received.ToArray().LastOrDefault(m => m.Command == SyvezaCommand.Go_To_Location);
+                    Func<SyvezaMessage> goTo = () => LastSent(device, SyvezaCommand.Go_To_Location);
                     WaitFor(() => goTo() != null);
                     Assert.Equal("180180", System.Text.Encoding.ASCII.GetString(goTo().Data, 0, 6));
                 }
@@ -361,7 +365,7 @@ namespace Tests.Gui
                 var device = rig.Serve("Cam1", new SyvezaDevice(2));
                 var form = rig.Start();
                 SelectWith(rig, new global::ElteTor.SyvezaFullDriver());
-                Func<SyvezaCommand, SyvezaMessage> sent = c => device.Received.ToArray().LastOrDefault(m => m.Command == c);
+                Func<SyvezaCommand, SyvezaMessage> sent = c => LastSent(device, c);
                 var shutter = rig.Control<MMultiButton>("mbShutter");
                 Paint(shutter);
                 Click(shutter, new Point(shutter.Width / 4, 30));
@@ -370,7 +374,7 @@ namespace Tests.Gui
                 Assert.NotNull(sent(SyvezaCommand.Shutter_Half_Press));
 
                 Click(rig.Control<Control>("mbtnStillsMode"));
-                ((ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control).SelectedIndex = 1;
+                PopupList(form).SelectedIndex = 1;
                 Assert.Equal("Playback", rig.Control<Label>("lblStillsMode").Text);
                 Assert.Equal(1, sent(SyvezaCommand.Stills_Mode_Selection).Data[0]);
 
@@ -396,7 +400,7 @@ namespace Tests.Gui
                 });
                 var asked = AnswerMessageBox("Yes");
                 Click(rig.Control<Control>("mbtnIntervalometer"));
-                ((ListBox)((ToolStripControlHost)Field<PopupWindow>(form, "popup").Items[0]).Control).SelectedIndex = 0;
+                PopupList(form).SelectedIndex = 0;
                 Assert.StartsWith("Do you want to start the intervalometer", asked());
                 var start = sent(SyvezaCommand.Intervalometer).Data;
                 Assert.Equal(new byte[] { 0, 0, 0, 5, 0, 0, (byte)'1' }, start.Skip(8).ToArray());
