@@ -115,8 +115,7 @@ namespace InstallerBA
         private void Di_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             var di = (DriverInfo)sender;
-            // Only ticks changed after subscribing reach the engine; a driver left at its initial
-            // value writes no variable here.
+            // Every tick change reaches the engine; UpdateDrivers writes the first values too.
             Bootstrapper.Engine.StringVariables[di.Tag] = di.IsChecked ? STR_TRUE : STR_FALSE;
             OnPropertyChanged(di.Tag);
         }

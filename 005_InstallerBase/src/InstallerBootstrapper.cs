@@ -24,8 +24,16 @@ namespace InstallerBase
         {
             dispatcher = Dispatcher.CurrentDispatcher;
             var application = new Application();
-            application.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/InstallerBase;component/InstallerStyles.xaml") });
+            application.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/InstallerBase;component/src/InstallerStyles.xaml") });
             CreateViewModel();
+            // Without a full display (a quiet removal during an upgrade) no page waits for a click.
+            bool quiet = Command.Display != Display.Full;
+            Action<int> finish = status =>
+            {
+                ViewModel.Finish(status);
+                if (quiet)
+                    dispatcher.InvokeShutdown();
+            };
             ViewModel.Action = InstallAction.Install;
             ViewModel.PlanRequested += action => Engine.Plan(action);
             ViewModel.CloseRequested += () => dispatcher.InvokeShutdown();
@@ -47,6 +55,11 @@ namespace InstallerBase
             };
             DetectComplete += (s, e) => dispatcher.Invoke((Action)(() =>
             {
+                if (quiet && e.Status >= 0)
+                {
+                    Engine.Plan(Command.Action);
+                    return;
+                }
                 if (e.Status < 0 || !ViewModel.Init())
                 {
                     ViewModel.Status = e.Status;
@@ -63,13 +76,14 @@ namespace InstallerBase
                 {
                     ViewModel.Applying = true;
                     IntPtr handle = IntPtr.Zero;
-                    dispatcher.Invoke((Action)(() => handle = new WindowInteropHelper(window).Handle));
+                    if (window != null)
+                        dispatcher.Invoke((Action)(() => handle = new WindowInteropHelper(window).Handle));
                     Engine.Apply(handle);
                 }
                 else
-                    dispatcher.Invoke((Action)(() => ViewModel.Finish(e.Status)));
+                    dispatcher.Invoke((Action)(() => finish(e.Status)));
             };
-            ApplyComplete += (s, e) => dispatcher.Invoke((Action)(() => ViewModel.Finish(e.Status)));
+            ApplyComplete += (s, e) => dispatcher.Invoke((Action)(() => finish(e.Status)));
             Error += (s, e) =>
             {
                 if (!ViewModel.Canceled)

@@ -9,10 +9,6 @@ namespace InstallerBase
 	/// </summary>
 	public partial class ProgressPage : UserControl, IInstallerPage
 	{
-		/// <summary>
-		/// Set from ApplyPhaseCount; until that event arrives it is zero, so the progress formulas
-		/// below would divide by zero.
-		/// </summary>
 		/// <summary>One until the engine tells the count, so the progress never divides by zero.</summary>
 		private int PhaseCount { get; set; } = 1;
 		private int CacheProgress { get; set; }
