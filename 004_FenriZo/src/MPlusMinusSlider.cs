@@ -111,7 +111,9 @@ namespace FenriZo
 
         private void MPlusMinusButton_SizeChanged(object sender, System.EventArgs e)
         {
-            Graphics graphics = this.CreateGraphics();
+            // The screen's DPI, read without creating this control's window: made here, before the
+            // control has a parent, Mono keeps that window outside the parent it is added to.
+            Graphics graphics = Graphics.FromHwnd(IntPtr.Zero);
             // Side button width is scaled from 96 DPI: at 144 DPI a SideButtonWidth of 50 becomes
             // 75 pixels.
             int w = (int)(graphics.DpiX/96f * SideButtonWidth);

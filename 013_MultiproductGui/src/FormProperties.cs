@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Specialized;
-using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -34,7 +33,6 @@ namespace MultiproductGui
         private readonly CheckBox chkShowMinimise = new CheckBox { Text = "Show the minimise button", AutoSize = true };
         private readonly CheckBox chkShutDown = new CheckBox { Text = "Shut the computer down when the program closes", AutoSize = true };
         private readonly DataGridView gridIpPorts = new DataGridView { Dock = DockStyle.Fill, AutoGenerateColumns = false };
-        private readonly BindingList<IpComInfo> ipPorts = new BindingList<IpComInfo>();
         private readonly Button btnOk = new Button { Text = "OK", Location = new Point(320, 420) };
         private readonly Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(410, 420) };
 
@@ -83,8 +81,6 @@ namespace MultiproductGui
             gridIpPorts.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "Host", DataPropertyName = "Host" });
             gridIpPorts.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "Port", DataPropertyName = "Port" });
             gridIpPorts.Columns.Add(new DataGridViewComboBoxColumn { HeaderText = "Protocol", DataPropertyName = "Protocol", DataSource = Enum.GetValues(typeof(IpProtocol)) });
-            ipPorts.AllowNew = true;
-            gridIpPorts.DataSource = ipPorts;
             ipPage.Controls.Add(gridIpPorts);
 
             Controls.AddRange(new Control[] { tabs, btnOk, btnCancel });
@@ -139,7 +135,7 @@ namespace MultiproductGui
             chkShowMinimise.Checked = s.ShowMinimise;
             chkShutDown.Checked = s.ShutDownOnClose;
             foreach (IpComInfo port in s.IpComSettings ?? new IpComInfoCollection())
-                ipPorts.Add(new IpComInfo { Name = port.Name, Host = port.Host, Port = port.Port, Protocol = port.Protocol });
+                gridIpPorts.Rows.Add(port.Name, port.Host, port.Port, port.Protocol);
         }
 
         /// <summary>Folders are kept with a closing separator, since file names are appended to them.</summary>
@@ -171,7 +167,15 @@ namespace MultiproductGui
             s.ShowMinimise = chkShowMinimise.Checked;
             s.ShutDownOnClose = chkShutDown.Checked;
             var ports = new IpComInfoCollection();
-            ports.AddRange(ipPorts.Where(p => !string.IsNullOrEmpty(p.Name)));
+            // The grid is unbound (Mono's grid ends the program when a user adds a row to a bound
+            // list), so a typed port and a chosen protocol come back as text.
+            foreach (DataGridViewRow row in gridIpPorts.Rows)
+                if (!string.IsNullOrEmpty(row.Cells[0].Value as string))
+                {
+                    int.TryParse(Convert.ToString(row.Cells[2].Value), out int port);
+                    Enum.TryParse(Convert.ToString(row.Cells[3].Value), out IpProtocol protocol);
+                    ports.Add(new IpComInfo { Name = (string)row.Cells[0].Value, Host = row.Cells[1].Value as string, Port = port, Protocol = protocol });
+                }
             s.IpComSettings = ports;
             s.Save();
             DialogResult = DialogResult.OK;

@@ -92,6 +92,20 @@ namespace Tests.Gui
                     var z = Field<ComboBox>(options, "cmbZAxis");
                     z.SelectedIndex = z.Items.IndexOf("Focus");
                     Field<ComboBox[]>(options, "cmbButtons")[0].SelectedItem = "Preset 3";
+                    // A port typed into the grid's new row, cell by cell, and a protocol chosen.
+                    Field<global::FenriZo.TabControl>(options, "tabs").SelectedIndex = 3;
+                    var grid = Field<DataGridView>(options, "gridIpPorts");
+                    int row = grid.NewRowIndex;
+                    string[] typed = { "Cam2", "127.0.0.1", "4005" };
+                    for (int i = 0; i < typed.Length; i++)
+                    {
+                        grid.CurrentCell = grid[i, row];
+                        grid.BeginEdit(true);
+                        grid.EditingControl.Text = typed[i];
+                    }
+                    grid.CurrentCell = grid[3, row];
+                    grid.BeginEdit(true);
+                    ((ComboBox)grid.EditingControl).SelectedItem = IpProtocol.UDP;
                     Field<Button>(options, "btnOk").PerformClick();
                 });
                 Click(rig.Control<Control>("mbtnOptions"));
@@ -100,6 +114,8 @@ namespace Tests.Gui
                 Assert.Equal("Preset 3", Setting<System.Collections.Specialized.StringCollection>("JsButtonCommands")[0]);
                 Assert.Equal(pictures + @"\", Setting<string>("SnapshotLocation"));
                 Assert.Contains("Cam1", Setting<IpComInfoCollection>("IpComSettings").Select(p => p.Name));
+                var added = Setting<IpComInfoCollection>("IpComSettings").Single(p => p.Name == "Cam2");
+                Assert.Equal(("127.0.0.1", 4005, IpProtocol.UDP), (added.Host, added.Port, added.Protocol));
 
                 string about = null;
                 InDialog<FormAbout>(dlg => { about = Field<TextBox>(dlg, "txtInfo").Text; dlg.Close(); });

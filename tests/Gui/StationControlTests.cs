@@ -19,8 +19,8 @@ namespace Tests.Gui
         const string Led = "OE14-522LED HD-PTZ";
         const string Moniker = @"@device:pnp:\\?\stand-in#capture#1";
 
-        static string LedStation(bool panInverted = false) =>
-            Station(1, "Harbour", Led, "Cam1", 2, Led, "Cam1", 2, Led, "Cam1", 2, "Stand-in Capture Card 1", Moniker)
+        static string LedStation(bool panInverted = false, int id = 1) =>
+            Station(id, "Harbour", Led, "Cam1", 2, Led, "Cam1", 2, Led, "Cam1", 2, "Stand-in Capture Card 1", Moniker)
                 .Replace("<paninverted>false", "<paninverted>" + (panInverted ? "true" : "false"));
 
         static SyvezaMessage LastSent(SyvezaDevice d, SyvezaCommand command) => d.Received.ToArray().LastOrDefault(m => m.Command == command);
@@ -89,11 +89,17 @@ namespace Tests.Gui
         [Fact]
         public void ZoomFocusAutofocusAndDigitalZoom()
         {
-            using (var rig = new GuiRig(LedStation()))
+            // The lens pads are hidden while the first station, a lamp hub with no camera, is shown.
+            using (var rig = new GuiRig(Station(1, "Quay", "None", "", 0, lamp: "OE11-100 SeaLED System", lampPort: "Lamp1", lampId: 4), LedStation(id: 2)))
             {
+                rig.Serve("Lamp1", new SyvezaDevice(4) { LedsPerLamp = 2 });
                 var device = rig.Serve("Cam1", new SyvezaDevice(2));
                 var form = rig.Start();
+                rig.Control<ComboBox>("cmboSelect").SelectedIndex = 1;
                 var zoom = rig.Control<MPlusMinusSlider>("pmbZoom");
+                // Each pad's window lies where its page shows it.
+                foreach (var pad in new[] { zoom, rig.Control<MPlusMinusSlider>("pmbFocus") })
+                    Assert.Equal(pad.Parent.PointToScreen(pad.Location), pad.PointToScreen(Point.Empty));
                 Press(zoom, right: true, release: false);
                 WaitFor(() => (LastDrive(device)?.Data[0] & 0x40) == 0x40);
                 Assert.Equal(0x40, LastDrive(device).Data[0] & 0xC0);
