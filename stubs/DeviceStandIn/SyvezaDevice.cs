@@ -20,6 +20,8 @@ namespace DeviceStandIn
         /// <summary>One status byte per LED; a lamp index drives LedsPerLamp of them.</summary>
         public int[] Lamps { get; } = new int[6];
         public int LedsPerLamp { get; set; } = 1;
+        /// <summary>The number the first lamp answers to: the OE14-522LED camera sets its one lamp as 1 and reports it first.</summary>
+        public int FirstLamp { get; set; }
         /// <summary>Fault bits reported by 'ED', and the error flag in 'ST' while any is set.</summary>
         public byte Faults { get; set; }
         public byte[] LedTemperatures { get; set; } = { 30, 31, 32, 33, 34, 35 };
@@ -224,10 +226,11 @@ namespace DeviceStandIn
                         Power = cmd == SyvezaCommand.Video_Module_On;
                         break;
                     case SyvezaCommand.Set_Lamp_Status:
-                        if ((d[0] + 1) * LedsPerLamp > Lamps.Length)
+                        int first = (d[0] - FirstLamp) * LedsPerLamp;
+                        if (first < 0 || first + LedsPerLamp > Lamps.Length)
                             return Reply(request, SyvezaCommand.NAK, from, payload);
                         for (int k = 0; k < LedsPerLamp; k++)
-                            Lamps[d[0] * LedsPerLamp + k] = d[1];
+                            Lamps[first + k] = d[1];
                         break;
                     case SyvezaCommand.Use_Pan_and_Tilt_Endstops:
                         EndStops[0] = EndStops[1] = d[0] == '1';

@@ -202,13 +202,13 @@ namespace Tests.Drivers
                 Assert.True(rig.Driver.LampBrightness(0, 30));
                 Assert.Equal(30, rig.Device.Lamps[0]);
             }
-            using (var rig = new Rig<MelveLin.Ixsafen_LED>(2))
+            using (var rig = new Rig<MelveLin.Ixsafen_LED>(new SyvezaDevice(2) { FirstLamp = 1 }, 2))
             {
                 Assert.True(rig.Driver.LampBrightness(0, 45));
-                Assert.Equal(45, rig.Device.Lamps[1]);
-                Assert.Equal(45, rig.Driver.CamStatus.LampBrightness[0]);
+                Assert.Equal(45, rig.Device.Lamps[0]);
+                Assert.Equal(45, rig.Driver.GetStatus().LampBrightness[0]);
                 Assert.True(rig.Driver.LampOn(0, false));
-                Assert.Equal(0, rig.Device.Lamps[1]);
+                Assert.Equal(0, rig.Device.Lamps[0]);
             }
         }
 

@@ -134,18 +134,28 @@ namespace Tests.Gui
         {
             using (var rig = new GuiRig(LedStation()))
             {
-                var device = rig.Serve("Cam1", new SyvezaDevice(2));
+                var device = rig.Serve("Cam1", new SyvezaDevice(2) { FirstLamp = 1 });
                 var form = rig.Start();
                 var lamp = rig.Control<TabPage>("tpOther").Controls.OfType<LampPlusMinusButton>().Single();
                 var inner = lamp.Controls.OfType<MPlusMinusButton>().Single();
-                Move(inner, new Point(inner.Width / 2, 30));
-                Raise(inner, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, inner.Width / 2, 30, 0));
-                Assert.Equal(100, device.Lamps[1]);
+                Action<int> click = x =>
+                {
+                    Move(inner, new Point(x, 30));
+                    Raise(inner, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, x, 30, 0));
+                };
+                click(inner.Width / 2);
+                Assert.Equal(100, device.Lamps[0]);
+                // The camera's polls keep what it reports in the label.
+                int polls = device.Received.ToArray().Count(m => m.Command == SyvezaCommand.Get_Lamp_Status);
+                WaitFor(() => device.Received.ToArray().Count(m => m.Command == SyvezaCommand.Get_Lamp_Status) > polls + 1);
+                Pump(100);
                 Assert.Equal("100", lamp.Status);
-                Move(inner, new Point(10, 30));
-                Raise(inner, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 30, 0));
-                Assert.Equal(95, device.Lamps[1]);
+                click(10);
+                Assert.Equal(95, device.Lamps[0]);
                 Assert.Equal("95", lamp.Status);
+                click(inner.Width / 2);
+                Assert.Equal(0, device.Lamps[0]);
+                Assert.Equal("Off", lamp.Status);
             }
         }
 
