@@ -139,8 +139,9 @@ namespace MelveLin
 
         protected override void OnConnectionChanged()
         {
-            // Status is refreshed before subscribers are notified.
-            GetStatus();
+            // Status is refreshed before subscribers are notified; a lost camera has none to read.
+            if (Connected)
+                GetStatus();
             base.OnConnectionChanged();
         }
 

@@ -152,7 +152,7 @@ namespace MelveLin
                     }
                 }
                 // The flag is reset after the catch so that a thrown poll does not block all later
-                // polls. An exception thrown from OnConnectionChanged would still leave it set.
+                // polls.
                 polling = false;
             }
         }
@@ -160,8 +160,9 @@ namespace MelveLin
         protected override void OnConnectionChanged()
         {
             // Status is refreshed before subscribers are notified, so handlers see the current
-            // settings.
-            GetStatus();
+            // settings; a lost camera has none to read.
+            if (Connected)
+                GetStatus();
             base.OnConnectionChanged();
         }
 

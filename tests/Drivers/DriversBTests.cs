@@ -252,6 +252,12 @@ namespace Tests.Drivers
                 Assert.Equal("OE14-522", d.GetDeviceInfo().DeviceModel);
                 d.NetworkId = d.BROADCAST_ID;
                 Assert.Equal(2, d.GetDeviceInfo().DeviceId);
+                // A lost link is reported to the program.
+                bool lost = false;
+                d.ConnectionStatusChanged += (s, e) => lost = !d.Connected;
+                rig.Server.Dispose();
+                for (int i = 0; i < 3 && !lost; i++) d.Poll();
+                Assert.True(lost);
             }
         }
     }

@@ -52,8 +52,16 @@ namespace Tests.Gui
                 var form = rig.Start();
                 camera.Temperature = 40;
                 WaitFor(() => File.Exists(LogFile) && File.ReadAllText(LogFile).Contains("Temperature: 38"));
-                rig.Servers[0].Devices.Clear();
-                WaitFor(() => File.ReadAllText(LogFile).Contains("Disconnected"));
+                // The camera's link is lost, then the camera answers on its port again.
+                Func<string, int> logged = message => File.ReadAllText(LogFile).Split(new[] { "<message>" + message + "</message>" }, StringSplitOptions.None).Length - 1;
+                int connects = logged("Connected");
+                int port = rig.Servers[0].Port;
+                rig.Servers[0].Dispose();
+                WaitFor(() => logged("Disconnected") > 0);
+                Assert.Equal(1, logged("Disconnected"));
+                rig.Servers.Add(new StandInServer(camera).StartTcp(port));
+                WaitFor(() => logged("Connected") > connects);
+                Assert.Equal(connects + 1, logged("Connected"));
                 LogsDataSet.AddLog(LogFile, DateTime.Now, "Harbour", "Hub", "Lamp fault", false);
                 LogsDataSet.AddLog(LogFile, DateTime.Now, "Quay", "Hub", "Lamp fault", false);
                 Assert.True(LogsDataSet.AlertOn(LogFile, "Harbour"));
