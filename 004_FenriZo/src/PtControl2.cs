@@ -749,7 +749,7 @@ namespace FenriZo
             // PtControl2
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Name = "PtControl2";
             this.Size = new System.Drawing.Size(199, 195);
             this.CursorChanged += new System.EventHandler(this.PtControl_CursorChanged);

@@ -138,6 +138,9 @@ namespace Tests.Drivers
                 InDialog<Fenlania.FormMore>(driver.SetupCamera, dlg =>
                 {
                     Assert.True(Field<CheckBox>(dlg, "chkTerminate").Checked);
+                    var pad = Field<global::FenriZo.PtControl2>(dlg, "ptControl1");
+                    foreach (var endstop in new[] { "btnTiltUp", "btnTiltDown", "btnPanLeft", "btnPanRight" })
+                        Assert.False(pad.Bounds.IntersectsWith(Field<Button>(dlg, endstop).Bounds), endstop + " lies under the pad");
                     Field<Button>(dlg, "btnTiltUp").PerformClick();
                     Assert.Equal(SyvezaCommand.Set_Tilt_Up_Soft_End_Stop, rig.Device.Received.Last().Command);
                     Field<Button>(dlg, "btnPanLeft").PerformClick();
