@@ -13,7 +13,6 @@ namespace DeviceStandIn
         public bool Power { get; set; } = true;
         public int Temperature { get; set; } = 27;
         public int Humidity { get; set; } = 60;
-        public bool Error { get; set; }
         public bool Termination { get; set; }
         public string Model { get; set; } = "OE10-104";
         public string SoftwareVersion { get; set; } = "010203";
@@ -22,6 +21,8 @@ namespace DeviceStandIn
         public int LedsPerLamp { get; set; } = 1;
         /// <summary>The number the first lamp answers to: the OE14-522LED camera sets its one lamp as 1 and reports it first.</summary>
         public int FirstLamp { get; set; }
+        /// <summary>The fitted LED boards and LEDs, bit masks from bit 1 with two LEDs a board, as 'LF' sets them; at first all the device has.</summary>
+        public byte[] FittedLamps { get; set; }
         /// <summary>Fault bits reported by 'ED', and the error flag in 'ST' while any is set.</summary>
         public byte Faults { get; set; }
         public byte[] LedTemperatures { get; set; } = { 30, 31, 32, 33, 34, 35 };
@@ -65,6 +66,7 @@ namespace DeviceStandIn
         public SyvezaDevice(int id)
         {
             Id = id;
+            FittedLamps = new[] { (byte)((1 << Lamps.Length / 2) - 1 << 1), (byte)((1 << Lamps.Length) - 1 << 1) };
         }
 
         public int Pan { get { lock (this) { Update(); return (int)Math.Round(pan); } } }
@@ -167,7 +169,7 @@ namespace DeviceStandIn
                 {
                     case SyvezaCommand.Get_Status:
                         payload.Add((byte)(Power ? 1 : 0));
-                        payload.Add((byte)(Error || Faults != 0 ? 0x20 : 0));
+                        payload.Add((byte)(Faults != 0 ? 0x20 : 0));
                         int t = Math.Max(0, Math.Min(15, (int)Math.Ceiling((Temperature + 5) * 15 / 80.0)));
                         int h = Math.Max(0, Math.Min(15, (int)Math.Ceiling(Humidity * 15 / 100.0)));
                         payload.Add((byte)(h << 4 | t));
@@ -239,7 +241,10 @@ namespace DeviceStandIn
                         payload.Add(Faults);
                         break;
                     case SyvezaCommand.Get_Fitted_Lamps:
-                        payload.AddRange(new byte[] { 0x0E, 0x7E });
+                        payload.AddRange(FittedLamps);
+                        break;
+                    case SyvezaCommand.Config_Lamps:
+                        FittedLamps = new[] { d[0], d[1] };
                         break;
                     case SyvezaCommand.Get_Lamp_System_Data:
                         payload.AddRange(new byte[3]);

@@ -222,6 +222,8 @@ namespace Tests.Drivers
 
                 Assert.True(driver.SetBaudRate(19200));
                 Assert.Equal(19200, rig.Device.BaudRate);
+                // Boards 1 and 2 fitted, with LEDs 1 to 4.
+                Assert.True(driver.ConfigureFittedLamps(0x06, 0x1E));
 
                 Action<Tallezo.FormMore> check = dlg =>
                 {
@@ -229,6 +231,8 @@ namespace Tests.Drivers
                     Assert.Equal("30", Field<TextBox>(dlg, "txtLedTemp1").Text);
                     Assert.Equal("127.0.0.1", Field<TextBox>(dlg, "txtIPAddress").Text);
                     Assert.Equal("02:00:5E:10:20:04", Field<TextBox>(dlg, "txtMacAddress").Text);
+                    WaitFor(() => !Field<CheckBox>(dlg, "chkBoard3").Checked);
+                    Assert.Equal(new[] { true, true, false, true, false }, new[] { "chkBoard2", "chkB2L2", "chkBoard3", "chkB1L1", "chkB3L1" }.Select(c => Field<CheckBox>(dlg, c).Checked));
                     Field<CheckBox>(dlg, "chkPwm2").Checked = true;
                     WaitFor(() => rig.Device.Settings[SyvezaCommand.External_PWM_Set_Clear_Enq][0] == '2');
                     Assert.Equal((byte)'2', rig.Device.Settings[SyvezaCommand.External_PWM_Set_Clear_Enq][0]);
