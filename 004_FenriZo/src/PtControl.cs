@@ -200,6 +200,10 @@ namespace FenriZo
                 }
             }
 
+            // The stick at rest sits on the centre that every region shares, and points nowhere.
+            if (iDiffX == 0 && iDiffY == 0)
+                direction = Directions.None;
+
             if (OnPtNavigateChange != null)
             {
                 // Offset from the centre as a percentage of the ellipse radius (half-size minus

@@ -222,6 +222,7 @@ namespace Tests.FenriZo
             Up(stick, new Point(20, 80));
             Assert.Contains(stickMoves, m => m.TiltAction == TiltAction.Down);
             Assert.Equal(TiltAction.Stop, stickMoves.Last().TiltAction);
+            Assert.Equal(Directions.None, stickMoves.Last().Direction);
         }
 
         [Fact]
