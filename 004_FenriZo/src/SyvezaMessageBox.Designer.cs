@@ -55,7 +55,7 @@ namespace FenriZo
             // SyvezaMessageBox
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(9F, 18F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BorderWidth = 10;
             this.CaptionWidth = 40;
             this.ClientSize = new System.Drawing.Size(201, 113);

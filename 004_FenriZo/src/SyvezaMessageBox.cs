@@ -84,9 +84,9 @@ namespace FenriZo
             label1.Width = width;
             label1.Height = height + 20;
             // Example with an icon and text measuring 150 × 18: the label is 150 by 38 and the
-            // form 256 by 158, which MinimumSize raises to 163 high.
-            Width = label1.Left + label1.Width + 22;
-            Height = label1.Height + 120;
+            // form 256 by 158, which MinimumSize raises to 163 high (Mono does not raise it itself).
+            Width = Math.Max(MinimumSize.Width, label1.Left + label1.Width + 22);
+            Height = Math.Max(MinimumSize.Height, label1.Height + 120);
             FormBorderStyle = FormBorderStyle.Fixed3D;
         }
         private void SetIcon(MessageBoxIcon icon)

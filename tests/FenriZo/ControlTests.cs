@@ -244,8 +244,15 @@ namespace Tests.FenriZo
             // Mono's message loop reads the keyboard capture's handle on every click.
             Assert.Null(typeof(Application).GetField("keyboard_capture", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null));
 
-            WhenOpen<SyvezaMessageBox>(box => Field<FlowLayoutPanel>(box, "pnlButtons").Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick());
-            Assert.Equal(DialogResult.No, SyvezaMessageBox.Show("Save the station?", "Stations", MessageBoxButtons.YesNoCancel));
+            bool shown = false;
+            WhenOpen<SyvezaMessageBox>(box =>
+            {
+                var buttons = Field<FlowLayoutPanel>(box, "pnlButtons");
+                shown = buttons.Controls.OfType<Button>().All(b => buttons.ClientRectangle.Contains(b.Bounds));
+                buttons.Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick();
+            });
+            Assert.Equal(DialogResult.No, SyvezaMessageBox.Show("Save the station?", "Stations", MessageBoxButtons.YesNo));
+            Assert.True(shown, "a button lies outside the button row");
             WhenOpen<SyvezaMessageBox>(box => Field<FlowLayoutPanel>(box, "pnlButtons").Controls.OfType<Button>().Single().PerformClick());
             Assert.Equal(DialogResult.OK, SyvezaMessageBox.Show("Done", "Stations"));
 
