@@ -282,8 +282,8 @@ namespace MelveLin
         }
         public override bool AutofocusOn(bool active)
         {
-            // Autofocus is switched through the proportional command's focus action. Infinity
-            // means on and stop means off.
+            // Autofocus is switched through the proportional command's focus action. Auto means
+            // on and Stop means off.
             if (active)
                 propCommand.FocusAction = FocusAction.Auto;
             else

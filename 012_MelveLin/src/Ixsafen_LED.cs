@@ -313,7 +313,7 @@ namespace MelveLin
         public override bool AutofocusOn(bool active)
         {
             // Autofocus is driven through the proportional command's focus action rather than a
-            // dedicated command. Infinity means on and stop means off.
+            // dedicated command. Auto means on and Stop means off.
             if (active)
                 propCommand.FocusAction = FocusAction.Auto;
             else

@@ -501,9 +501,9 @@ namespace MultiproductGui
                     }
                 if (selectedCam.CameraDriver.AvailableFeatures.IsoOptions != null)
                     if (cStatus.IsoIndex >= 0 && selectedCam.CameraDriver.AvailableFeatures.IsoOptions.Length > cStatus.IsoIndex)
-                {
-                    lblIso.Text = selectedCam.CameraDriver.AvailableFeatures.IsoOptions[cStatus.IsoIndex];
-                }
+                    {
+                        lblIso.Text = selectedCam.CameraDriver.AvailableFeatures.IsoOptions[cStatus.IsoIndex];
+                    }
                 if (selectedCam.CameraDriver.AvailableFeatures.ManualExposureModes != null)
                     if (cStatus.ExposureModeIndex >= 0 && selectedCam.CameraDriver.AvailableFeatures.ManualExposureModes.Length > cStatus.ExposureModeIndex)
                     {

@@ -619,7 +619,7 @@ namespace MultiproductGui
         private void pmbZoom_ButtonDown(object sender, MPlusMinusSliderEventArgs e)
         {
             ZoomAction action = ZoomAction.Stop;
-            // Only a left button drives zoom, and a Center click leaves the action as None, so no
+            // Only a left button drives zoom, and a Middle click leaves the action as Stop, so no
             // command is sent.
             if (selectedCam != null && e.MouseButton == MouseButtons.Left)
             {
@@ -654,7 +654,7 @@ namespace MultiproductGui
             {
                 try
                 {
-                    // Zoom with None and speed 0 stops an ongoing zoom.
+                    // Zoom with Stop and speed 0 stops an ongoing zoom.
                     selectedCam.CameraDriver.Zoom(ZoomAction.Stop, 0);
                 }
                 catch (SerialPortException ex)
@@ -786,7 +786,7 @@ namespace MultiproductGui
             {
                 if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Right)
                 {
-                    // Plus maps to FocusOut and Minus maps to FocusIn.
+                    // Plus maps to Far and Minus maps to Near.
                     action = FocusAction.Far;
                 }
                 else if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Left)

@@ -25,7 +25,7 @@ namespace MultiproductGui
             {
                 try
                 {
-                    // Plus sends Start, minus sends Stop and the centre button sends Default.
+                    // Plus sends Increase, minus sends Decrease and the centre button sends Reset.
                     // Driver errors are shown to the user instead of being thrown.
                     if (e.ClickedButton == MPlusMinusButton.ClickedButton.Right)
                         selectedCam.CameraDriver.Iris(GenAction.Increase);
@@ -88,7 +88,7 @@ namespace MultiproductGui
                 if (e.MouseButton == MouseButtons.Left)
                 {
                     GenAction action;
-                    // Only the plus side sends Start; any other part of the control sends Stop.
+                    // Only the plus side sends Increase; any other part of the control sends Decrease.
                     if (e.ClickedButton == MPlusMinusSlider.ClickedButton.Right)
                         action = GenAction.Increase;
                     else
@@ -111,7 +111,7 @@ namespace MultiproductGui
             {
                 try
                 {
-                    // Releasing the mouse always sends Default, whichever button was pressed,
+                    // Releasing the mouse always sends Reset, whichever button was pressed,
                     // which ends the jog started on button down.
                     selectedCam.CameraDriver.JogDialOperation(GenAction.Reset);
                 }
