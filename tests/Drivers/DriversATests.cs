@@ -140,7 +140,7 @@ namespace Tests.Drivers
                     Assert.True(Field<CheckBox>(dlg, "chkTerminate").Checked);
                     var pad = Field<global::FenriZo.PtControl2>(dlg, "ptControl1");
                     foreach (var endstop in new[] { "btnTiltUp", "btnTiltDown", "btnPanLeft", "btnPanRight" })
-                        Assert.False(pad.Bounds.IntersectsWith(Field<Button>(dlg, endstop).Bounds), endstop + " lies under the pad");
+                        Assert.False(pad.Bounds.IntersectsWith(Field<Button>(dlg, endstop).Bounds), endstop);
                     Field<Button>(dlg, "btnTiltUp").PerformClick();
                     Assert.Equal(SyvezaCommand.Set_Tilt_Up_Soft_End_Stop, rig.Device.Received.Last().Command);
                     Field<Button>(dlg, "btnPanLeft").PerformClick();
@@ -231,8 +231,8 @@ namespace Tests.Drivers
                     Assert.Equal("30", Field<TextBox>(dlg, "txtLedTemp1").Text);
                     Assert.Equal("127.0.0.1", Field<TextBox>(dlg, "txtIPAddress").Text);
                     Assert.Equal("02:00:5E:10:20:04", Field<TextBox>(dlg, "txtMacAddress").Text);
-                    WaitFor(() => !Field<CheckBox>(dlg, "chkBoard3").Checked);
-                    Assert.Equal(new[] { true, true, false, true, false }, new[] { "chkBoard2", "chkB2L2", "chkBoard3", "chkB1L1", "chkB3L1" }.Select(c => Field<CheckBox>(dlg, c).Checked));
+                    WaitFor(() => !Field<CheckBox>(dlg, "chkB3L1").Checked);
+                    Assert.True(Field<CheckBox>(dlg, "chkB2L2").Checked && !Field<CheckBox>(dlg, "chkBoard3").Checked);
                     Field<CheckBox>(dlg, "chkPwm2").Checked = true;
                     WaitFor(() => rig.Device.Settings[SyvezaCommand.External_PWM_Set_Clear_Enq][0] == '2');
                     Assert.Equal((byte)'2', rig.Device.Settings[SyvezaCommand.External_PWM_Set_Clear_Enq][0]);

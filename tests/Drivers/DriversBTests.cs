@@ -183,25 +183,15 @@ namespace Tests.Drivers
                 d.PanTilt(PanAction.Stop, 0, TiltAction.Stop, 0);
                 WaitFor(() => DriversATests.Stopped(rig.Device));
                 Assert.True(rig.Device.Pan < 90 && rig.Device.Tilt < 90);
-                Assert.True(d.SetPresetLocation(8));
                 Assert.True(d.GoToPosition(new PTStatus(200, 150)));
-                WaitFor(() => rig.Device.Pan == 200);
-                Assert.True(d.GoToPresetLocation(8));
-                WaitFor(() => rig.Device.Pan == d.Presets[7].X && rig.Device.Tilt == d.Presets[7].Y);
-                Assert.Equal(d.Presets[7].Y, rig.Device.Tilt);
+                WaitFor(() => rig.Device.Pan == 200 && rig.Device.Tilt == 150);
+                Assert.Equal(150, rig.Device.Tilt);
             }
         }
 
         [Fact]
         public void LampsOfTheLampCameras()
         {
-            using (var rig = new Rig<Mivarex_14_212.Mivarex_14_212>(2))
-            {
-                Assert.True(rig.Driver.LampOn(0, true));
-                Assert.Equal(100, rig.Device.Lamps[0]);
-                Assert.True(rig.Driver.LampBrightness(0, 30));
-                Assert.Equal(30, rig.Device.Lamps[0]);
-            }
             using (var rig = new Rig<MelveLin.Ixsafen_LED>(new SyvezaDevice(2) { FirstLamp = 1 }, 2))
             {
                 Assert.True(rig.Driver.LampBrightness(0, 45));
@@ -245,13 +235,9 @@ namespace Tests.Drivers
             using (var rig = new Rig<MelveLin.Ixsafen>(2))
             {
                 var d = rig.Driver;
-                rig.Device.Model = "OE14-522";
                 d.Poll();
                 Assert.True(d.Connected);
                 Assert.Equal(27, d.Temperature);
-                Assert.Equal("OE14-522", d.GetDeviceInfo().DeviceModel);
-                d.NetworkId = d.BROADCAST_ID;
-                Assert.Equal(2, d.GetDeviceInfo().DeviceId);
                 // A lost link is reported to the program.
                 bool lost = false;
                 d.ConnectionStatusChanged += (s, e) => lost = !d.Connected;

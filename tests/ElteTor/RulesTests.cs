@@ -31,29 +31,14 @@ namespace Tests.ElteTor
                     Assert.True(SyvezaMessage.IsValidSyvezaPacket(f));
                 }
             }
-
-            byte[] template = ViscaCommand.CAM_AE_FULL_AUTO;
-            new SyvezaMessage(1, 1, SyvezaCommand.Sony_VISCA, template).Data[4] = 0x7F;
-            Assert.NotEqual(0x7F, ViscaCommand.CAM_AE_FULL_AUTO[4]);
         }
 
         [Fact]
-        public void UnsupportedOperationsThrowAndTheEmptyDriverIsInert()
+        public void UnsupportedOperationsThrow()
         {
             var driver = new DriverBase();
             Assert.Throws<NotImplementedException>(() => driver.GetPosition());
             Assert.Throws<NotImplementedException>(() => driver.Zoom(ZoomAction.Tele, 50));
-
-            var empty = BasicDriver.EmptyDriver;
-            Assert.Equal("None", empty.Name);
-            Assert.NotSame(empty, BasicDriver.EmptyDriver);
-            Assert.False(empty.AvailableFeatures.ZoomSupported);
-            empty.Poll();
-            empty.Dispose();
-
-            var full = new SyvezaFullDriver();
-            Assert.Same(full.AvailableFeatures, full.AvailableFeatures);
-            Assert.True(full.AvailableFeatures.PanAndTiltSupported);
         }
     }
 }

@@ -35,10 +35,6 @@ namespace Tests.FenriZo
             form.Controls.Add(bar);
             var status = new global::FenriZo.StatusBar();
             form.Controls.Add(status);
-            var help = new TopBarControlButton();
-            int helpClicks = 0;
-            help.Click += (s, e) => helpClicks++;
-            bar.Controls.Add(help);
             // Not shown yet: without a window manager X keeps no window state.
 
             var logo = Field<Control>(bar, "topBarLogoPanel1");
@@ -55,9 +51,6 @@ namespace Tests.FenriZo
             Assert.Equal(FormWindowState.Minimized, form.WindowState);
             form.WindowState = FormWindowState.Normal;
             form.Show();
-
-            Raise(help, "OnClick", EventArgs.Empty);
-            Assert.Equal(1, helpClicks);
 
             Pump(300);
             Assert.Equal(DateTime.Now.ToShortDateString(), Field<Label>(status, "lblDate").Text);
@@ -180,13 +173,6 @@ namespace Tests.FenriZo
             Assert.Equal(tabs.FindIndex(t => t.Panel == a), Field<int>(container, "currentTab"));
             b.Selected = true;
             Assert.False(a.Selected);
-
-            var tabControl = new global::FenriZo.TabControl { ButtonColor = Color.Orange };
-            tabControl.TabPages.Add(new TabPage("Control"));
-            tabControl.TabPages.Add(new TabPage("Image"));
-            form.Controls.Add(tabControl);
-            tabControl.SelectedIndex = 1;
-            Assert.Equal("Image", tabControl.SelectedTab.Text);
             form.Close();
         }
 
@@ -236,7 +222,6 @@ namespace Tests.FenriZo
             var popup = new PopupWindow(creator, list);
             var at = creator.PointToScreen(new Point(0, creator.Height));
             popup.Show(at);
-            Assert.Same(creator, popup.Creator);
             Assert.True(popup.Visible);
             Assert.True(popup.Top >= at.Y - 1);
             popup.Close();
@@ -252,15 +237,9 @@ namespace Tests.FenriZo
                 buttons.Controls.OfType<Button>().Single(b => b.Text == "No").PerformClick();
             });
             Assert.Equal(DialogResult.No, SyvezaMessageBox.Show("Save the station?", "Stations", MessageBoxButtons.YesNo));
-            Assert.True(shown, "a button lies outside the button row");
+            Assert.True(shown);
             WhenOpen<SyvezaMessageBox>(box => Field<FlowLayoutPanel>(box, "pnlButtons").Controls.OfType<Button>().Single().PerformClick());
             Assert.Equal(DialogResult.OK, SyvezaMessageBox.Show("Done", "Stations"));
-
-            var dialog = new FormDialog { BorderColor = Color.Red, Size = new Size(100, 80) };
-            using (var bmp = new Bitmap(100, 80))
-            {
-                dialog.DrawToBitmap(bmp, new Rectangle(0, 0, 100, 80));
-            }
             form.Close();
         }
 

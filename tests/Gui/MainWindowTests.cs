@@ -52,8 +52,8 @@ namespace Tests.Gui
                 var form = rig.Start();
                 camera.Temperature = 40;
                 WaitFor(() => File.Exists(LogFile) && File.ReadAllText(LogFile).Contains("Temperature: 38"));
-                // The camera's link is lost, then the camera answers on its port again.
-                Func<string, int> logged = message => File.ReadAllText(LogFile).Split(new[] { "<message>" + message + "</message>" }, StringSplitOptions.None).Length - 1;
+                // The link is lost, then the camera is back on its port.
+                Func<string, int> logged = message => File.ReadAllText(LogFile).Split(new[] { ">" + message + "<" }, StringSplitOptions.None).Length - 1;
                 int connects = logged("Connected");
                 int port = rig.Servers[0].Port;
                 rig.Servers[0].Dispose();
@@ -100,20 +100,16 @@ namespace Tests.Gui
                     var z = Field<ComboBox>(options, "cmbZAxis");
                     z.SelectedIndex = z.Items.IndexOf("Focus");
                     Field<ComboBox[]>(options, "cmbButtons")[0].SelectedItem = "Preset 3";
-                    // A port typed into the grid's new row, cell by cell, and a protocol chosen.
+                    // A port typed into the new row and a protocol chosen.
                     Field<global::FenriZo.TabControl>(options, "tabs").SelectedIndex = 3;
                     var grid = Field<DataGridView>(options, "gridIpPorts");
-                    int row = grid.NewRowIndex;
-                    string[] typed = { "Cam2", "127.0.0.1", "4005" };
-                    for (int i = 0; i < typed.Length; i++)
+                    int row = grid.NewRowIndex, column = 0;
+                    foreach (var typed in new object[] { "Cam2", "127.0.0.1", "4005", IpProtocol.UDP })
                     {
-                        grid.CurrentCell = grid[i, row];
+                        grid.CurrentCell = grid[column++, row];
                         grid.BeginEdit(true);
-                        grid.EditingControl.Text = typed[i];
+                        if (typed is string text) grid.EditingControl.Text = text; else ((ComboBox)grid.EditingControl).SelectedItem = typed;
                     }
-                    grid.CurrentCell = grid[3, row];
-                    grid.BeginEdit(true);
-                    ((ComboBox)grid.EditingControl).SelectedItem = IpProtocol.UDP;
                     Field<Button>(options, "btnOk").PerformClick();
                 });
                 Click(rig.Control<Control>("mbtnOptions"));

@@ -89,7 +89,7 @@ namespace Tests.Gui
         [Fact]
         public void ZoomFocusAutofocusAndDigitalZoom()
         {
-            // The lens pads are hidden while the first station, a lamp hub with no camera, is shown.
+            // The first station, a lamp hub, hides the lens pads.
             using (var rig = new GuiRig(Station(1, "Quay", "None", "", 0, lamp: "OE11-100 SeaLED System", lampPort: "Lamp1", lampId: 4), LedStation(id: 2)))
             {
                 rig.Serve("Lamp1", new SyvezaDevice(4) { LedsPerLamp = 2 });
@@ -145,9 +145,10 @@ namespace Tests.Gui
                 };
                 click(inner.Width / 2);
                 Assert.Equal(100, device.Lamps[0]);
-                // The camera's polls keep what it reports in the label.
-                int polls = device.Received.ToArray().Count(m => m.Command == SyvezaCommand.Get_Lamp_Status);
-                WaitFor(() => device.Received.ToArray().Count(m => m.Command == SyvezaCommand.Get_Lamp_Status) > polls + 1);
+                // Polls keep the lamp's level in the label.
+                Func<int> polls = () => device.Received.ToArray().Count(m => m.Command == SyvezaCommand.Get_Lamp_Status);
+                int seen = polls();
+                WaitFor(() => polls() > seen + 1);
                 Pump(100);
                 Assert.Equal("100", lamp.Status);
                 click(10);
