@@ -91,13 +91,14 @@ namespace MultiproductGui
                     lblGoToTilt.Text = selectedCam.PTDriver.TiltAlias;
                     // Maximum is set before Minimum, and both before Value, so that Value falls
                     // inside the new range; Value outside Minimum..Maximum throws
-                    // ArgumentOutOfRangeException.
+                    // ArgumentOutOfRangeException, so a default outside the range (the text
+                    // cameras leave theirs at 0) is kept within it.
                     nudGoToX.Maximum = selectedCam.PTDriver.MaxPan;
                     nudGoToX.Minimum = selectedCam.PTDriver.MinPan;
-                    nudGoToX.Value = selectedCam.PTDriver.DefaultPanGoTo;
+                    nudGoToX.Value = Math.Max(nudGoToX.Minimum, Math.Min(nudGoToX.Maximum, selectedCam.PTDriver.DefaultPanGoTo));
                     nudGoToY.Maximum = selectedCam.PTDriver.MaxTilt;
                     nudGoToY.Minimum = selectedCam.PTDriver.MinTilt;
-                    nudGoToY.Value = selectedCam.PTDriver.DefaultTiltGoTo;
+                    nudGoToY.Value = Math.Max(nudGoToY.Minimum, Math.Min(nudGoToY.Maximum, selectedCam.PTDriver.DefaultTiltGoTo));
                     nudGoToY.Visible = ptControl1.DirectionCount > 2;
                     lblGoToTilt.Visible = ptControl1.DirectionCount > 2;
                 }

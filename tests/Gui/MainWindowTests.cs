@@ -22,9 +22,11 @@ namespace Tests.Gui
         [Fact]
         public void SelectingAStationShowsItsFeaturesAndStatusAndPolls()
         {
-            using (var rig = new GuiRig(Station(1, "Harbour", LedCamera, "Cam1", 2), Station(2, "Quay", "None", "", 0, lamp: LampHub, lampPort: "Lamp1", lampId: 4)))
+            const string SdCamera = "OE14-122 SD-PTZ";
+            using (var rig = new GuiRig(Station(1, "Harbour", LedCamera, "Cam1", 2), Station(2, "Quay", "None", "", 0, lamp: LampHub, lampPort: "Lamp1", lampId: 4), Station(3, "Jetty", SdCamera, "Cyb", 0, SdCamera, "Cyb", 0)))
             {
                 rig.Serve("Cam1", new SyvezaDevice(2));
+                rig.Serve("Cyb", new TextCamera(37, "14122"));
                 var hub = rig.Serve("Lamp1", new SyvezaDevice(4) { LedsPerLamp = 2 });
                 hub.Lamps[0] = hub.Lamps[1] = 40;
                 var form = rig.Start();
@@ -40,6 +42,9 @@ namespace Tests.Gui
                 Assert.Equal("40", rows.OfType<LampPlusMinusButton>().Single(r => r.Index == 0).Status);
                 Assert.True(rig.Control<System.Timers.Timer>("pollTimer1").Enabled);
                 Assert.Equal(1, Setting<int>("CurrentCamIndex"));
+                // The text camera's go-to default, 0, lies below its pan range.
+                rig.Control<ComboBox>("cmboSelect").SelectedIndex = 2;
+                Assert.Equal(2, Setting<int>("CurrentCamIndex"));
             }
         }
 
