@@ -304,39 +304,44 @@ namespace Mivarex_14_212
                 }
             }
 
-            // The queue is cleared first so that the stop is not delayed behind stale speed or
-            // direction commands.
-            if (pan && panSpeed == 0)
+            // The sender thread takes the queue under the same lock, so a command queued here is
+            // never dropped or left behind as the thread ends.
+            lock (commandQueue)
             {
-                commandQueue.Clear();
-                commandQueue.Enqueue(panStopCommand.GetMessage());
-            }
-            if (tilt && tiltSpeed == 0)
-            {
-                if (!(pan && panSpeed == 0)) commandQueue.Clear();
-                commandQueue.Enqueue(tiltStopCommand.GetMessage());
-            }
+                // The queue is cleared first so that the stop is not delayed behind stale speed or
+                // direction commands.
+                if (pan && panSpeed == 0)
+                {
+                    commandQueue.Clear();
+                    commandQueue.Enqueue(panStopCommand.GetMessage());
+                }
+                if (tilt && tiltSpeed == 0)
+                {
+                    if (!(pan && panSpeed == 0)) commandQueue.Clear();
+                    commandQueue.Enqueue(tiltStopCommand.GetMessage());
+                }
 
-            // Each move queues a speed command followed by a direction command. The order matters
-            // because the direction command is what starts motion at the new speed.
-            if (pan && panSpeed > 0)
-            {
-                commandQueue.Enqueue(panCommand.GetMessage());
-                commandQueue.Enqueue(panStopCommand.GetMessage());
-            }
-            if (tilt && tiltSpeed > 0)
-            {
-                commandQueue.Enqueue(tiltCommand.GetMessage());
-                commandQueue.Enqueue(tiltStopCommand.GetMessage());
-            }
+                // Each move queues a speed command followed by a direction command. The order matters
+                // because the direction command is what starts motion at the new speed.
+                if (pan && panSpeed > 0)
+                {
+                    commandQueue.Enqueue(panCommand.GetMessage());
+                    commandQueue.Enqueue(panStopCommand.GetMessage());
+                }
+                if (tilt && tiltSpeed > 0)
+                {
+                    commandQueue.Enqueue(tiltCommand.GetMessage());
+                    commandQueue.Enqueue(tiltStopCommand.GetMessage());
+                }
 
-            // A new sender thread starts only when none is running or sending. Otherwise, the
-            // running thread drains the commands just queued.
-            if (commandQueue.Count > 0 && (propCommandThread == null || !propCommandThread.IsAlive || !ptsending))
-            {
-                propCommandThread = new Thread(SendPTCommand);
-                propCommandThread.Start();
-                Thread.Sleep(1);
+                // A new sender thread starts only when none is running or sending. Otherwise, the
+                // running thread drains the commands just queued.
+                if (commandQueue.Count > 0 && (propCommandThread == null || !propCommandThread.IsAlive || !ptsending))
+                {
+                    propCommandThread = new Thread(SendPTCommand);
+                    propCommandThread.Start();
+                    Thread.Sleep(1);
+                }
             }
 
             
@@ -358,9 +363,12 @@ namespace Mivarex_14_212
                 }
                 // When both axes are released, the queue is replaced with stop commands for both
                 // axes.
-                commandQueue.Clear();
-                commandQueue.Enqueue(panStopCommand.GetMessage());
-                commandQueue.Enqueue(tiltStopCommand.GetMessage());
+                lock (commandQueue)
+                {
+                    commandQueue.Clear();
+                    commandQueue.Enqueue(panStopCommand.GetMessage());
+                    commandQueue.Enqueue(tiltStopCommand.GetMessage());
+                }
             }
 
             return true;
@@ -374,9 +382,18 @@ namespace Mivarex_14_212
         {
             ptsending = true;
             
-            while (commandQueue.Count > 0)
+            while (true)
             {
-                byte[] allStop = commandQueue.Dequeue();
+                byte[] allStop;
+                lock (commandQueue)
+                {
+                    if (commandQueue.Count == 0)
+                    {
+                        ptsending = false;
+                        return;
+                    }
+                    allStop = commandQueue.Dequeue();
+                }
                 byte[] reply;
                 SyvezaMessage message;
                 for (int i = 0; i < 3; i++)
@@ -393,7 +410,6 @@ namespace Mivarex_14_212
                     }
                 }
             }
-            ptsending = false;
         }
 
         /// <summary>

@@ -73,6 +73,8 @@ namespace SyvezaVideoDisplay
         VideoFileWriter writer;
         readonly object recordLock = new object();
         Bitmap lastFrame;
+        /// <summary>The overlay text drawn once by Play: text drawn on the capture thread while the window draws its own corrupts libgdiplus's font cache.</summary>
+        Bitmap overlay;
 
         public bool IsPlaying => source != null && source.IsRunning;
 
@@ -90,6 +92,17 @@ namespace SyvezaVideoDisplay
         public void Play(Camera camera)
         {
             Stop();
+            overlay?.Dispose();
+            SizeF size;
+            using (var probe = new Bitmap(1, 1))
+            using (var g = Graphics.FromImage(probe))
+                size = g.MeasureString(OverlayText, OverlayFont);
+            overlay = new Bitmap((int)Math.Ceiling(size.Width) + 1, (int)Math.Ceiling(size.Height) + 1);
+            using (var g = Graphics.FromImage(overlay))
+            {
+                g.DrawString(OverlayText, OverlayFont, Brushes.Black, 1, 1);
+                g.DrawString(OverlayText, OverlayFont, Brushes.White, 0, 0);
+            }
             source = new CaptureSource(camera.MonikerString);
             source.Frame += Source_Frame;
             source.Error += message =>
@@ -114,11 +127,9 @@ namespace SyvezaVideoDisplay
         {
             using (var g = Graphics.FromImage(frame))
             {
-                SizeF size = g.MeasureString(OverlayText, OverlayFont);
-                float x = Overlaydisplay == OverlayDisplay.TopLeft || Overlaydisplay == OverlayDisplay.BottomLeft ? 4 : frame.Width - size.Width - 4;
-                float y = Overlaydisplay == OverlayDisplay.TopLeft || Overlaydisplay == OverlayDisplay.TopRight ? 4 : frame.Height - size.Height - 4;
-                g.DrawString(OverlayText, OverlayFont, Brushes.Black, x + 1, y + 1);
-                g.DrawString(OverlayText, OverlayFont, Brushes.White, x, y);
+                int x = Overlaydisplay == OverlayDisplay.TopLeft || Overlaydisplay == OverlayDisplay.BottomLeft ? 4 : frame.Width - overlay.Width - 3;
+                int y = Overlaydisplay == OverlayDisplay.TopLeft || Overlaydisplay == OverlayDisplay.TopRight ? 4 : frame.Height - overlay.Height - 3;
+                g.DrawImage(overlay, x, y, overlay.Width, overlay.Height);
             }
             lock (recordLock)
                 writer?.WriteVideoFrame(frame);

@@ -1,6 +1,6 @@
 // Stand-in for the video capture cards (no capture hardware is on this machine). It lists two
 // cards, each with a name and a moniker string; the one opened delivers generated frames (a
-// moving bar and the time) at a steady rate, and reports an error when the card is lost
+// moving bar and a band of noise) at a steady rate, and reports an error when the card is lost
 // (Unplug, as a test does; or, for a run by hand, the file that VIDEOCAPTURE_UNPLUGGED names
 // holding the card's moniker).
 using System;
@@ -100,31 +100,30 @@ namespace VideoCapture
         {
             int n = 0;
             var next = DateTime.Now;
-            using (var font = new Font(FontFamily.GenericSansSerif, 14))
-                while (running)
+            // No text is drawn here: libgdiplus's font cache breaks when two threads draw text.
+            while (running)
+            {
+                if (CaptureDevices.IsUnplugged(moniker))
                 {
-                    if (CaptureDevices.IsUnplugged(moniker))
-                    {
-                        running = false;
-                        Error?.Invoke("Capture device lost");
-                        return;
-                    }
-                    using (var frame = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
-                    {
-                        using (var g = Graphics.FromImage(frame))
-                        {
-                            g.Clear(Color.DarkSlateBlue);
-                            g.FillRectangle(Brushes.Orange, (n * 4) % Width, 0, 24, Height);
-                            g.DrawString(DateTime.Now.ToString("HH:mm:ss.f"), font, Brushes.White, 10, 10);
-                        }
-                        Snow(frame);
-                        Frame?.Invoke(frame);
-                    }
-                    n++;
-                    next = next.AddMilliseconds(1000.0 / FrameRate);
-                    int wait = (int)(next - DateTime.Now).TotalMilliseconds;
-                    if (wait > 0) Thread.Sleep(wait);
+                    running = false;
+                    Error?.Invoke("Capture device lost");
+                    return;
                 }
+                using (var frame = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb))
+                {
+                    using (var g = Graphics.FromImage(frame))
+                    {
+                        g.Clear(Color.DarkSlateBlue);
+                        g.FillRectangle(Brushes.Orange, (n * 4) % Width, 0, 24, Height);
+                    }
+                    Snow(frame);
+                    Frame?.Invoke(frame);
+                }
+                n++;
+                next = next.AddMilliseconds(1000.0 / FrameRate);
+                int wait = (int)(next - DateTime.Now).TotalMilliseconds;
+                if (wait > 0) Thread.Sleep(wait);
+            }
         }
     }
 }

@@ -101,8 +101,8 @@ namespace Tests.Drivers
                     Down(pad, new Point(pad.Width / 2, pad.Height / 2));
                     Drag(pad, new Point(2, pad.Height / 2));
                     Up(pad, new Point(2, pad.Height / 2));
-                    WaitFor(() => rig.Device.Received.Any(m => m.Command == SyvezaCommand.Proportional_control && m.Data[0] == 0x04));
-                    Assert.Contains(rig.Device.Received, m => m.Command == SyvezaCommand.Proportional_control && m.Data[0] == 0x04);
+                    WaitFor(() => rig.Device.Received.ToArray().Any(m => m.Command == SyvezaCommand.Proportional_control && m.Data[0] == 0x04));
+                    Assert.Contains(rig.Device.Received.ToArray(), m => m.Command == SyvezaCommand.Proportional_control && m.Data[0] == 0x04);
                 });
             }
         }

@@ -21,7 +21,7 @@ namespace Tests.Drivers
         static Rig<MelveLin.Cybelix> Cybelix(int networkId = 0) => new Rig<MelveLin.Cybelix>(new TextCamera(37, "14122"), networkId);
         static Rig<MelveLin.Dorvavio> Dorvavio(int networkId = 0) => new Rig<MelveLin.Dorvavio>(new TextCamera(12, "14370"), networkId);
 
-        static bool Sent(SyvezaDevice device, SyvezaCommand command) => device.Received.Any(m => m.Command == command);
+        static bool Sent(SyvezaDevice device, SyvezaCommand command) => device.Received.ToArray().Any(m => m.Command == command);
 
         [Fact]
         public void PowerZoomAndFocus()
@@ -60,7 +60,9 @@ namespace Tests.Drivers
                 Assert.True(d.Focus(FocusAction.Far, 100));
                 Assert.True(d.AutofocusOn(true));
                 Assert.True(d.DigitalZoomOn(true));
-                Assert.True(new[] { SyvezaCommand.Video_Module_On, SyvezaCommand.Set_Zoom_Speed, SyvezaCommand.Zoom_Tele, SyvezaCommand.Focus_Far, SyvezaCommand.Focus_Auto }.All(c => Sent(rig.Device, c)));
+                var sent = new[] { SyvezaCommand.Video_Module_On, SyvezaCommand.Set_Zoom_Speed, SyvezaCommand.Zoom_Tele, SyvezaCommand.Focus_Far, SyvezaCommand.Focus_Auto };
+                WaitFor(() => sent.All(c => Sent(rig.Device, c)));
+                Assert.True(sent.All(c => Sent(rig.Device, c)));
                 Assert.Equal(0x02, rig.Device.ViscaRegisters[0x06]);
             }
             using (var rig = new Rig<MelveLin.Ixsafen>(2))
@@ -71,8 +73,8 @@ namespace Tests.Drivers
                 Assert.Equal(5, rig.Device.ViscaRegisters[0x26]);
                 Assert.True(d.Zoom(ZoomAction.Tele, 100));
                 Assert.True(d.AutofocusOn(true));
-                WaitFor(() => rig.Device.Received.Any(m => m.Command == SyvezaCommand.Proportional_control && (m.Data[0] & 0x70) == 0x70));
-                Assert.Contains(rig.Device.Received, m => m.Command == SyvezaCommand.Proportional_control && (m.Data[0] & 0x70) == 0x70);
+                WaitFor(() => rig.Device.Received.ToArray().Any(m => m.Command == SyvezaCommand.Proportional_control && (m.Data[0] & 0x70) == 0x70));
+                Assert.Contains(rig.Device.Received.ToArray(), m => m.Command == SyvezaCommand.Proportional_control && (m.Data[0] & 0x70) == 0x70);
             }
         }
 

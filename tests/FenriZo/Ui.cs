@@ -63,9 +63,33 @@ namespace Tests.FenriZo
             while (DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(10); }
         }
 
+        [ThreadStatic] static System.Windows.Forms.Timer boxWatch;
+
+        /// <summary>
+        /// Closes a message box that nothing answers for 20 s, so that a test goes on to its own
+        /// checks: a device that answers after the port's timeout makes the program report the
+        /// garbled reply in one.
+        /// </summary>
+        public static void CloseUnansweredBoxes()
+        {
+            if (boxWatch != null) return;
+            var seen = new Dictionary<Form, DateTime>();
+            boxWatch = new System.Windows.Forms.Timer { Interval = 1000 };
+            boxWatch.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToArray())
+                {
+                    if (!seen.ContainsKey(box)) seen[box] = DateTime.Now;
+                    else if (DateTime.Now - seen[box] > TimeSpan.FromSeconds(20)) { Console.WriteLine("Closed an unanswered message box: " + box.Text); box.Close(); }
+                }
+            };
+            boxWatch.Start();
+        }
+
         /// <summary>Runs act on the UI loop once a form of type T is open (for modal dialogs).</summary>
         public static void WhenOpen<T>(Action<T> act) where T : Form
         {
+            CloseUnansweredBoxes();
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {

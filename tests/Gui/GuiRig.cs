@@ -62,6 +62,7 @@ namespace Tests.Gui
 
         public GuiRig(params string[] stations)
         {
+            CloseUnansweredBoxes();
             Directory.CreateDirectory(DataDir);
             File.Delete(StationFile);
             File.Delete(LogFile);
