@@ -241,8 +241,7 @@ namespace Tests.Gui
                 Raise(capture, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, capture.Width / 4, 30, 0));
                 Raise(capture, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, capture.Width / 4, 30, 0));
                 // A new file counts once it has data: its writer is then the one recording.
-                Func<string[]> written = () => Directory.GetFiles(videos.TrimEnd('\\'), "*.avi");
-                WaitFor(() => written().Length >= 2 && written().All(f => new FileInfo(f).Length > 0), 30000);
+                WaitFor(() => Directory.GetFiles(videos.TrimEnd('\\'), "*.avi") is var written && written.Length >= 2 && written.All(f => new FileInfo(f).Length > 0), 30000);
                 Raise(capture, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, capture.Width / 4, 30, 0));
                 var files = Directory.GetFiles(videos.TrimEnd('\\'), "Harbour_*.avi");
                 Assert.True(files.Length >= 2);
