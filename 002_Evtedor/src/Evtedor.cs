@@ -662,6 +662,7 @@ namespace Evtedor
                 FormMore moreForm = new FormMore(this);
                 // Returns false if the form throws, including a driver error in its constructor.
                 moreForm.ShowDialog(parentForm);
+                moreForm.Dispose();
             }
             catch
             {

@@ -72,6 +72,7 @@ namespace Fenlania
             {
                 FormMore moreForm = new FormMore(this);
                 moreForm.ShowDialog(parentForm);
+                moreForm.Dispose();
             }
             catch
             {

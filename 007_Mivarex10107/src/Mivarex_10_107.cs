@@ -76,6 +76,7 @@ namespace Mivarex_10_107
             {
                FormMore mF = new FormMore(this);
                mF.ShowDialog(parentForm);
+               mF.Dispose();
             }
             catch
             {

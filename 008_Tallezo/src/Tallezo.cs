@@ -281,6 +281,7 @@ namespace Tallezo {
 			try {
 				var setupForm = new FormMore(this);
 				setupForm.ShowDialog(parentForm);
+				setupForm.Dispose();
 			} catch { pausePoll = false;
 				return false; }
 			pausePoll = false;
@@ -298,6 +299,7 @@ namespace Tallezo {
 				try {
 					var setupForm = new FormMore(this);
 					setupForm.ShowDialog(((Control)sender).FindForm());
+					setupForm.Dispose();
 				} catch {}
 				pausePoll = false;
 			}

@@ -77,7 +77,7 @@ namespace MultiproductGui
             set { button.SideButtonsActive = value; }
         }
 
-        public LampPlusMinusButton() : this(new MPlusMinusButton { Margin = new Padding(10, 5, 10, 5), BackColor = Color.LightSteelBlue, HoverColor = Color.LightBlue, SideButtonWidth = 50 })
+        public LampPlusMinusButton() : this(new MPlusMinusButton { Margin = new Padding(10, 5, 10, 5), BackColor = Color.LightSteelBlue, HoverColor = Color.LightBlue, SideButtonWidth = 50, LeftButtonText = "-", RightButtonText = "+" })
         {
         }
 

@@ -604,6 +604,7 @@ namespace MultiproductGui
 
             fns.Camera = cam;
             fns.ShowDialog(this);
+            fns.Dispose();
 
             UpdateNetworkIds();
         }

@@ -475,6 +475,7 @@ namespace MultiproductGui
                 var cds = new CameraDataSet(cameras);
                 cds.SaveData(camfile);
             }
+            frm.Dispose();
             StartPoll();
         }
 
@@ -503,6 +504,7 @@ namespace MultiproductGui
                 var cds = new CameraDataSet(cameras);
                 cds.SaveData(camfile);
             }
+            frm.Dispose();
             StartPoll();
         }
 
@@ -551,6 +553,7 @@ namespace MultiproductGui
                     var cds = new CameraDataSet(cameras);
                     cds.SaveData(camfile);
                 }
+                frm.Dispose();
             }
             StartPoll();
         }
@@ -628,6 +631,7 @@ namespace MultiproductGui
             StopPoll();
             FormAlert frm = new FormAlert(selectedCam);
             frm.ShowDialog(this);
+            frm.Dispose();
             // Viewing the alerts resets the icon that the poll timer sets when a driver is
             // disconnected.
             btnMessage.Picture = Resources.Message;

@@ -207,6 +207,7 @@ namespace MultiproductGui
                 CameraStation.InitSerialPort(Cameras[Index]);
                 SetupChanged = true;
             }
+            form.Dispose();
 
             // Reinitialise the tree and make the correct selection
             BuildTree();
@@ -231,6 +232,7 @@ namespace MultiproductGui
             FormNetworkSetup form = new FormNetworkSetup();
             form.Camera = Cam;
             form.ShowDialog(this);
+            form.Dispose();
             // Marked as changed whatever the dialog returned, since its result is not checked.
             SetupChanged = true;
 
@@ -324,6 +326,7 @@ namespace MultiproductGui
                 treeView1.Select();
                 SetupChanged = true;
             }
+            form.Dispose();
         }
 
 

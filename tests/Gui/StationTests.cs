@@ -53,8 +53,14 @@ namespace Tests.Gui
             {
                 var device = rig.Serve("Cam1", new SyvezaDevice(2));
                 var form = rig.Start();
+                string refused = null;
+                bool disposed = false;
                 InDialog<FormCamSetup>(dlg =>
                 {
+                    dlg.Disposed += (s, e) => disposed = true;
+                    var message = AnswerMessageBox("OK");
+                    Field<Button>(dlg, "btnOk").PerformClick();
+                    refused = message();
                     Field<TextBox>(dlg, "txtCamName").Text = "Pier";
                     Pick(Field<ComboBox>(dlg, "cmboCamDriver"), HdCamera);
                     Pick(Field<ComboBox>(dlg, "cmboCamPort"), "Cam1");
@@ -63,6 +69,13 @@ namespace Tests.Gui
                     Field<Button>(dlg, "btnOk").PerformClick();
                 });
                 Click(rig.Control<Control>("mbtnAddCamera"));
+                // Under Mono a dialog that has shown a message box ends the program when it is
+                // finalized rather than disposed (the test host ignores that exception, and the
+                // finalizer's Dispose(false) raises no Disposed).
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                Assert.Equal("Please enter a station name", refused);
+                Assert.True(disposed);
                 var station = form.Cameras.Single();
                 Assert.Equal("Pier", station.Name);
                 Assert.True(station.CamEnabled && station.PTEnabled);
