@@ -636,7 +636,10 @@ namespace MultiproductGui
             cmboPtzDriver.Items.Clear();
             cmboLampDriver.Items.Clear();
             // The drivers loaded for this dialog are disposed on close, except those the station
-            // now holds.
+            // now holds, which the caller takes on OK. Otherwise the station copy is dropped, so its
+            // own drivers (some made by CameraStation.Copy) are disposed too, closing their ports.
+            if (DialogResult != DialogResult.OK)
+                cam.Dispose();
             for (int i = 0; i < drivers.Length; i++)
             {
                 if (drivers[i] != cam.CameraDriver && drivers[i] != cam.PTDriver && drivers[i] != cam.LampDriver)

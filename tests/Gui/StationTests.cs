@@ -128,6 +128,25 @@ namespace Tests.Gui
         }
 
         [Fact]
+        public void CancelledStationSetupClosesThePortItsCopyOpened()
+        {
+            using (var rig = new GuiRig(Station(1, "Harbour", HdCamera, "Cam1", 2)))
+            {
+                rig.Serve("Cam1", new SyvezaDevice(2));
+                rig.Start();
+                global::ElteTor.MySerialPort port = null;
+                InDialog<FormCamSetup>(dlg =>
+                {
+                    port = dlg.Camera.CameraDriver.SP;
+                    Assert.True(port.IsOpen);
+                    Field<Button>(dlg, "btnCancel").PerformClick();
+                });
+                Click(rig.Control<Control>("btnCameraSetup"));
+                Assert.False(port.IsOpen);
+            }
+        }
+
+        [Fact]
         public void NetworkWizardFindsAndChangesTheId()
         {
             using (var rig = new GuiRig(Station(1, "Harbour", HdCamera, "Cam1", 2)))
