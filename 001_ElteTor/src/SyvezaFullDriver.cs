@@ -108,7 +108,8 @@ namespace ElteTor
 		private Int16 expCompIndex;
 		private Intervalometer intervalometer;
 		protected const byte START = 0x3c;
-		protected static bool sending = false;
+		protected static volatile bool sending = false;
+		private static readonly object sendLock = new object();
 
 		protected int stillsMode = 0;
 
@@ -270,15 +271,20 @@ namespace ElteTor
 			if (SP == null)
 				return false;
             DateTime tEnd = DateTime.Now.AddSeconds(1);
-            while (sending)
+			// The wait and the take of the flag are one step under the lock, so two threads never
+			// both find the link free.
+			lock (sendLock)
 			{
-                 Thread.Sleep(1);
-                if(DateTime.Now>tEnd)
-                {
-                    sending = false; ;
-                }
+				while (sending)
+				{
+					Thread.Sleep(1);
+					if(DateTime.Now>tEnd)
+					{
+						sending = false; ;
+					}
+				}
+				sending = true;
 			}
-			sending = true;
             try
             {
 				// Unread bytes from an earlier exchange are discarded so that the next reply read
@@ -772,18 +778,22 @@ namespace ElteTor
 
 			// Frames are queued and sent by a background thread. A new thread is started only when
 			// none is running or the running one has finished its loop, so one sender drains the
-			// queue at a time.
-			this.commandQueue.Enqueue(SyvezaOut.GetMessage());
-
-			if (this.propCommandThread !=null && this.propCommandThread.IsAlive && ptsending == true)
-            {
-
-            }
-            else
+			// queue at a time. The sender takes the queue under the same lock, so a frame queued
+			// as it ends is never left behind.
+			lock (this.commandQueue)
 			{
-				this.propCommandThread = new Thread(new ThreadStart(SendProportionalCommand));
-				this.propCommandThread.Start();
-				Thread.Sleep(1);
+				this.commandQueue.Enqueue(SyvezaOut.GetMessage());
+
+				if (this.propCommandThread !=null && this.propCommandThread.IsAlive && ptsending == true)
+				{
+
+				}
+				else
+				{
+					this.propCommandThread = new Thread(new ThreadStart(SendProportionalCommand));
+					this.propCommandThread.Start();
+					Thread.Sleep(1);
+				}
 			}
 			return true;
 		}
@@ -792,15 +802,23 @@ namespace ElteTor
 		{
 			byte[] syvezaMsg = null;
 			this.ptsending = true;
-			while (this.commandQueue.Count > 0)
+			while (true)
 			{
 				// When more than MAX_SEND_BUFFER frames are waiting, older ones are dropped and
 				// only the newer ones sent, since a later drive frame supersedes an earlier one.
 				// Each kept frame gets up to three tries, stopping at the first ACK.
-				do
+				lock (this.commandQueue)
 				{
-					syvezaMsg = commandQueue.Dequeue();
-				} while (commandQueue.Count > MAX_SEND_BUFFER);
+					if (this.commandQueue.Count == 0)
+					{
+						this.ptsending = false;
+						break;
+					}
+					do
+					{
+						syvezaMsg = commandQueue.Dequeue();
+					} while (commandQueue.Count > MAX_SEND_BUFFER);
+				}
 				try
 				{
 					for (int i = 0; i < 3; i++)
@@ -822,7 +840,6 @@ namespace ElteTor
 				catch (Exception) { }
 				Thread.Sleep(1);
 			}
-			this.ptsending = false;
 			try
 			{
 				// After the queue drains, the position is read back once so listeners see where

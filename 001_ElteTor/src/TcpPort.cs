@@ -78,26 +78,34 @@ namespace ElteTor {
         }
 
         public override void Write(string txt) {
-            outBuffer.AddRange(Encoding.ASCII.GetBytes(txt));
+            lock (outBuffer) {
+                outBuffer.AddRange(Encoding.ASCII.GetBytes(txt));
+            }
         }
 
         public override void Write(byte[] buffer, int offset, int count) {
-            outBuffer.AddRange(buffer.Skip(offset).Take(count));
+            lock (outBuffer) {
+                outBuffer.AddRange(buffer.Skip(offset).Take(count));
+            }
         }
 
         public override void Write(char[] buffer, int offset, int count) {
             // The whole array is encoded and then sliced, so offset and count index the encoded
             // bytes; ASCII gives one byte per char, so these match the chars.
             byte[] ba = Encoding.ASCII.GetBytes(buffer);
-            outBuffer.AddRange(ba.Skip(offset).Take(count));
+            lock (outBuffer) {
+                outBuffer.AddRange(ba.Skip(offset).Take(count));
+            }
         }
 
         public override int Read(byte[] buffer, int offset, int count) {
             int cnt = 0;
 
-            while (cnt < count && inBuffer.Count > 0) {
-                buffer[offset + cnt] = inBuffer.Dequeue();
-                cnt++;
+            lock (inBuffer) {
+                while (cnt < count && inBuffer.Count > 0) {
+                    buffer[offset + cnt] = inBuffer.Dequeue();
+                    cnt++;
+                }
             }
 
             return cnt;
@@ -106,9 +114,11 @@ namespace ElteTor {
         public override int Read(char[] buffer, int offset, int count) {
             int cnt = 0;
 
-            while (cnt < count && inBuffer.Count > 0) {
-                buffer[offset + cnt] = (char)inBuffer.Dequeue();
-                cnt++;
+            lock (inBuffer) {
+                while (cnt < count && inBuffer.Count > 0) {
+                    buffer[offset + cnt] = (char)inBuffer.Dequeue();
+                    cnt++;
+                }
             }
 
             return cnt;
@@ -117,9 +127,11 @@ namespace ElteTor {
         public override string ReadExisting() {
             // ASCII decoding turns bytes above 127 into '?', so binary data should be read with
             // Read or ReadByte.
-            string txt = Encoding.ASCII.GetString(inBuffer.ToArray());
-            inBuffer.Clear();
-            return txt;
+            lock (inBuffer) {
+                string txt = Encoding.ASCII.GetString(inBuffer.ToArray());
+                inBuffer.Clear();
+                return txt;
+            }
 
         }
 
@@ -131,8 +143,10 @@ namespace ElteTor {
             // wait.
             DateTime endOfWaiting = DateTime.Now.AddMilliseconds(timeOut);
             while (endOfWaiting > DateTime.Now) {
-                if (inBuffer.Count > 0) {
-                    return inBuffer.Dequeue();
+                lock (inBuffer) {
+                    if (inBuffer.Count > 0) {
+                        return inBuffer.Dequeue();
+                    }
                 }
 
                 // release processor
@@ -157,17 +171,23 @@ namespace ElteTor {
                     // read bytes
                     if (tcpClient.Client.Available > 0) {
                         int cnt = tcpClient.Client.Receive(buffer);
-                        for (int i = 0; i < cnt; i++) {
-                            inBuffer.Enqueue(buffer[i]);
+                        lock (inBuffer) {
+                            for (int i = 0; i < cnt; i++) {
+                                inBuffer.Enqueue(buffer[i]);
+                            }
                         }
                     }
 
                     // send data
                     if (outBuffer.Count > 0) {
-                        // The whole buffer is copied and then cleared, so the worker drains every
-                        // pending write in one send.
-                        tcpClient.Client.Send(outBuffer.ToArray());
-                        outBuffer.Clear();
+                        byte[] data;
+                        // The whole buffer is copied and cleared under the lock, so the worker
+                        // drains every pending write in one send and none written meanwhile is lost.
+                        lock (outBuffer) {
+                            data = outBuffer.ToArray();
+                            outBuffer.Clear();
+                        }
+                        tcpClient.Client.Send(data);
                     }
 
                     // give the processor a rest

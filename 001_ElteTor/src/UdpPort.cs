@@ -7,8 +7,7 @@ using System.Threading;
 
 namespace ElteTor {
     /// <summary>
-    /// UDP variant of the same buffered port; unlike TcpPort, writes and the worker's drain of
-    /// outBuffer share a lock.
+    /// UDP variant of the same buffered port.
     /// </summary>
     public class UdpPort : MySerialPort {
 
@@ -68,7 +67,8 @@ namespace ElteTor {
                 }
                 catch {
                     // Any error, including a bad host name or a local port already in use, leaves
-                    // the port closed without raising.
+                    // the port closed without raising, and frees the local port if it was bound.
+                    udpClient?.Dispose();
                     closed = true;
                 }
             }
@@ -100,9 +100,11 @@ namespace ElteTor {
         public override int Read(byte[] buffer, int offset, int count) {
             int cnt = 0;
 
-            while (cnt < count && inBuffer.Count > 0) {
-                buffer[offset + cnt] = inBuffer.Dequeue();
-                cnt++;
+            lock (inBuffer) {
+                while (cnt < count && inBuffer.Count > 0) {
+                    buffer[offset + cnt] = inBuffer.Dequeue();
+                    cnt++;
+                }
             }
 
             return cnt;
@@ -111,9 +113,11 @@ namespace ElteTor {
         public override int Read(char[] buffer, int offset, int count) {
             int cnt = 0;
 
-            while (cnt < count && inBuffer.Count > 0) {
-                buffer[offset + cnt] = (char)inBuffer.Dequeue();
-                cnt++;
+            lock (inBuffer) {
+                while (cnt < count && inBuffer.Count > 0) {
+                    buffer[offset + cnt] = (char)inBuffer.Dequeue();
+                    cnt++;
+                }
             }
 
             return cnt;
@@ -121,9 +125,11 @@ namespace ElteTor {
 
         public override string ReadExisting() {
             // ASCII decoding turns bytes above 127 into '?'.
-            string txt =  Encoding.ASCII.GetString(inBuffer.ToArray());
-            inBuffer.Clear();
-            return txt;
+            lock (inBuffer) {
+                string txt =  Encoding.ASCII.GetString(inBuffer.ToArray());
+                inBuffer.Clear();
+                return txt;
+            }
 
         }
 
@@ -132,8 +138,10 @@ namespace ElteTor {
 
             DateTime endOfWaiting = DateTime.Now.AddMilliseconds(timeOut);
             while (endOfWaiting > DateTime.Now) {
-                if (inBuffer.Count > 0) {
-                    return inBuffer.Dequeue();
+                lock (inBuffer) {
+                    if (inBuffer.Count > 0) {
+                        return inBuffer.Dequeue();
+                    }
                 }
 
                 // release processor
@@ -157,8 +165,10 @@ namespace ElteTor {
                         // A datagram longer than the 300-byte buffer makes Receive throw, which
                         // closes the port through the catch below.
                         int cnt = udpClient.Client.Receive(buffer);
-                        for (int i = 0; i < cnt; i++) {
-                            inBuffer.Enqueue(buffer[i]);
+                        lock (inBuffer) {
+                            for (int i = 0; i < cnt; i++) {
+                                inBuffer.Enqueue(buffer[i]);
+                            }
                         }
                     }
 

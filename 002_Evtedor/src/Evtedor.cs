@@ -79,6 +79,12 @@ namespace Evtedor
         /// <param name="e"></param>
         void driver_PositionChanged(object sender, PositionChangedEventArgs e)
         {
+            // Moves and polls report from worker threads; the label is set on the window's own.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(() => driver_PositionChanged(sender, e)));
+                return;
+            }
             lastPos = e.Position;
             lblPos.Text = "Rotate: " + e.Position.X.ToString();
         }

@@ -24,6 +24,7 @@ namespace Fenlania
         private byte lastErrorByte = 0;
 
         private bool gtWorkerBusy = false;
+        private readonly object gtLock = new object();
 
         public Fenlania() : base()
         {
@@ -128,10 +129,13 @@ namespace Fenlania
             PTStatus position = (PTStatus)((object[])args)[0];
 
             // A second go-to that arrives while one runs is dropped, not queued.
-            if (gtWorkerBusy)
-                return;
+            lock (gtLock)
+            {
+                if (gtWorkerBusy)
+                    return;
 
-            gtWorkerBusy = true;
+                gtWorkerBusy = true;
+            }
 
             int lastPosition = base.GetPosition().X;
             int currentPosition = lastPosition;

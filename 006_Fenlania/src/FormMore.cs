@@ -77,6 +77,12 @@ namespace Fenlania
         /// </summary>
         private void driver_PositionChanged(object sender, ElteTor.EventArgs.PositionChangedEventArgs e)
         {
+            // Moves and polls report from worker threads; the label is set on the window's own.
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(() => driver_PositionChanged(sender, e)));
+                return;
+            }
             lastPos = e.Position;
             lblPos.Text = "Pan: " + e.Position.X.ToString() + "    Tilt:" + e.Position.Y.ToString();
         }

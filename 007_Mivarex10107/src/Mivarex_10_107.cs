@@ -143,6 +143,7 @@ namespace Mivarex_10_107
         }
 
         private bool gtWorkerBusy = false;
+        private readonly object gtLock = new object();
 
         private void GoToThreadWorker(object args)
         {
@@ -150,9 +151,14 @@ namespace Mivarex_10_107
             {
                 PTStatus position = (PTStatus)((object[])args)[0];
                 // A second request arriving while a move is tracked is dropped rather than queued.
-                if (!gtWorkerBusy)
+                bool start;
+                lock (gtLock)
                 {
+                    start = !gtWorkerBusy;
                     gtWorkerBusy = true;
+                }
+                if (start)
+                {
                     int tiltPos = GetPosition().X;
                     int flickerBuffer = tiltPos;
 

@@ -350,10 +350,12 @@ namespace Tallezo
             {
                 MessageBox.Show(this, "Failed to update");
 
-                // Flipping the box back raises CheckedChanged again, which sends the recomputed
-                // state to the device once more.
+                // The box is flipped back under loading, so the revert sends nothing and a device
+                // that keeps refusing does not start the cycle again.
                 var c = sender as CheckBox;
+                loading = true;
                 c.Checked = !c.Checked;
+                loading = false;
             }
         }
 

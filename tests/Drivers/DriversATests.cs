@@ -237,7 +237,19 @@ namespace Tests.Drivers
                     WaitFor(() => rig.Device.Settings[SyvezaCommand.External_PWM_Set_Clear_Enq][0] == '2');
                     Assert.Equal((byte)'2', rig.Device.Settings[SyvezaCommand.External_PWM_Set_Clear_Enq][0]);
                 };
-                InDialog(driver.SetupCamera, check);
+                InDialog<Tallezo.FormMore>(driver.SetupCamera, dlg =>
+                {
+                    check(dlg);
+                    // A device that refuses the PWM change gets one message, and the box flips back.
+                    rig.Server.Devices.Clear();
+                    var shown = Tests.Gui.GuiRig.AnswerMessageBox("OK");
+                    Field<CheckBox>(dlg, "chkPwm1").Checked = true;
+                    WaitFor(() => shown() != null);
+                    WaitFor(() => Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"), 2000);
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "MessageBoxForm");
+                    Assert.False(Field<CheckBox>(dlg, "chkPwm1").Checked);
+                    rig.Server.Devices.Add(rig.Device);
+                });
                 var button = new Button();
                 InDialog<Tallezo.FormMore>(owner =>
                 {
