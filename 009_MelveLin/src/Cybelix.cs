@@ -681,15 +681,18 @@ namespace MelveLin
 
 		// Create a queue for pan/tilt actions.
 		Queue<PT_Action> ptActions = new Queue<PT_Action>();
+		// Set under the queue's lock while a worker owns the queue, up to its last position read.
+		bool ptRunning = false;
 
 
 
 		// POLL CAMERA TO DETERMINE IS CONNECTED AND UPDATE STAUS
 		public override void Poll()
 		{
-			// Polling is skipped while any pan, tilt, zoom or focus motion is active, and runs at
-			// most every 5 seconds. GoToPosition pushes nextPoll further out.
-			if (DateTime.Now > nextPoll && lastPanAction == PanAction.Stop
+			// Polling is skipped while any pan, tilt, zoom or focus motion is active or the pan/tilt
+			// worker still reads the port, and runs at most every 5 seconds. GoToPosition pushes
+			// nextPoll further out.
+			if (DateTime.Now > nextPoll && !ptRunning && lastPanAction == PanAction.Stop
 				&& lastTiltAction == TiltAction.Stop && lastFocusAction == FocusAction.Stop
 				&& lastZoomAction == ZoomAction.Stop)
 			{
@@ -798,18 +801,22 @@ namespace MelveLin
 				tiltAction = TiltAction.Stop;
 			}
 
-			// Store our action for the thread to handle.
-			ptActions.Enqueue(new PT_Action(panAction, panSpeed, tiltAction, tiltSpeed));
-
-			// If the thread isn't running then start it.
-			if (!ptThread.IsAlive)
+			lock (ptActions)
 			{
-				// A thread that has finished cannot be restarted, so a new one is created.
-				if (ptThread.ThreadState != ThreadState.Unstarted)
+				// Store our action for the thread to handle.
+				ptActions.Enqueue(new PT_Action(panAction, panSpeed, tiltAction, tiltSpeed));
+
+				// If the thread isn't running then start it.
+				if (!ptRunning)
 				{
-					ptThread = new Thread(PtThreadWorker);
+					ptRunning = true;
+					// A thread that has finished cannot be restarted, so a new one is created.
+					if (ptThread.ThreadState != ThreadState.Unstarted)
+					{
+						ptThread = new Thread(PtThreadWorker);
+					}
+					ptThread.Start();
 				}
-				ptThread.Start();
 			}
 
 			return retval;
@@ -818,36 +825,52 @@ namespace MelveLin
 		// Manage the Pan/Tilt for pulse-type commands.
 		private void PtThreadWorker()
 		{
-			while (ptActions.Count > 0)
+			do
 			{
-				// Skip to the end if there are multiple actions pending.
-				while (ptActions.Count > 1)
+				while (ptActions.Count > 0)
 				{
-					// Remove the current action.
-					var action = ptActions.Dequeue();
+					// Skip to the end if there are multiple actions pending.
+					while (ptActions.Count > 1)
+					{
+						// Remove the current action.
+						PT_Action action;
+						lock (ptActions) action = ptActions.Dequeue();
 
-					// Stop the pending actions.
-					// This check will stop Tilt stops after a Pan action.
-					if (action.PanAction == PanAction.Stop && lastPanAction != PanAction.Stop)
-					{ DoPan(PanAction.Stop, 0); }
-					if (action.TiltAction == TiltAction.Stop && lastTiltAction != TiltAction.Stop)
-					{ DoTilt(TiltAction.Stop, 0); }
+						// Stop the pending actions.
+						// This check will stop Tilt stops after a Pan action.
+						if (action.PanAction == PanAction.Stop && lastPanAction != PanAction.Stop)
+						{ DoPan(PanAction.Stop, 0); }
+						if (action.TiltAction == TiltAction.Stop && lastTiltAction != TiltAction.Stop)
+						{ DoTilt(TiltAction.Stop, 0); }
+					}
+
+					// Get the latest action from the stack.
+					PT_Action act;
+					lock (ptActions) act = ptActions.Dequeue();
+
+					// Make the requested action if we aren't already doing it.
+					if (lastPanAction != act.PanAction || Math.Abs(lastPanSpeed - act.PanSpeed) >= PT_STEP)
+					{ DoPan(act.PanAction, act.PanSpeed); }
+					if (lastTiltAction != act.TiltAction || Math.Abs(lastTiltSpeed - act.TiltSpeed) >= PT_STEP)
+					{ DoTilt(act.TiltAction, act.TiltSpeed); }
 				}
 
-				// Get the latest action from the stack.
-				var act = ptActions.Dequeue();
+				// Update our position after finishing.
+				if (lastTiltAction == TiltAction.Stop && lastPanAction == PanAction.Stop)
+				{
+					GetPosition();
+				}
+				// An action queued during the position read is taken by this worker, since PanTilt
+				// starts no other while it runs.
+			} while (!PtWorkerDone());
+		}
 
-				// Make the requested action if we aren't already doing it.
-				if (lastPanAction != act.PanAction || Math.Abs(lastPanSpeed - act.PanSpeed) >= PT_STEP)
-				{ DoPan(act.PanAction, act.PanSpeed); }
-				if (lastTiltAction != act.TiltAction || Math.Abs(lastTiltSpeed - act.TiltSpeed) >= PT_STEP)
-				{ DoTilt(act.TiltAction, act.TiltSpeed); }
-			}
-
-			// Update our position after finishing.
-			if (lastTiltAction == TiltAction.Stop && lastPanAction == PanAction.Stop)
+		private bool PtWorkerDone()
+		{
+			lock (ptActions)
 			{
-				GetPosition();
+				ptRunning = ptActions.Count > 0;
+				return !ptRunning;
 			}
 		}
 
