@@ -13,6 +13,7 @@ namespace MultiproductGui
     {
         CameraStation station;
         string logfile = "";
+        bool logRead;
 
         private IContainer components = null;
         private FlowLayoutPanel flp1;
@@ -38,7 +39,7 @@ namespace MultiproductGui
             // e.g. "..._20240105_" prefix for 5 January 2024.
             logfile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + Properties.Settings.Default.DataFolder + DateTime.Now.ToString("yyyyMMdd_") + Properties.Settings.Default.LogsDataFile;
             LoadFlp();
-            dsLogs.ReadData(logfile);
+            logRead = dsLogs.ReadData(logfile);
             // Setting the index raises SelectedIndexChanged, so the grid starts filtered to unread
             // alerts.
             cmbFilter.SelectedIndex = 0;
@@ -111,7 +112,9 @@ namespace MultiproductGui
             foreach (DataRow row in dsLogs.LogsTable.Select(StationFilter + " AND read=false"))
                 row["read"] = true;
 
-            dsLogs.SaveData(logfile);
+            // A log that could not be read is not written over.
+            if (logRead)
+                dsLogs.SaveData(logfile);
         }
 
         private void FormAlert_Load(object sender, EventArgs e)

@@ -571,7 +571,7 @@ namespace MultiproductGui
 
             // The message icon shows the alert state when any enabled device reports it is
             // disconnected or the log holds an alert for this camera.
-            if (good && !MultiproductGui.Data.LogsDataSet.AlertOn(logfile, selectedCam.Name))
+            if (good && !MultiproductGui.Data.LogsDataSet.AlertOn(logfile, selectedCam?.Name))
             {
                 btnMessage.Picture = Properties.Resources.Message;
             }

@@ -314,8 +314,8 @@ namespace MultiproductGui
                 joystickZPos = e.Z_Pos;
             }
 
-            // Polling resumes once any single axis is back inside the dead zone.
-            if (!pollTimer1.Enabled && (Math.Abs(e.X_Pos) < neutralSpot || Math.Abs(e.Y_Pos) < neutralSpot || Math.Abs(e.Z_Pos) < neutralSpot))
+            // Polling resumes once every axis is back inside the dead zone.
+            if (!pollTimer1.Enabled && (Math.Abs(e.X_Pos) < neutralSpot && Math.Abs(e.Y_Pos) < neutralSpot && Math.Abs(e.Z_Pos) < neutralSpot))
             {
                 StartPoll();
             }

@@ -553,6 +553,11 @@ namespace MultiproductGui
                     var cds = new CameraDataSet(cameras);
                     cds.SaveData(camfile);
                 }
+                else
+                {
+                    // The unchanged station gets the ports closed above back.
+                    CameraStation.InitSerialPort(tobeEdited);
+                }
                 frm.Dispose();
             }
             StartPoll();

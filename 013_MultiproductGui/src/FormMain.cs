@@ -585,6 +585,8 @@ namespace MultiproductGui
             }
             catch
             {
+                // The previous station's video is not kept.
+                this.selectedVid = null;
                 lblVidError.Text = "Video capture device not found";
                 lblVidError.BringToFront();
                 lblVidError.Visible = true;
@@ -653,7 +655,7 @@ namespace MultiproductGui
             // The log is read, appended and written back here, unlike the static AddLog used
             // elsewhere, so AlertOn can check existing entries for this station.
             LogsDataSet lds = new LogsDataSet();
-            lds.ReadData(logfile);
+            bool logRead = lds.ReadData(logfile);
             string msg = string.Empty;
             if ((sender as DriverBase).Connected)
             {
@@ -676,7 +678,9 @@ namespace MultiproductGui
                 this.btnMessage.Picture = global::MultiproductGui.Properties.Resources.MessageOn;
             }
             lds.AddLog(DateTime.Now, selectedCam.Name, (sender as DriverBase).Name, msg, false);
-            lds.SaveData(logfile);
+            // A log that could not be read is not written over.
+            if (logRead)
+                lds.SaveData(logfile);
         }
 
         /// <summary>

@@ -202,10 +202,13 @@ namespace MultiproductGui
                 // The dialog's station replaces the old one at the same index, so the tree order
                 // and indexes stay the same.
                 Cameras[Index] = form.Camera;
-                // Ports are reopened only on OK; after Cancel the ports closed above are left
-                // closed.
                 CameraStation.InitSerialPort(Cameras[Index]);
                 SetupChanged = true;
+            }
+            else
+            {
+                // After Cancel the unchanged station gets the ports closed above back.
+                CameraStation.InitSerialPort(Cam);
             }
             form.Dispose();
 
@@ -233,6 +236,7 @@ namespace MultiproductGui
             form.Camera = Cam;
             form.ShowDialog(this);
             form.Dispose();
+            CameraStation.InitSerialPort(Cam);
             // Marked as changed whatever the dialog returned, since its result is not checked.
             SetupChanged = true;
 

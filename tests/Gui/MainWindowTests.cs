@@ -23,7 +23,7 @@ namespace Tests.Gui
         public void SelectingAStationShowsItsFeaturesAndStatusAndPolls()
         {
             const string SdCamera = "OE14-122 SD-PTZ";
-            using (var rig = new GuiRig(Station(1, "Harbour", LedCamera, "Cam1", 2), Station(2, "Quay", "None", "", 0, lamp: LampHub, lampPort: "Lamp1", lampId: 4), Station(3, "Jetty", SdCamera, "Cyb", 0, SdCamera, "Cyb", 0)))
+            using (var rig = new GuiRig(Station(1, "Harbour", LedCamera, "Cam1", 2, capture: "Stand-in Capture Card 1", moniker: @"@device:pnp:\\?\stand-in#capture#1"), Station(2, "Quay", "None", "", 0, lamp: LampHub, lampPort: "Lamp1", lampId: 4), Station(3, "Jetty", SdCamera, "Cyb", 0, SdCamera, "Cyb", 0, capture: "Gone", moniker: "gone")))
             {
                 rig.Serve("Cam1", new SyvezaDevice(2));
                 rig.Serve("Cyb", new TextCamera(37, "14122"));
@@ -45,6 +45,11 @@ namespace Tests.Gui
                 // The text camera's go-to default, 0, lies below its pan range.
                 rig.Control<ComboBox>("cmboSelect").SelectedIndex = 2;
                 Assert.Equal(2, Setting<int>("CurrentCamIndex"));
+                // Jetty's capture card was not found: Harbour's video is not kept for it.
+                rig.Control<ComboBox>("cmboSelect").SelectedIndex = 0;
+                Assert.NotNull(Field<object>(form, "selectedVid"));
+                rig.Control<ComboBox>("cmboSelect").SelectedIndex = 2;
+                Assert.Null(Field<object>(form, "selectedVid"));
             }
         }
 
@@ -87,6 +92,11 @@ namespace Tests.Gui
                 Assert.True(shown >= 3);
                 Assert.False(LogsDataSet.AlertOn(LogFile, "Harbour"));
                 Assert.True(LogsDataSet.AlertOn(LogFile, "Quay"));
+                // A log that cannot be read is kept as it is, not written over with the new entry.
+                string damaged = File.ReadAllText(LogFile) + "<broken";
+                File.WriteAllText(LogFile, damaged);
+                LogsDataSet.AddLog(LogFile, DateTime.Now, "Quay", "Hub", "Lamp fault", false);
+                Assert.Equal(damaged, File.ReadAllText(LogFile));
             }
         }
 

@@ -133,7 +133,7 @@ namespace Tests.Gui
             using (var rig = new GuiRig(Station(1, "Harbour", HdCamera, "Cam1", 2)))
             {
                 rig.Serve("Cam1", new SyvezaDevice(2));
-                rig.Start();
+                var form = rig.Start();
                 global::ElteTor.MySerialPort port = null;
                 InDialog<FormCamSetup>(dlg =>
                 {
@@ -143,6 +143,8 @@ namespace Tests.Gui
                 });
                 Click(rig.Control<Control>("btnCameraSetup"));
                 Assert.False(port.IsOpen);
+                // The unchanged station has its own port back.
+                Assert.True(form.Cameras[0].CameraDriver.SP.IsOpen);
             }
         }
 
@@ -203,6 +205,10 @@ namespace Tests.Gui
 
                     WhenOpen<FormCamSetup>(dlg => { setupOpened = true; dlg.Close(); });
                     Field<Button>(overview, "btnSetup").PerformClick();
+                    Assert.True(form.Cameras[0].CameraDriver.SP.IsOpen);
+                    WhenOpen<FormNetworkSetup>(dlg => dlg.Close());
+                    Field<Button>(overview, "btnNetwork").PerformClick();
+                    Assert.True(form.Cameras[0].CameraDriver.SP.IsOpen);
 
                     tree.SelectedNode = tree.Nodes[1];
                     AnswerMessageBox("Yes");

@@ -307,7 +307,10 @@ namespace MultiproductGui.Data
 
             LogsDataSet ldSet = new LogsDataSet();
 
-            ldSet.ReadData(File);
+            // A log that cannot be read is left as it is, not written over with this entry alone.
+            if (!ldSet.ReadData(File))
+
+                return;
 
             ldSet.AddLog(time, station, device, message, archive);
 
