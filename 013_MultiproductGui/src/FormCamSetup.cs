@@ -15,6 +15,8 @@ namespace MultiproductGui
     {
         private DriverBase[] drivers = new DriverBase[0];
         private CameraStation cam;
+        // The station being edited, whose own saved entry is no clash; null for a new one.
+        private CameraStation original;
 
         public CameraStation Camera
         {
@@ -38,6 +40,7 @@ namespace MultiproductGui
         {
             // Copy station and initially configure display.
             this.cam = camera.Copy();
+            original = camera;
             // Setup must run after this() has filled the combos, because it selects existing items
             // by text and value.
             Setup();
@@ -261,8 +264,9 @@ namespace MultiproductGui
                 foreach (CameraStation cs in cams)
                 {
                     // Stations are matched by name, so another station with the same name is
-                    // skipped here; the OK button rejects such duplicates before saving.
-                    if (cs.Name == cam.Name)
+                    // skipped here; the OK button rejects such duplicates before saving. The
+                    // edited station is skipped even once renamed.
+                    if (cs.Name == cam.Name || cs == original)
                     {
                         // Skip self.
                         continue;

@@ -423,12 +423,13 @@ namespace MultiproductGui
                 if (selectedCam.LampEnabled)
                 {
                     // The lamp status reuses an earlier result when the lamp driver is also the
-                    // camera or pan-tilt driver, which avoids a third request to the same device.
+                    // camera or pan-tilt driver, which avoids a third request to the same device;
+                    // with pan-tilt disabled there is no such result, so the lamp asks itself.
                     if(selectedCam.LampDriver == selectedCam.CameraDriver)
                     {
                         lStatus = cStatus;
                     }
-                    else if(selectedCam.LampDriver == selectedCam.PTDriver)
+                    else if(selectedCam.LampDriver == selectedCam.PTDriver && ptStatus != null)
                     {
                         lStatus = ptStatus;
                     }
@@ -488,7 +489,7 @@ namespace MultiproductGui
                         // Off and any other index shows On.
                         lblDisplay.Text = cStatus.DisplayIndex == 0 ? LabelOff : LabelOn;
                     }
-                    else if (cStatus.DisplayIndex < selectedCam.CameraDriver.AvailableFeatures.DisplayModes.Length)
+                    else if (cStatus.DisplayIndex >= 0 && cStatus.DisplayIndex < selectedCam.CameraDriver.AvailableFeatures.DisplayModes.Length)
                     {
                         // Doubling the ampersand stops a Windows Forms label from treating it as a
                         // mnemonic prefix, so a mode name containing "&" is shown literally.

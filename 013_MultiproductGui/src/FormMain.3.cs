@@ -77,7 +77,18 @@ namespace MultiproductGui
                                 // being written.
                                 fi = new FileInfo(recordFile);
                             }
-                            catch (Exception ex) { }
+                            catch (Exception ex)
+                            {
+                                // If the recording has ended here, the user is told, and the
+                                // button shows it.
+                                if (!vd.IsRecording)
+                                    OnUiThread(() =>
+                                    {
+                                        if (vd == selectedVid)
+                                            mbCapture.Buttons[0].Icon = Properties.Resources.Record;
+                                        MessageBox.Show(this, ex.Message, "Recording stopped");
+                                    });
+                            }
                         }
                     }
                     catch (Exception ex) { }

@@ -258,9 +258,8 @@ namespace MultiproductGui
                 if (stageIndex > 1)
                 {
                     portId = Camera.PTDriver.NetworkId;
-                    // This compares the stage's port with the camera port (ids[0]), not the
-                    // pan/tilt port.
-                    if (nudCurrId.Value == portId && ids[0] == ids[stageIndex] &&
+                    // A clash only counts when this stage uses the pan/tilt unit's port (ids[1]).
+                    if (nudCurrId.Value == portId && ids[1] == ids[stageIndex] &&
                         ids[stageIndex] != "None")
                     {
                         if (errorMsg.Length > 0)

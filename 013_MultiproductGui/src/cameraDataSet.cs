@@ -79,7 +79,9 @@ namespace MultiproductGui
         protected CameraDataSet(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
-            CreateTables();
+            // The base constructor has already restored the tables it was given.
+            if (Tables.Count == 0)
+                CreateTables();
         }
 
         private void CreateTables()
@@ -121,8 +123,8 @@ namespace MultiproductGui
         public void SaveData(string file)
         {
             // Creates the target folder if needed, because WriteXml does not create it.
-            if (Directory.Exists(Path.GetDirectoryName(file))==false)
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
+            if (Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(file)))==false)
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
             this.WriteXml(file);          
         }
 
@@ -211,7 +213,7 @@ namespace MultiproductGui
                     catch { }
 
                     // These casts throw on a missing or DBNull value. That goes to the outer
-                    // catch, which logs it and empties the whole result.
+                    // catch, which logs it and skips this station.
                     cam.Id = (int)row["id"];
                     cam.Name = row["name"].ToString();
                     cam.CaptureDevice.DeviceName = row["capcard"].ToString();
@@ -260,8 +262,6 @@ namespace MultiproductGui
                         System.Diagnostics.EventLog.WriteEntry("MIVAREX", "Camera not opened due to error\r\n" + e.Message, System.Diagnostics.EventLogEntryType.Error);
                     }
                     catch { }
-                    cams.Clear();
-                    
                 }
             }
 

@@ -20,7 +20,9 @@ namespace Tests.Gui
         [Fact]
         public void StartShowsEnabledStationsAndOffersTheOthersInTheOverview()
         {
-            using (var rig = new GuiRig(Station(1, "Harbour", HdCamera, "Cam1", 2), Station(2, "Quay", LampHub, "Gone", 4)))
+            // Pier's row lacks a flag, so Pier alone is skipped.
+            string pier = Station(3, "Pier", "None", "", 0).Replace("<paninverted>false</paninverted>", "");
+            using (var rig = new GuiRig(Station(1, "Harbour", HdCamera, "Cam1", 2), pier, Station(2, "Quay", LampHub, "Gone", 4)))
             {
                 rig.Serve("Cam1", new SyvezaDevice(2));
                 rig.Serve("Gone", new SyvezaDevice(4));
