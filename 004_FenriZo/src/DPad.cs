@@ -155,6 +155,9 @@ namespace FenriZo
             g.DrawArc(outline, rect1, 0, 360);
             g.DrawArc(outline, rect2, 0, 360);
             g.DrawArc(outline, rect3, 0, 360);
+
+            outline.Dispose(); grad1.Dispose(); grad2.Dispose(); grad3.Dispose(); grad4.Dispose(); grad5.Dispose();
+            brush1.Dispose(); brush2.Dispose();
         }
 
         private void DPad_SizeChanged(object sender, EventArgs e)
@@ -169,7 +172,9 @@ namespace FenriZo
             rect3 = new Rectangle(1 + (int)(w / 6f * 2), 1 + (int)(h / 6f * 2), 1 + (int)(w / 6f * 2), 1 + (int)(h / 6f * 2));
 
             // Every path must be rebuilt here, since Paint and the mouse handlers use them as they
-            // stand; a path left out would keep the old size.
+            // stand; a path left out would keep the old size. The old ones are freed first.
+            foreach (var old in new[] { jogLeft, jogRight, dUp, dDown, dLeft, dRight, dSet, btnUp, btnDown, btnLeft, btnRight, jogDot, jogDotLeft, jogDotRight })
+                old?.Dispose();
             jogLeft = new GraphicsPath();
             jogRight = new GraphicsPath();
             dUp = new GraphicsPath();

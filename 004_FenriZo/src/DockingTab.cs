@@ -66,6 +66,8 @@ namespace FenriZo
             Tabs = new string[0];
             this.DoubleBuffered = true;
             InitializeComponent();
+            // The tabs span the width, so a new width rebuilds them.
+            SizeChanged += (s, e) => UpdateTabs();
         }
 
         private void DockingTab_Paint(object sender, PaintEventArgs e)
@@ -220,6 +222,7 @@ namespace FenriZo
                 start += (int)rect.Height - SLOPE;
                 count++;
             }
+            graph.Dispose();
             Invalidate();
         }
 

@@ -277,6 +277,7 @@ namespace FenriZo
                     }
                 }
             }
+            g.Dispose();
             if (oldSelect != _mouseOver)
                 this.Invalidate();
         }

@@ -233,6 +233,9 @@ namespace FenriZo
             sz = g.MeasureString(RightButtonText, Font, _btnRight.Width);
             g.DrawString(RightButtonText, Font,
             tBrush, new RectangleF(_btnRight.Left + _btnRight.Width / 2 - sz.Width / 2, _btnRight.Top + _btnRight.Height / 2 - sz.Height / 2, sz.Width, sz.Height));
+
+            penOutline.Dispose(); bBack.Dispose(); bOver.Dispose(); tBrush.Dispose();
+            gpLeft.Dispose(); gpMiddle.Dispose(); gpRight.Dispose();
         }
 
         /// <summary>

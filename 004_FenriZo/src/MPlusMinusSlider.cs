@@ -107,6 +107,9 @@ namespace FenriZo
 			SizeF textRightSize = g.MeasureString(RightButtonText, font, _btnRight.Width);
             g.DrawString(LeftButtonText, font, foreBrush, new RectangleF(_btnLeft.Left + _btnLeft.Width / 2 - textLeftSize.Width/2, _btnLeft.Top + _btnLeft.Height / 2 - textLeftSize.Height/2, textLeftSize.Width, textLeftSize.Height));
             g.DrawString(RightButtonText, font, foreBrush, new RectangleF(_btnRight.Left + _btnRight.Width / 2 - textRightSize.Width/2, _btnRight.Top + _btnRight.Height / 2 - textRightSize.Height/2, textRightSize.Width, textRightSize.Height));
+
+            borderPen.Dispose(); backBrush.Dispose(); backGradientdBrush.Dispose(); hoverGradientdBrush.Dispose(); foreBrush.Dispose();
+            leftPath.Dispose(); middlePathLeft.Dispose(); middlePathRight.Dispose(); rightPath.Dispose();
         }
 
         private void MPlusMinusButton_SizeChanged(object sender, System.EventArgs e)

@@ -73,7 +73,8 @@ namespace FenriZo
         protected override void OnPaintAdornments(System.Windows.Forms.PaintEventArgs pe)
         {
             base.OnPaintAdornments(pe);
-            pe.Graphics.DrawString("Select", new Font(FontFamily.GenericSansSerif, 8), Brushes.Black, 0, 0);
+            using (Font font = new Font(FontFamily.GenericSansSerif, 8))
+                pe.Graphics.DrawString("Select", font, Brushes.Black, 0, 0);
         }
 
         /// <summary>

@@ -193,7 +193,14 @@ namespace FenriZo
                         r = t;
                 }
                 if (r != null)
+                {
                     _tabs.Remove(r);
+                    // The open and hovered indexes follow the shorter list, and the strip is laid
+                    // out again.
+                    currentTab = _tabs.FindIndex(t => t.Selected);
+                    mouseoverindex = -1;
+                    setTabAreas();
+                }
             }
         }
 

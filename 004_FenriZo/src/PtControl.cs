@@ -199,6 +199,7 @@ namespace FenriZo
                     }
                 }
             }
+            g.Dispose();
 
             // The stick at rest sits on the centre that every region shares, and points nowhere.
             if (iDiffX == 0 && iDiffY == 0)

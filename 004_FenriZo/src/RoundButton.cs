@@ -98,6 +98,7 @@ namespace FenriZo
 				g.FillPath(normalBrush, btn);
 			}
 			g.DrawPath(pen, btn);
+			pen.Dispose(); normalBrush.Dispose(); pressedBrush.Dispose();
 		}
 
 		private void RoundButton_MouseDown(object sender, MouseEventArgs e)

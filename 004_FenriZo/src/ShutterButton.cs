@@ -10,7 +10,7 @@ namespace FenriZo
 	public class ShutterButton : SYVEZAMenuButtonBase
 	{
 		/// <summary>
-		/// Paths stay null until the first SizeChanged, and Paint skips drawing until then.
+		/// Built at the designer size on construction, and again on each SizeChanged.
 		/// </summary>
 		GraphicsPath btnLeft, btnRight;
 
@@ -86,6 +86,8 @@ namespace FenriZo
 			BackColor = Color.Red;
 			InitializeComponent();
 			DoubleBuffered = true;
+			// InitializeComponent sets the size before it attaches SizeChanged.
+			ShutterButton_SizeChanged(null, null);
 		}
 
 		#region Events

@@ -36,7 +36,9 @@ namespace FenriZo
 
             mb.Resize();
             // The result is the DialogResult set by whichever button handler closed the form.
-            return mb.ShowDialog();
+            DialogResult result = mb.ShowDialog();
+            mb.Dispose();
+            return result;
         }
 
         public static DialogResult Show(string message, string caption, MessageBoxButtons buttons)
@@ -47,7 +49,9 @@ namespace FenriZo
             mb.AddButtons(buttons);
 
             mb.Resize();
-            return mb.ShowDialog();
+            DialogResult result = mb.ShowDialog();
+            mb.Dispose();
+            return result;
         }
 
         public static DialogResult Show(string message, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
@@ -60,7 +64,9 @@ namespace FenriZo
             // the label starts.
             mb.SetIcon(icon);
             mb.Resize();
-            return mb.ShowDialog();
+            DialogResult result = mb.ShowDialog();
+            mb.Dispose();
+            return result;
         }
 
         private void Resize()

@@ -50,6 +50,7 @@ namespace FenriZo
             Rectangle newbounds = new Rectangle(new Point(1, 3), new Size(this.Width , Height ));
             LinearGradientBrush lgb = new LinearGradientBrush(new Point(0, -5), new Point(0, newbounds.Height), top, this.BackColor);
             g.FillRectangle(lgb, newbounds);
+            lgb.Dispose();
         }
 
         private void TopBar_Resize(object sender, EventArgs e)

@@ -75,6 +75,7 @@ namespace FenriZo
                 Rectangle rect = new Rectangle(new Point(2,3), new Size(Width-3, Height-6));
                 LinearGradientBrush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, Height), white, backCol);
                 g.FillRectangle(brush, rect);
+                brush.Dispose();
 
             }
             

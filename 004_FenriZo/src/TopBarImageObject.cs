@@ -26,6 +26,7 @@ namespace FenriZo
                     // padding, so it can shrink.
                     this.Width = pic.Width + Padding.Left + Padding.Right;
                 }
+                setImageLocation();
                 Invalidate();
             }
         }

@@ -24,6 +24,11 @@ namespace Tests.FenriZo
                 for (int y = 2; y < tabs.Height; y += 6)
                     Click(tabs, new Point(tabs.Width / 2, y));
                 Assert.Equal(new[] { 0, 1, 2, 3 }, picked.Distinct().ToArray());
+                // Made wider, the tabs reach the new edge.
+                tabs.Width += 40;
+                picked.Clear();
+                Click(tabs, new Point(tabs.Width - 4, 10));
+                Assert.Equal(new[] { 0 }, picked);
             }
         }
 
@@ -173,6 +178,11 @@ namespace Tests.FenriZo
             Assert.Equal(tabs.FindIndex(t => t.Panel == a), Field<int>(container, "currentTab"));
             b.Selected = true;
             Assert.False(a.Selected);
+            // The open last tab's panel is removed, and the strip still paints.
+            a.Selected = true;
+            container.Controls.Remove(a);
+            Paint(container);
+            Assert.Equal(-1, Field<int>(container, "currentTab"));
             form.Close();
         }
 
