@@ -605,6 +605,7 @@ namespace Evtedor
         int idCount = 0;
 
         private bool gtWorkerBusy = false;
+        private readonly object gtLock = new object();
         /// <summary>
         /// Constructor.
         /// </summary>
@@ -728,11 +729,14 @@ namespace Evtedor
             position = (PTStatus)((object[])args)[0];
 
             // Only one go-to runs at a time; a request made while one is in progress is dropped,
-            // not queued. The flag is not locked, so two requests started together can both pass
-            // this check.
-            if (gtWorkerBusy)
-                return;
-            gtWorkerBusy = true;
+            // not queued. The flag is checked and taken under a lock, so two requests started
+            // together cannot both pass.
+            lock (gtLock)
+            {
+                if (gtWorkerBusy)
+                    return;
+                gtWorkerBusy = true;
+            }
 
             try
             {

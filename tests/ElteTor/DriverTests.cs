@@ -23,7 +23,16 @@ namespace Tests.ElteTor
         public void FramesTravelOverTcpUdpAndSerial()
         {
             using (var rig = new Rig<SyvezaFullDriver>())
+            {
                 Assert.True(rig.Driver.CamPower(false));
+                // Frames written while the port's worker sends all arrive.
+                int before = rig.Device.Received.Count;
+                byte[] frame = new SyvezaMessage(rig.Driver.NetworkId, 1, SyvezaCommand.Get_Status, new byte[0]).GetMessage();
+                for (int i = 0; i < 2000; i++)
+                    rig.Driver.SP.Write(frame, 0, frame.Length);
+                WaitFor(() => rig.Device.Received.Count >= before + 2000, 8000);
+                Assert.Equal(before + 2000, rig.Device.Received.Count);
+            }
 
             var device = new SyvezaDevice(9);
             using (var server = new StandInServer(device).StartUdp(47311))
