@@ -180,6 +180,31 @@ namespace Tests.Gui
         }
 
         [Fact]
+        public void NetworkWizardFlagsALampOnThePanTiltUnitsPortAndId()
+        {
+            using (var rig = new GuiRig(Station(1, "Harbour", "None", "", 0, "OE10-104 P&amp;T Unit", "Pt1", 3, LampHub, "Pt1", 3)))
+            {
+                rig.Serve("Pt1", new SyvezaDevice(3));
+                rig.Start();
+                string error = null;
+                InDialog<FormCamSetup>(dlg =>
+                {
+                    InDialog<FormNetworkSetup>(net =>
+                    {
+                        Field<Button>(net, "btnNext").PerformClick();
+                        Field<Button>(net, "btnNext").PerformClick();
+                        error = Field<Label>(net, "lblError").Text;
+                        net.Close();
+                    });
+                    Field<Button>(dlg, "btnNetwork").PerformClick();
+                    Field<Button>(dlg, "btnCancel").PerformClick();
+                });
+                Click(rig.Control<Control>("btnCameraSetup"));
+                Assert.Contains("same as that of the Pan and Tilt unit", error);
+            }
+        }
+
+        [Fact]
         public void OverviewShowsIdsPortsAndClashesAndManagesStations()
         {
             using (var rig = new GuiRig(Station(1, "Harbour", HdCamera, "Cam1", 2), Station(2, "Pier", HdCamera, "Cam1", 2)))
