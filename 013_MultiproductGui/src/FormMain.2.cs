@@ -591,6 +591,9 @@ namespace MultiproductGui
                 OnUiThread(() => { selectedVid_NewFrame(sender, new NewFrameEventArgs(frame)); frame.Dispose(); });
                 return;
             }
+            // A frame queued before the station changed belongs to the previous station's video.
+            if (sender != selectedVid)
+                return;
             // Each frame restarts the wait after which the feed counts as lost.
             frameTimer.Stop();
             frameTimer.Start();

@@ -45,11 +45,18 @@ namespace Tests.Gui
                 // The text camera's go-to default, 0, lies below its pan range.
                 rig.Control<ComboBox>("cmboSelect").SelectedIndex = 2;
                 Assert.Equal(2, Setting<int>("CurrentCamIndex"));
-                // Jetty's capture card was not found: Harbour's video is not kept for it.
+                // Jetty's capture card was not found: Harbour's video, and the frames it had
+                // already sent, are not taken for it.
                 rig.Control<ComboBox>("cmboSelect").SelectedIndex = 0;
-                Assert.NotNull(Field<object>(form, "selectedVid"));
+                var harbourVideo = Field<object>(form, "selectedVid");
+                Assert.NotNull(harbourVideo);
                 rig.Control<ComboBox>("cmboSelect").SelectedIndex = 2;
                 Assert.Null(Field<object>(form, "selectedVid"));
+                // A frame Harbour's video queued to the window before the switch arrives after it.
+                typeof(FormMain).GetMethod("selectedVid_NewFrame", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(form, new[] { harbourVideo, new SyvezaVideoDisplay.NewFrameEventArgs(new System.Drawing.Bitmap(8, 8)) });
+                Pump(1500);
+                Assert.Equal("Video capture device not found", rig.Control<Label>("lblVidError").Text);
             }
         }
 
