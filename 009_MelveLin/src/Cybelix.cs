@@ -855,9 +855,11 @@ namespace MelveLin
 					{ DoTilt(act.TiltAction, act.TiltSpeed); }
 				}
 
-				// Update our position after finishing.
+				// Update our position after finishing, once no exchange from the caller's thread
+				// is waiting for its reply.
 				if (lastTiltAction == TiltAction.Stop && lastPanAction == PanAction.Stop)
 				{
+					WaitForComms();
 					GetPosition();
 				}
 				// An action queued during the position read is taken by this worker, since PanTilt
