@@ -144,6 +144,7 @@ namespace Mivarex_10_107
 
         private bool gtWorkerBusy = false;
         private readonly object gtLock = new object();
+        private int lastHeading = -1;
 
         private void GoToThreadWorker(object args)
         {
@@ -385,8 +386,10 @@ namespace Mivarex_10_107
                         }
                         catch { }
                     }
-                    if (cStatus.Position.Y != xValue)
+                    // Compared with the heading last reported, so each change raises one event.
+                    if (lastHeading != xValue)
                     {
+                        lastHeading = xValue;
                         cStatus.Position = new PTStatus(xValue, (short)0);
                         OnPositionChanged(new PositionChangedEventArgs(cStatus.Position));
                     }

@@ -281,10 +281,8 @@ namespace ElteTor.Visca
                 {
                     // Compares array references, so this only matches because Data was assigned
                     // from the same CAM_WB_ONE_PUSH array.
-                    if (outMessage.Data == ViscaCommand.CAM_WB_ONE_PUSH)
-                        WbOnePushTrigger();
-
-                    result = true;
+                    // A one-push mode counts as set only once its trigger went out.
+                    result = outMessage.Data != ViscaCommand.CAM_WB_ONE_PUSH || WbOnePushTrigger();
                 }
 
             return result;
@@ -319,18 +317,20 @@ namespace ElteTor.Visca
         }
 
         /// <summary>
-        /// Errors are swallowed, so a failed trigger leaves SetWhiteBalance still returning true.
+        /// An error in the send or the reply read gives false.
         /// </summary>
-        private void WbOnePushTrigger()
+        private bool WbOnePushTrigger()
         {
             var message = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Sony_VISCA, ViscaCommand.CAM_WB_ONE_PUSH_TRIGGER);
             try
             {
                 SendSyvezaCommand(message.GetMessage());
                 GetSyvezaReply();
+                return true;
             }
             catch
             {
+                return false;
             }
         }
 
