@@ -277,10 +277,13 @@ namespace Tests.Gui
                     joystick = rig.Control<BasicJoystick>("joystick");
                     state.X = 65535;
                     joystick.UpdateStatus();
+                    // Polling waits while an axis is out, and resumes once all are centred.
+                    Assert.False(rig.Control<System.Timers.Timer>("pollTimer1").Enabled);
                     WaitFor(() => (LastDrive(device)?.Data[0] & 0x01) == 0x01);
                     Assert.Equal(0x01, LastDrive(device).Data[0] & 0x03);
                     state.X = 32767;
                     joystick.UpdateStatus();
+                    Assert.True(rig.Control<System.Timers.Timer>("pollTimer1").Enabled);
                     WaitFor(() => (LastDrive(device).Data[0] & 0x03) == 0);
 
                     state.Z = 65535;
