@@ -250,6 +250,14 @@ namespace Tests.Gui
                 Raise(capture, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, capture.Width * 3 / 4, 30, 0));
                 Raise(capture, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, capture.Width * 3 / 4, 30, 0));
                 Assert.Single(Directory.GetFiles(pictures.TrimEnd('\\'), "Harbour_*.jpg"));
+
+                // A next file that cannot be started ends the recording, and the user is told.
+                var stopped = AnswerMessageBox("OK");
+                Raise(capture, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, capture.Width / 4, 30, 0));
+                Raise(capture, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, capture.Width / 4, 30, 0));
+                Set("RecordLocation", videos + @"gone\");
+                WaitFor(() => stopped() != null, 30000);
+                Assert.NotNull(stopped());
             }
             Set("MaxFileSize", 2048u);
         }
