@@ -202,14 +202,11 @@ namespace MultiproductGui
                 // The dialog's station replaces the old one at the same index, so the tree order
                 // and indexes stay the same.
                 Cameras[Index] = form.Camera;
-                CameraStation.InitSerialPort(Cameras[Index]);
                 SetupChanged = true;
             }
-            else
-            {
-                // After Cancel the unchanged station gets the ports closed above back.
-                CameraStation.InitSerialPort(Cam);
-            }
+            // The station at Index, the dialog's on OK and the unchanged one after Cancel, gets
+            // its ports opened again.
+            CameraStation.InitSerialPort(Cameras[Index]);
             form.Dispose();
 
             // Reinitialise the tree and make the correct selection

@@ -123,8 +123,9 @@ namespace MultiproductGui
         public void SaveData(string file)
         {
             // Creates the target folder if needed, because WriteXml does not create it.
-            if (Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(file)))==false)
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file)));
+            string folder = Path.GetDirectoryName(Path.GetFullPath(file));
+            if (Directory.Exists(folder)==false)
+                Directory.CreateDirectory(folder);
             this.WriteXml(file);          
         }
 
