@@ -18,6 +18,9 @@ namespace MelveLin
 		private Thread ptThread;
 		private PTStatus currentPos = new PTStatus(0, 0);
 		protected bool sending = false;
+		// Held from a send until its reply is read, so the pan/tilt worker and the caller's thread
+		// never have exchanges on the port at once.
+		private readonly object commsLock = new object();
 
 		private enum CameraType
 		{
@@ -108,6 +111,7 @@ namespace MelveLin
 		}
 		protected void SendCommand(byte[] msg)
 		{
+			Monitor.Enter(commsLock);
 			sending = true;
 
 			if (SP != null)
@@ -219,7 +223,9 @@ namespace MelveLin
 				b2 = 0xFF;
 			}
 
-			byte[] buf = GetHexReply(b1, b2);
+			byte[] buf;
+			try { buf = GetHexReply(b1, b2); }
+			finally { Monitor.Exit(commsLock); }
 
 			if (NetworkId > 0)
 			{
@@ -231,9 +237,10 @@ namespace MelveLin
 				buf = buf.Skip(9).Take(count).ToArray();
 			}
 
-			// Clears the flag raised in SendCommand. Every send must be followed by a GetReply or
-			// WaitForComms spins until its 500 ms limit runs out. GetIdNetMode sends through
-			// SendHexCommand directly and never sets the flag.
+			// Clears the flag raised in SendCommand; the link was let go above. Every send must be
+			// followed by a GetReply, or WaitForComms spins until its 500 ms limit runs out and the
+			// other thread's exchanges wait for the link. GetIdNetMode takes the link and sends
+			// through SendHexCommand directly, and never sets the flag.
 			sending = false;
 			return buf;
 		}
@@ -347,7 +354,9 @@ namespace MelveLin
 			int retval = 0;
 			try
 			{
-				SendHexCommand(msg.ToArray());
+				// Takes the link as SendCommand does; GetReply lets it go, after a failed send too.
+				Monitor.Enter(commsLock);
+				try { SendHexCommand(msg.ToArray()); } catch (Exception) { }
 				buf = GetReply(false);
 				if (buf.Length > 0)
 				{

@@ -164,6 +164,13 @@ namespace Tests.Drivers
                 d.GoToPresetLocation(1);
                 WaitFor(() => rig.Device.Pan == moved.X && rig.Device.Tilt == moved.Y);
                 Assert.Equal(moved.Y, d.GetPosition().Y);
+                // Position reads on this thread while the worker sends pans and stops: each read
+                // gets its own reply.
+                for (int i = 0; i < 12; i++)
+                {
+                    d.PanTilt(i % 4 == 0 ? PanAction.Right : i % 4 == 2 ? PanAction.Left : PanAction.Stop, 50, TiltAction.Stop, 0);
+                    Assert.NotEqual(0, d.GetPosition().X);
+                }
             }
             using (var rig = new Rig<Mivarex_14_212.Mivarex_14_212>(2))
             {
