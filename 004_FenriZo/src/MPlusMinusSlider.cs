@@ -80,6 +80,7 @@ namespace FenriZo
                 g.FillPath(backBrush, rightPath);
 
             Rectangle middle = _btnMiddle;
+            backGradientdBrush.Dispose();
             // Both brushes span the whole middle bar with opposite angles. Each half therefore
             // shows _backColour at its outer edge, and both halves meet at the same blend in the
             // centre.
@@ -87,6 +88,7 @@ namespace FenriZo
     		g.FillPath(backGradientdBrush, middlePathLeft);
 
             backGradientdBrush.Rectangle.Offset(middle.Width, 0);
+            backGradientdBrush.Dispose();
             backGradientdBrush = new System.Drawing.Drawing2D.LinearGradientBrush(middle, Color.White, _backColour, 0f);
             g.FillPath(backGradientdBrush, middlePathRight);
 			
@@ -120,6 +122,7 @@ namespace FenriZo
             // Side button width is scaled from 96 DPI: at 144 DPI a SideButtonWidth of 50 becomes
             // 75 pixels.
             int w = (int)(graphics.DpiX/96f * SideButtonWidth);
+            graphics.Dispose();
             _btnLeft = new Rectangle(Margin.Left, Margin.Top, w, this.Height-Margin.Top-Margin.Bottom);
             _btnRight = new Rectangle(this.Width - Margin.Right - w, Margin.Top, w, this.Height-Margin.Top-Margin.Bottom);
             // The middle bar takes what is left between the side buttons. With a width of 304,
