@@ -156,7 +156,8 @@ namespace Mivarex_10_107
                 lock (gtLock)
                 {
                     start = !gtWorkerBusy;
-                    gtWorkerBusy = true;
+                    if (start)
+                        gtWorkerBusy = true;
                 }
                 if (start)
                 {
