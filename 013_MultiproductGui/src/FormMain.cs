@@ -328,8 +328,10 @@ namespace MultiproductGui
         //**********************************//
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // No poll may reopen a port once the drivers are disposed below.
+            // No poll may reopen a port once the drivers are disposed below, nor the stop that
+            // the window's deactivation sends after this.
             StopPoll();
+            Deactivate -= FormMain_Deactivate;
             Properties.Settings.Default.Save();
 
             // Each capture is stopped and waited on before the station data is saved and drivers

@@ -57,6 +57,13 @@ namespace Tests.Gui
                     .Invoke(form, new[] { harbourVideo, new SyvezaVideoDisplay.NewFrameEventArgs(new System.Drawing.Bitmap(8, 8)) });
                 Pump(1500);
                 Assert.Equal("Video capture device not found", rig.Control<Label>("lblVidError").Text);
+                // Closing the window with Jetty selected leaves its port closed, so the program
+                // can exit: the window system's deactivation follows the close.
+                var jetty = form.Cameras[2].PTDriver;
+                form.Close();
+                Raise(form, "OnDeactivate", EventArgs.Empty);
+                Pump(1000);
+                Assert.False(jetty.SP.IsOpen);
             }
         }
 
