@@ -864,11 +864,10 @@ namespace MelveLin
 					{ DoTilt(act.TiltAction, act.TiltSpeed); }
 				}
 
-				// Update our position after finishing, once no exchange from the caller's thread
-				// is waiting for its reply.
+				// Update our position after finishing; an exchange from the caller's thread holds
+				// the link until its reply is read, and this read waits for it in SendCommand.
 				if (lastTiltAction == TiltAction.Stop && lastPanAction == PanAction.Stop)
 				{
-					WaitForComms();
 					GetPosition();
 				}
 				// An action queued during the position read is taken by this worker, since PanTilt
