@@ -119,7 +119,7 @@ namespace ElteTor
         protected Intervalometer Intervalometer { get => intervalometer; set => intervalometer = value; }
         protected byte NetId { get => netId; set => netId = value; }
 
-        private byte netId { get => (byte)NetworkId; set { NetworkId = (int)value; } }
+        private byte netId { get => (byte)NetworkId; set { NetworkId = value; } }
 
         public SyvezaFullDriver() : base()
         {
@@ -233,7 +233,7 @@ namespace ElteTor
 		{
 			List<byte> outBytes;
 			byte checkSum = 0x00;
-			byte deimilitiser = (byte)0x47;
+			byte delimiter = 0x47;
 			if (command.Length > 7)	// need to recalculate data length
 			{
 				command[5] = (byte)(command.Length - 7);
@@ -249,14 +249,14 @@ namespace ElteTor
 			if (checkSum == START)
 			{
 				checkSum = 0xFF;
-				deimilitiser = (byte)0x30;
+				delimiter = 0x30;
 			}
 			else if (checkSum == 0x3e)
 			{
 				checkSum = 0xFF;
-				deimilitiser = (byte)0x31;
+				delimiter = 0x31;
 			}
-			outBytes.AddRange(new byte[] { (byte)0x3a, checkSum, (byte)0x3a, deimilitiser, (byte)0x3e });
+			outBytes.AddRange(new byte[] { 0x3a, checkSum, 0x3a, delimiter, 0x3e });
 
 			return outBytes.ToArray();
 		}
@@ -401,7 +401,7 @@ namespace ElteTor
 				if (SyvezaIn.Command == SyvezaCommand.ACK)
 				{
 					stat.ID = SyvezaIn.AddressFrom;
-					byte b = (byte)SyvezaIn.Data[2];
+					byte b = SyvezaIn.Data[2];
 					stat.CameraPowerOn = ((b & 01) == 01);
 					stat.FlashCharged = ((SyvezaIn.Data[3] & 0x10) == 0x10);
 					stat.Errorflag = ((SyvezaIn.Data[3] & 0x20) == 0x20);
@@ -506,7 +506,7 @@ namespace ElteTor
 		public bool GetTerminationStatus()
 		{
 			bool ret = false;
-			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Set_Termination, new byte[] { (byte)0x32 });
+			SyvezaMessage SyvezaOut = new SyvezaMessage(NetworkId, 1, SyvezaCommand.Get_Set_Termination, new byte[] { 0x32 });
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
 			SyvezaMessage SyvezaIn;
 			byte[] replyBytes = this.GetSyvezaReply();
@@ -690,7 +690,7 @@ namespace ElteTor
 							byte tiltSpeed = SyvezaIn.Data[3];
 							Int16 panpos = Int16.Parse("" + (char)SyvezaIn.Data[4] + (char)SyvezaIn.Data[5] + (char)SyvezaIn.Data[6]);
 							Int16 tiltpos = Int16.Parse("" + (char)SyvezaIn.Data[7] + (char)SyvezaIn.Data[8] + (char)SyvezaIn.Data[9]);
-							bool endstop = (SyvezaIn.Data[10] == (byte)0x31 || SyvezaIn.Data[11] == (byte)0x31);
+							bool endstop = (SyvezaIn.Data[10] == 0x31 || SyvezaIn.Data[11] == 0x31);
 							position = new PTStatus(panpos, tiltpos, panSpeed, tiltSpeed, endstop);
 							if ((this.CamStatus.Position.X != panpos) ||
 								(this.CamStatus.Position.Y != tiltpos) ||
@@ -723,33 +723,33 @@ namespace ElteTor
 			SyvezaOut.Data[0] = 0;
 			if (this.propCommand.ZoomAction == ZoomAction.Tele)
 			{
-				SyvezaOut.Data[0] |= (byte)0x40;
+				SyvezaOut.Data[0] |= 0x40;
 			}
 			else if (this.propCommand.ZoomAction == ZoomAction.Wide)
 			{
-				SyvezaOut.Data[0] |= (byte)0x80;
+				SyvezaOut.Data[0] |= 0x80;
 			}
 			if (this.propCommand.FocusAction == FocusAction.Far)
 			{
-				SyvezaOut.Data[0] |= (byte)0x20;
+				SyvezaOut.Data[0] |= 0x20;
 			}
 			else if (this.propCommand.FocusAction == FocusAction.Near)
 			{
-				SyvezaOut.Data[0] |= (byte)0x10;
+				SyvezaOut.Data[0] |= 0x10;
 			}
 			else if (this.propCommand.FocusAction == FocusAction.Auto)
 			{
-				SyvezaOut.Data[0] |= (byte)0x30;
+				SyvezaOut.Data[0] |= 0x30;
 			}
 			if (this.propCommand.TiltSpeed > 0)
 			{
 				if (this.propCommand.TiltAction == TiltAction.Up)
 				{
-					SyvezaOut.Data[0] |= (byte)0x08;
+					SyvezaOut.Data[0] |= 0x08;
 				}
 				else if (this.propCommand.TiltAction == TiltAction.Down)
 				{
-					SyvezaOut.Data[0] |= (byte)0x04;
+					SyvezaOut.Data[0] |= 0x04;
 				}
 
 			}
@@ -757,11 +757,11 @@ namespace ElteTor
 			{
 				if (this.propCommand.PanAction == PanAction.Left)
 				{
-					SyvezaOut.Data[0] |= (byte)0x02;
+					SyvezaOut.Data[0] |= 0x02;
 				}
 				else if (this.propCommand.PanAction == PanAction.Right)
 				{
-					SyvezaOut.Data[0] |= (byte)0x01;
+					SyvezaOut.Data[0] |= 0x01;
 				}
 
 			}
@@ -1184,7 +1184,7 @@ namespace ElteTor
 			{
 				if (SyvezaIn.Command == SyvezaCommand.ACK)
 				{
-					isoIndex = (int)SyvezaIn.Data[2];
+					isoIndex = SyvezaIn.Data[2];
 				}
 				else
 				{
@@ -1688,7 +1688,7 @@ namespace ElteTor
 			bool ret = false;
 			SyvezaOut.Data[0] = (byte)index;
 			SyvezaOut.Data[1] = (byte)percentage;
-			SyvezaOut.Data[2] = (byte)wb;
+			SyvezaOut.Data[2] = wb;
 
 			this.SendSyvezaCommand(SyvezaOut.GetMessage());
 			replyBytes = GetSyvezaReply();
