@@ -94,7 +94,7 @@ namespace Evtedor
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void ptControl21_OnPtNavigateChange(object sender, PtNavigateEventArgs e)
+        private void ptControl1_OnPtNavigateChange(object sender, PtNavigateEventArgs e)
         {
             // Control actions
             PanAction pAction = new PanAction();
@@ -126,19 +126,19 @@ namespace Evtedor
 
         private void btnPan_Click(object sender, EventArgs e)
         {
-            SyvezaMessage km = new SyvezaMessage(driver.NetworkId, HOST_ADDRESS);
+            SyvezaMessage syvezaOut = new SyvezaMessage(driver.NetworkId, HOST_ADDRESS);
 
             // With Invert Rotate checked, the left and right buttons swap commands. Any other
             // sender sends nothing.
             if ((sender == btnPanRight && chkPanInvert.Checked == false) ||
                 (sender == btnPanLeft && chkPanInvert.Checked == true))
             {
-                km.Command = CMD_PAN_RIGHT;
+                syvezaOut.Command = CMD_PAN_RIGHT;
             }
             else if ((sender == btnPanLeft && chkPanInvert.Checked == false) ||
                 (sender == btnPanRight && chkPanInvert.Checked == true))
             {
-                km.Command = CMD_PAN_LEFT;
+                syvezaOut.Command = CMD_PAN_LEFT;
             }
             else
             {
@@ -147,17 +147,17 @@ namespace Evtedor
 
             try
             {
-                driver.SendSyvezaCommand(km.GetMessage());
+                driver.SendSyvezaCommand(syvezaOut.GetMessage());
 
-                SyvezaMessage km2;
+                SyvezaMessage syvezaIn;
                 byte[] b = driver.GetSyvezaReply();
                 // A missing or unparsable reply and a NAK are both reported as errors. Any other
                 // reply command counts as success.
-                if (SyvezaMessage.TryParse(b, out km2) == false)
+                if (SyvezaMessage.TryParse(b, out syvezaIn) == false)
                 {
                     throw new Exception("No or invalid reply from device");
                 }
-                else if (km2.Command == CMD_NAK)
+                else if (syvezaIn.Command == CMD_NAK)
                 {
                     throw new Exception("Device replied with NAK");
                 }
@@ -171,24 +171,24 @@ namespace Evtedor
 
         private void EndStopOn(bool on)
         {
-            SyvezaMessage km = new SyvezaMessage
+            SyvezaMessage syvezaOut = new SyvezaMessage
                 (driver.NetworkId, HOST_ADDRESS, CMD_ENDSTOP, new byte[1]);
 
             // The device takes the ASCII digit '1' to switch the endstops on and '0' to switch
             // them off.
-            km.Data[0] = (byte)((on) ? 0x31 : 0x30);
+            syvezaOut.Data[0] = (byte)((on) ? 0x31 : 0x30);
                       
             try
             {
-                driver.SendSyvezaCommand(km.GetMessage());
+                driver.SendSyvezaCommand(syvezaOut.GetMessage());
 
-                SyvezaMessage km2;
+                SyvezaMessage syvezaIn;
                 byte[] b = driver.GetSyvezaReply();
-                if (SyvezaMessage.TryParse(b, out km2) == false)
+                if (SyvezaMessage.TryParse(b, out syvezaIn) == false)
                 {
                     throw new Exception("No or invalid reply from device");
                 }
-                else if (km2.Command == CMD_NAK)
+                else if (syvezaIn.Command == CMD_NAK)
                 {
                     throw new Exception("Device replied with NAK");
                 }                
@@ -201,29 +201,29 @@ namespace Evtedor
 
         private void btnOffset_Click(object sender, EventArgs e)
         {
-            SyvezaMessage km = new SyvezaMessage
+            SyvezaMessage syvezaOut = new SyvezaMessage
                 (driver.NetworkId, HOST_ADDRESS, CMD_OFFSET, new byte[1]);
             // Each offset button sends its own ASCII digit, '1' to '4'. Any other sender leaves
             // the data byte as 0.
             if (sender == btnPanSetOffset)
-                km.Data[0] = (byte)'1';
+                syvezaOut.Data[0] = (byte)'1';
             else if (sender == btnTiltSetOffset)
-                km.Data[0] = (byte)'2';
+                syvezaOut.Data[0] = (byte)'2';
             else if (sender == btnPanClearOffset)
-                km.Data[0] = (byte)'3';
+                syvezaOut.Data[0] = (byte)'3';
             else if (sender == btnTiltClearOffset)
-                km.Data[0] = (byte)'4';
+                syvezaOut.Data[0] = (byte)'4';
             try
             {
-                driver.SendSyvezaCommand(km.GetMessage());
+                driver.SendSyvezaCommand(syvezaOut.GetMessage());
 
-                SyvezaMessage km2;
+                SyvezaMessage syvezaIn;
                 byte[] b = driver.GetSyvezaReply();
-                if (SyvezaMessage.TryParse(b, out km2) == false)
+                if (SyvezaMessage.TryParse(b, out syvezaIn) == false)
                 {
                     throw new Exception("No or invalid reply from device");
                 }
-                else if (km2.Command == CMD_NAK)
+                else if (syvezaIn.Command == CMD_NAK)
                 {
                     throw new Exception("Device replied with NAK");
                 }
@@ -366,7 +366,7 @@ namespace Evtedor
             this.ptControl1.NESW_Colour = System.Drawing.Color.FromArgb(((int)(((byte)(140)))), ((int)(((byte)(140)))), ((int)(((byte)(140)))));
             this.ptControl1.Size = new System.Drawing.Size(201, 199);
             this.ptControl1.TabIndex = 2;
-            this.ptControl1.OnPtNavigateChange += new FenriZo.PtNavigteEventDeligate(this.ptControl21_OnPtNavigateChange);
+            this.ptControl1.OnPtNavigateChange += new FenriZo.PtNavigteEventDeligate(this.ptControl1_OnPtNavigateChange);
             // 
             // chkPanInvert
             // 
@@ -790,7 +790,7 @@ namespace Evtedor
                 {
                     // The status read is used only to detect a lost connection; any failure marks
                     // the driver disconnected and raises the change event once.
-                    CameraStatus cs = GetStatus();
+                    GetStatus();
                 }
                 catch
                 {
@@ -807,7 +807,7 @@ namespace Evtedor
         {
             // Position events get the same Y-to-X swap as GetPosition, so listeners see the angle
             // in X and never a tilt value; speeds and the endstop state are kept.
-            ea.Position = new PTStatus(ea.Position.Y, (short)0, ea.Position.PanSpeed, ea.Position.TiltSpeed, ea.Position.EndStopOn);
+            ea.Position = new PTStatus(ea.Position.Y, 0, ea.Position.PanSpeed, ea.Position.TiltSpeed, ea.Position.EndStopOn);
             base.OnPositionChanged(ea);
         }
 
