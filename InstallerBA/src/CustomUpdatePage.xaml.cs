@@ -20,8 +20,8 @@ namespace InstallerBA
             // The driver list binds to the same view model as the page, so ticks made here reach
             // the engine variables.
             drvSel.DataContext = viewModel;
-            Loaded += InstallPage_Loaded;
-            Unloaded += CustomInstallPage_Unloaded;
+            Loaded += CustomUpdatePage_Loaded;
+            Unloaded += CustomUpdatePage_Unloaded;
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace InstallerBA
         /// </summary>
         public bool CanGoBack => false;
 
-        private void InstallPage_Loaded(object sender, RoutedEventArgs e)
+        private void CustomUpdatePage_Loaded(object sender, RoutedEventArgs e)
         {
             var viewModel = DataContext as InstallerViewModel;
             if (viewModel == null)
@@ -43,7 +43,7 @@ namespace InstallerBA
             viewModel.SpecialAction = true;
         }
 
-        private void CustomInstallPage_Unloaded(object sender, RoutedEventArgs e)
+        private void CustomUpdatePage_Unloaded(object sender, RoutedEventArgs e)
         {
             var viewModel = DataContext as InstallerViewModel;
             if (viewModel == null)
