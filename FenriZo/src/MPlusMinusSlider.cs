@@ -17,7 +17,7 @@ namespace FenriZo
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        private void MPlusMinusButton_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        private void MPlusMinusSlider_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             Graphics g = e.Graphics;
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -34,7 +34,7 @@ namespace FenriZo
 			GraphicsPath rightPath = new GraphicsPath();
 
 			//Hack to remedy default strange hover color
-			if (isMmouseDown)
+			if (isMouseDown)
 				hoverGradientdBrush.RotateTransform(180);
 
             // Create rounded rectangle by combining straight lines with arcs
@@ -114,7 +114,7 @@ namespace FenriZo
             leftPath.Dispose(); middlePathLeft.Dispose(); middlePathRight.Dispose(); rightPath.Dispose();
         }
 
-        private void MPlusMinusButton_SizeChanged(object sender, System.EventArgs e)
+        private void MPlusMinusSlider_SizeChanged(object sender, System.EventArgs e)
         {
             // The screen's DPI, read without creating this control's window: made here, before the
             // control has a parent, Mono keeps that window outside the parent it is added to.
@@ -131,7 +131,7 @@ namespace FenriZo
             this.Padding = new Padding(Margin.Left + w, Margin.Top, Margin.Right + w, Margin.Bottom);
         }
 
-        private void MPlusMinusButton_MouseMove(object sender, MouseEventArgs e)
+        private void MPlusMinusSlider_MouseMove(object sender, MouseEventArgs e)
         {
             Point loc = e.Location;
             int prevSpeed = _speed;
@@ -212,13 +212,13 @@ namespace FenriZo
             
         }
 
-        private void MPlusMinusButton_MouseLeave(object sender, EventArgs e)
+        private void MPlusMinusSlider_MouseLeave(object sender, EventArgs e)
         {
             _mouseOver = ClickedButton.None;
             this.Invalidate();
         }
 
-        private void MPlusMinusButton_MouseClick(object sender, MouseEventArgs e)
+        private void MPlusMinusSlider_MouseClick(object sender, MouseEventArgs e)
         {
             if (this.ButtonClick != null)
             {
@@ -240,7 +240,7 @@ namespace FenriZo
             }
         }
 		
-		void MPlusMinusButton_MouseDown(object sender, MouseEventArgs e)
+		void MPlusMinusSlider_MouseDown(object sender, MouseEventArgs e)
 		{
 			if (this.ButtonDown != null)
             {
@@ -259,7 +259,7 @@ namespace FenriZo
             }
 		}
 		
-        private void MPlusMinusButton_ParentChanged(object sender, System.EventArgs e)
+        private void MPlusMinusSlider_ParentChanged(object sender, System.EventArgs e)
         {
             // Dock is forced to Top on every parent change, so any other Dock value is lost when
             // the control is re-parented.
@@ -307,18 +307,18 @@ namespace FenriZo
         {
             this.SuspendLayout();
             // 
-            // MPlusMinusButton
+            // MPlusMinusSlider
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.Name = "MPlusMinusButton";
+            this.Name = "MPlusMinusSlider";
 			this.Size = new System.Drawing.Size(304, 50);
-			this.MouseLeave += new System.EventHandler(this.MPlusMinusButton_MouseLeave);
-			this.Paint += new System.Windows.Forms.PaintEventHandler(this.MPlusMinusButton_Paint);
-			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.MPlusMinusButton_MouseMove);
-			this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.MPlusMinusButton_MouseClick);
-			this.ParentChanged += new System.EventHandler(this.MPlusMinusButton_ParentChanged);
-			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.MPlusMinusButton_MouseDown);
-			this.SizeChanged += new System.EventHandler(this.MPlusMinusButton_SizeChanged);
+			this.MouseLeave += new System.EventHandler(this.MPlusMinusSlider_MouseLeave);
+			this.Paint += new System.Windows.Forms.PaintEventHandler(this.MPlusMinusSlider_Paint);
+			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.MPlusMinusSlider_MouseMove);
+			this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.MPlusMinusSlider_MouseClick);
+			this.ParentChanged += new System.EventHandler(this.MPlusMinusSlider_ParentChanged);
+			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.MPlusMinusSlider_MouseDown);
+			this.SizeChanged += new System.EventHandler(this.MPlusMinusSlider_SizeChanged);
             this.Load += new System.EventHandler(this.MPlusMinusSlider_Load);
             this.ResumeLayout(false);
         }

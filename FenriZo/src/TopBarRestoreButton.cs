@@ -17,7 +17,7 @@ namespace FenriZo
         /// Sets the icon to match the form state when the button loads, since the form may open
         /// maximised.
         /// </summary>
-        void TopBarRestoreButton_Load(object sener, EventArgs e)
+        void TopBarRestoreButton_Load(object sender, EventArgs e)
         {
             if (ParentForm != null)
             {

@@ -13,12 +13,12 @@ namespace FenriZo
             byte r = (int)(c.R * 1.5) > 255 ? (byte)255 : (byte)(c.R * 1.5);
             byte g = (int)(c.G * 1.5) > 255 ? (byte)255 : (byte)(c.G * 1.5);
             byte b = (int)(c.B * 1.5) > 255 ? (byte)255 : (byte)(c.B * 1.5);
-            return Color.FromArgb((int)a, (int)r, (int)g, (int)b);
+            return Color.FromArgb(a, r, g, b);
         }
         public static Color DarkenColour(Color c)
         {
             // Each channel is halved and truncated, e.g. 255 gives 127.
-            return Color.FromArgb((int)c.A, (byte)(c.R * 0.5), (byte)(c.G * 0.5), (byte)(c.B * 0.5));
+            return Color.FromArgb(c.A, (byte)(c.R * 0.5), (byte)(c.G * 0.5), (byte)(c.B * 0.5));
         }
     }
 }

@@ -298,13 +298,13 @@ namespace FenriZo
                     // stored on the tab, so it is never enlarged again.
                     if (r.Width < i.IconSize.Width)
                     {
-                        float f = (float)r.Width / (float)i.IconSize.Width;
+                        float f = r.Width / (float)i.IconSize.Width;
                         i.IconSize = new Size((int)(i.IconSize.Width * f), (int)(i.IconSize.Height * f));
                     }
 
                     if (r.Height < i.IconSize.Height)
                     {
-                        float f = (float)r.Height / (float)i.IconSize.Height;
+                        float f = r.Height / (float)i.IconSize.Height;
                         i.IconSize = new Size((int)(i.IconSize.Width * f), (int)(i.IconSize.Height * f));
                     }
 

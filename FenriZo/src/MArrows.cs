@@ -178,7 +178,7 @@ namespace FenriZo
             rec.Height += gradientHeightExtension;
             // While the mouse is down on this button the gradient direction is reversed, which
             // gives the pressed look.
-            float angle = isMmouseDown && _mouseOver == ButtonSelect.Up ? 90 : 270;
+            float angle = isMouseDown && _mouseOver == ButtonSelect.Up ? 90 : 270;
             shading = new LinearGradientBrush(rec, upColour,
                 Color.White, angle);
             g.FillPath(shading, btnUp);
@@ -187,7 +187,7 @@ namespace FenriZo
 
             rec = btnDown.GetBounds();
             rec.Height += gradientHeightExtension;
-            angle = isMmouseDown && _mouseOver == ButtonSelect.Down ? 270 : 90;
+            angle = isMouseDown && _mouseOver == ButtonSelect.Down ? 270 : 90;
             shading = new LinearGradientBrush(rec, downColour,
                 Color.White, angle);
             g.FillPath(shading, btnDown);
@@ -197,7 +197,7 @@ namespace FenriZo
             rec = btnLeft.GetBounds();
             rec.X -= gradientHeightExtension;
             rec.Width += gradientHeightExtension;
-            angle = isMmouseDown && _mouseOver == ButtonSelect.Left ? 0 : 180;
+            angle = isMouseDown && _mouseOver == ButtonSelect.Left ? 0 : 180;
             shading = new LinearGradientBrush(rec, leftColour,
                 Color.White, angle);
             g.FillPath(shading, btnLeft);
@@ -207,7 +207,7 @@ namespace FenriZo
             rec = btnRight.GetBounds();
             rec.Width += gradientHeightExtension;
 
-            angle = isMmouseDown && _mouseOver == ButtonSelect.Right ? 180 : 0;
+            angle = isMouseDown && _mouseOver == ButtonSelect.Right ? 180 : 0;
             shading = new LinearGradientBrush(rec, rightColour,
                 Color.White, angle);
             g.FillPath(shading, btnRight);

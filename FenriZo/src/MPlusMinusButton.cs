@@ -164,8 +164,8 @@ namespace FenriZo
             System.Drawing.Drawing2D.GraphicsPath gpMiddle = new System.Drawing.Drawing2D.GraphicsPath();
             System.Drawing.Drawing2D.GraphicsPath gpRight = new System.Drawing.Drawing2D.GraphicsPath();
 
-            // While isMmouseDown is set, the hover gradient is turned 180 degrees.
-            if (isMmouseDown)
+            // While isMouseDown is set, the hover gradient is turned 180 degrees.
+            if (isMouseDown)
                 bOver.RotateTransform(180);
 
             float radius = 2;

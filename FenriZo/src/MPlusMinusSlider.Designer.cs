@@ -188,7 +188,7 @@ namespace FenriZo
             SideButtonWidth = 50;
             
             this.MiddleButtonActive = true; //Activate this for use
-            MPlusMinusButton_SizeChanged(this, EventArgs.Empty);
+            MPlusMinusSlider_SizeChanged(this, EventArgs.Empty);
 		}
 
   

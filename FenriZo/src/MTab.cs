@@ -241,10 +241,10 @@ namespace FenriZo
         {
             // Turns off automatic scaling so panel contents keep their designed pixel sizes.
             this.AutoScaleMode = AutoScaleMode.None;
-            this.ControlAdded += new ControlEventHandler(MainMenuTabPanel_ControlAdded);
+            this.ControlAdded += new ControlEventHandler(MTabPanel_ControlAdded);
         }
 
-        private void MainMenuTabPanel_ControlAdded(object sender, ControlEventArgs e)
+        private void MTabPanel_ControlAdded(object sender, ControlEventArgs e)
         {
             //move the panels (tabs) that are created by the form designer to the calling parent control
             if (e.Control.GetType() == typeof(MTabPanel))

@@ -130,8 +130,8 @@ namespace FenriZo
             float radius = 2;
             float diameter = radius * 2;
 
-            // While isMmouseDown is set, the hover gradient is turned 180 degrees.
-            if (isMmouseDown)
+            // While isMouseDown is set, the hover gradient is turned 180 degrees.
+            if (isMouseDown)
                 bOver.RotateTransform(180);
 
             // there is a bug when hiding the first control, so realign manually

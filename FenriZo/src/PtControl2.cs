@@ -97,7 +97,7 @@ namespace FenriZo
             // call is what first builds the paths. Paint and MouseMove read all sixteen and need
             // them non-null.
             dirs = 8;
-            PtControl_Resize(null, null);
+            PtControl2_Resize(null, null);
             
         }
 
@@ -114,7 +114,7 @@ namespace FenriZo
         /// A left release frees the cursor and always sends an all-stop reading, wherever the
         /// pointer is.
         /// </summary>
-        private void PtControl_MouseUp(object sender, MouseEventArgs e)
+        private void PtControl2_MouseUp(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -135,7 +135,7 @@ namespace FenriZo
         /// the pad. It then handles the press as a move, so a press without movement already sends
         /// a reading.
         /// </summary>
-        private void PtControl_MouseDown(object sender, MouseEventArgs e)
+        private void PtControl2_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -143,7 +143,7 @@ namespace FenriZo
                 Point p = new Point(0, 0);
 
                 Cursor.Clip = new Rectangle(this.PointToScreen(p), this.Size);
-                PtControl_MouseMove(sender, e);
+                PtControl2_MouseMove(sender, e);
             }
         }
 
@@ -151,7 +151,7 @@ namespace FenriZo
         /// Maps the pointer to a direction, a distance and signed pan/tilt speeds. Nothing is sent
         /// when no handler is attached, though the cursor still changes.
         /// </summary>
-        private void PtControl_MouseMove(object sender, MouseEventArgs e)
+        private void PtControl2_MouseMove(object sender, MouseEventArgs e)
         {
             bool DoIt = false;
             Directions dir = Directions.None;
@@ -162,7 +162,7 @@ namespace FenriZo
             // Distance from the centre as a percentage of Width / 2 - 2, rounded to the nearest
             // 10. With Width 200, a distance of 53 gives 53 / 98 * 100 = 54.1, so 50. It is not
             // capped, so a corner point gives 140.
-            s = (int)(Math.Round((float)s / ((float)(Width / 2 - 2)) * 100 / 10, 0, MidpointRounding.AwayFromZero) * 10);
+            s = (int)(Math.Round(s / ((float)(Width / 2 - 2)) * 100 / 10, 0, MidpointRounding.AwayFromZero) * 10);
 
             // Regions are tested in a fixed order and the first that contains the point wins, so a
             // point on a shared edge goes to the earlier direction.
@@ -282,8 +282,8 @@ namespace FenriZo
                     // Magnitude rounded to the nearest 10 with .5 going up, giving 0 to 100 in
                     // steps of 10; anything over 100 becomes 100. A small offset such as 3 still
                     // sets Right or Left, but with speed 0.
-                    int PanSp = (Math.Abs(PanSpeed) <= 100) ? (int)(Math.Round((float)Math.Abs(PanSpeed) / 10f, 0, MidpointRounding.AwayFromZero) * 10) : (PanSpeed = 100);
-                    int TiltSp = (Math.Abs(TiltSpeed) <= 100) ? (int)(Math.Round((float)Math.Abs(TiltSpeed) / 10f, 0, MidpointRounding.AwayFromZero) * 10) : (TiltSpeed = 100);
+                    int PanSp = (Math.Abs(PanSpeed) <= 100) ? (int)(Math.Round(Math.Abs(PanSpeed) / 10f, 0, MidpointRounding.AwayFromZero) * 10) : (PanSpeed = 100);
+                    int TiltSp = (Math.Abs(TiltSpeed) <= 100) ? (int)(Math.Round(Math.Abs(TiltSpeed) / 10f, 0, MidpointRounding.AwayFromZero) * 10) : (TiltSpeed = 100);
 
                     // Two directions: tilt is always dropped, leaving pan only.
                     if (dirs < 4)
@@ -321,7 +321,7 @@ namespace FenriZo
         /// Rebuilds every path in pixels from the current size, so it has to run after any size or
         /// DirectionCount change before the next paint or mouse event.
         /// </summary>
-        private void PtControl_Resize(object sender, EventArgs e)
+        private void PtControl2_Resize(object sender, EventArgs e)
         {
             if (dirs >= 8)
             {
@@ -620,7 +620,7 @@ namespace FenriZo
         /// Sectors are filled first and the 2-pixel outline last, so the outline lies over their
         /// rim.
         /// </summary>
-        private void PtControl_Paint(object sender, PaintEventArgs e)
+        private void PtControl2_Paint(object sender, PaintEventArgs e)
         {           
             double deg = 270;
             Color light_c = lightenColour(lightenColour(NESW_Colour));
@@ -702,7 +702,7 @@ namespace FenriZo
         /// If a pan cursor was showing, putting back the parent's cursor fires CursorChanged, which
         /// sends the stop reading.
         /// </summary>
-        private void PtControl_MouseLeave(object sender, EventArgs e)
+        private void PtControl2_MouseLeave(object sender, EventArgs e)
         {
             Cursor = Parent.Cursor;
         }
@@ -711,7 +711,7 @@ namespace FenriZo
         /// Sends an all-stop reading whenever the cursor changes to the parent's, which happens on
         /// leaving the pad or on moving off every hit region.
         /// </summary>
-        private void PtControl_CursorChanged(object sender, EventArgs e)
+        private void PtControl2_CursorChanged(object sender, EventArgs e)
         {
             if ((Cursor == Parent.Cursor))
             {
@@ -752,12 +752,12 @@ namespace FenriZo
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Name = "PtControl2";
             this.Size = new System.Drawing.Size(199, 195);
-            this.CursorChanged += new System.EventHandler(this.PtControl_CursorChanged);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.PtControl_Paint);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.PtControl_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.PtControl_MouseMove);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.PtControl_MouseUp);
-            this.Resize += new System.EventHandler(this.PtControl_Resize);
+            this.CursorChanged += new System.EventHandler(this.PtControl2_CursorChanged);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.PtControl2_Paint);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.PtControl2_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.PtControl2_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.PtControl2_MouseUp);
+            this.Resize += new System.EventHandler(this.PtControl2_Resize);
             this.ResumeLayout(false);
 
         }

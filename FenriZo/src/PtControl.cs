@@ -142,7 +142,7 @@ namespace FenriZo
             // is 50. A centre on the ellipse rim, 90 px out, gives 91.8, reported as 90.
             iZoomPercentage = 
                 (int)Math.Round(
-                        (float)iZoomPercentage / (float)(Width / 2 - 2) * 100.0f / 10.0f
+                        iZoomPercentage / (float)(Width / 2 - 2) * 100.0f / 10.0f
                         , 0
                         , MidpointRounding.AwayFromZero) * 10;
 
@@ -210,10 +210,10 @@ namespace FenriZo
                 // Offset from the centre as a percentage of the ellipse radius (half-size minus
                 // GRACE), so the rim reads ±100. With Width 200 and centre X 145, this gives
                 // 45·100/90 = 50. Screen y grows downward, so positive y means tilt down.
-                int x = (int)(((float)centrePoint.X - ((float)this.Width / 2.0f)
-                    ) * 100.0f / ((float)Width / 2.0f - GRACE));
-                int y = (int)(((float)centrePoint.Y - ((float)Height / 2.0f))
-                    * 100.0f / ((float)Height / 2.0f - GRACE));
+                int x = (int)((centrePoint.X - (Width / 2.0f)
+                    ) * 100.0f / (Width / 2.0f - GRACE));
+                int y = (int)((centrePoint.Y - (Height / 2.0f))
+                    * 100.0f / (Height / 2.0f - GRACE));
 
                 PanAction pan = PanAction.Stop;
                 TiltAction tilt = TiltAction.Stop;
@@ -227,10 +227,10 @@ namespace FenriZo
                 // are rounded half away from zero to steps of 10 and capped at 100. For example,
                 // −47 becomes 50 with pan Left, and −130 becomes 100.
                 int iMathX;
-                if ((int)Math.Abs(x) <= 100)
+                if (Math.Abs(x) <= 100)
                     iMathX =
                         (int)Math.Round(
-                            (float)Math.Abs(x) / 10.0f
+                            Math.Abs(x) / 10.0f
                             , 0
                             , MidpointRounding.AwayFromZero) * 10;
                 else
@@ -238,10 +238,10 @@ namespace FenriZo
                 x = iMathX;
    
                 int iMathY;
-                if ((int)Math.Abs(y) <= 100)
+                if (Math.Abs(y) <= 100)
                     iMathY =
                         (int)Math.Round(
-                            (float)Math.Abs(y) / 10.0f
+                            Math.Abs(y) / 10.0f
                             , 0
                             , MidpointRounding.AwayFromZero) * 10;
                 else
@@ -587,12 +587,12 @@ namespace FenriZo
             int x = (int)((c.R * 1.5) > 255 ? 255 : c.R * 1.5);
             int y = (int)((c.G * 1.5) > 255 ? 255 : c.G * 1.5);
             int z = (int)((c.B * 1.5) > 255 ? 255 : c.B * 1.5);
-            return Color.FromArgb((int)c.A, x, y, z);
+            return Color.FromArgb(c.A, x, y, z);
         }
 
         private Color darkenColour(Color c)
         {
-            return Color.FromArgb((int)c.A,
+            return Color.FromArgb(c.A,
                 (int)((c.R * 0.5)),
                 (int)((c.G * 0.5)),
                 (int)((c.B * 0.5)));

@@ -90,7 +90,7 @@ namespace FenriZo
             cmb.SelectedIndexChanged += new EventHandler(cmb_SelectedIndexChanged);         
         }
 
-        private void MPlusMinusButton_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        private void LeftRightCombo_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             if(btnLeftDraw == null || btnRightDraw == null)
                 return;
@@ -177,7 +177,7 @@ namespace FenriZo
             g.DrawString(Label, this.Font, new SolidBrush(this.ButtonColor), textLocation);
         }
 
-        private void MPlusMinusButton_SizeChanged(object sender, System.EventArgs e)
+        private void LeftRightCombo_SizeChanged(object sender, System.EventArgs e)
         {
             int w = this.Width - 3, h = this.Height - 3;
             int xLeft = 1;
@@ -393,8 +393,8 @@ namespace FenriZo
             this.Name = "LeftRightCombo";
             this.Size = new System.Drawing.Size(304, 54);
             this.FontChanged += new System.EventHandler(this.LeftRightCombo_FontChanged);
-            this.SizeChanged += new System.EventHandler(this.MPlusMinusButton_SizeChanged);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.MPlusMinusButton_Paint);
+            this.SizeChanged += new System.EventHandler(this.LeftRightCombo_SizeChanged);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.LeftRightCombo_Paint);
             this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.LeftRightCombo_MouseClick);
             this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.LeftRightCombo_MouseDown);
             this.MouseMove += new MouseEventHandler(LeftRightCombo_MouseMove);

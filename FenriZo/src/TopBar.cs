@@ -97,7 +97,7 @@ namespace FenriZo
             LinearGradientBrush lgb = new LinearGradientBrush(new Point(0, -20), new Point(0, this.Height), top, BorderColour);
             g.FillRectangle(lgb, new Rectangle(1, 3, 1, newbounds.Height));
             g.FillRectangle(lgb, new Rectangle(this.Width - 1, 3, 1, newbounds.Height)); 
-            Pen p = new Pen(BorderColour, (float)BorderWidth);
+            Pen p = new Pen(BorderColour, BorderWidth);
             g.DrawLine(p, new Point(1, this.Height - 3), new Point(this.Width - 1, this.Height - 3));
         }
 
