@@ -53,7 +53,7 @@ namespace InstallerBase
                         ViewModel.Action = Command.Action == LaunchAction.Uninstall ? InstallAction.Uninstall : InstallAction.Update;
                 }
             };
-            DetectComplete += (s, e) => dispatcher.Invoke((Action)(() =>
+            DetectComplete += (s, e) => dispatcher.Invoke(() =>
             {
                 if (quiet && e.Status >= 0)
                 {
@@ -69,7 +69,7 @@ namespace InstallerBase
                 window = new InstallerWindow(ViewModel);
                 window.Closed += (w, a) => dispatcher.InvokeShutdown();
                 window.Show();
-            }));
+            });
             PlanComplete += (s, e) =>
             {
                 if (e.Status >= 0 && !ViewModel.Canceled)
@@ -81,9 +81,9 @@ namespace InstallerBase
                     Engine.Apply(handle);
                 }
                 else
-                    dispatcher.Invoke((Action)(() => finish(e.Status)));
+                    dispatcher.Invoke(() => finish(e.Status));
             };
-            ApplyComplete += (s, e) => dispatcher.Invoke((Action)(() => finish(e.Status)));
+            ApplyComplete += (s, e) => dispatcher.Invoke(() => finish(e.Status));
             Error += (s, e) =>
             {
                 if (!ViewModel.Canceled)
