@@ -38,7 +38,7 @@ namespace Fenlania
             this.DEADBAND_TILT = 10;
             this.PT_SPEED_INCREMENT = 10;
 
-            this.NetworkId = (byte)3;
+            this.NetworkId = 3;
             this.Name = "OE10-104 P&T Unit";
             base.DeviceType = DeviceTypes.PTUnit;
             base.MaxPan = 359;
@@ -230,9 +230,9 @@ namespace Fenlania
 
         private void GetError()
         {
-            SyvezaMessage get_position = new SyvezaMessage(base.NetworkId, 1, SyvezaCommand.Error_Diagnosis, new byte[0]);
+            SyvezaMessage errorDiagnosis = new SyvezaMessage(base.NetworkId, 1, SyvezaCommand.Error_Diagnosis, new byte[0]);
 
-            base.SendSyvezaCommand(get_position.GetMessage());
+            base.SendSyvezaCommand(errorDiagnosis.GetMessage());
             SyvezaMessage parsedMessage;
 
             byte[] packet = GetSyvezaReply();

@@ -87,7 +87,7 @@ namespace Fenlania
             lblPos.Text = "Pan: " + e.Position.X.ToString() + "    Tilt:" + e.Position.Y.ToString();
         }
 
-        private void ptControl21_OnPtNavigateChange(object sender, FenriZo.PtNavigateEventArgs e)
+        private void ptControl1_OnPtNavigateChange(object sender, FenriZo.PtNavigateEventArgs e)
         {
             ElteTor.PanAction panAction = ElteTor.PanAction.Stop;
             ElteTor.TiltAction tiltAction = ElteTor.TiltAction.Stop;
@@ -456,7 +456,7 @@ namespace Fenlania
             this.ptControl1.NESW_Colour = System.Drawing.Color.FromArgb(140, 140, 140);
             this.ptControl1.Size = new System.Drawing.Size(201, 199);
             this.ptControl1.TabIndex = 2;
-            this.ptControl1.OnPtNavigateChange += new FenriZo.PtNavigteEventDeligate(this.ptControl21_OnPtNavigateChange);
+            this.ptControl1.OnPtNavigateChange += new FenriZo.PtNavigteEventDeligate(this.ptControl1_OnPtNavigateChange);
             // 
             // chkPanInvert
             // 
