@@ -74,9 +74,9 @@ namespace Mivarex_10_107
         {
             try
             {
-               FormMore mF = new FormMore(this);
-               mF.ShowDialog(parentForm);
-               mF.Dispose();
+               FormMore moreForm = new FormMore(this);
+               moreForm.ShowDialog(parentForm);
+               moreForm.Dispose();
             }
             catch
             {
@@ -315,7 +315,7 @@ namespace Mivarex_10_107
 
                             // Either of the two flag characters being '1' marks the unit as still
                             // moving.
-                            bool transition = (reply.Data[10] == (char)'1') || (reply.Data[11] == (char)'1');
+                            bool transition = (reply.Data[10] == '1') || (reply.Data[11] == '1');
                             ptStatus = new PTStatus(position, 0, horPos, 0, transition);
                             OnPositionChanged(new PositionChangedEventArgs(ptStatus));
                         }
@@ -365,7 +365,6 @@ namespace Mivarex_10_107
                 {
 
                     cStatus.ID = reply.AddressFrom;
-                    byte carStatus = reply.Data[2];
                     cStatus.CameraPowerOn = false; // not used
                     cStatus.FlashCharged = false; // not used
                     cStatus.Errorflag = (reply.Data[3] & 0x20) == 0x20;
