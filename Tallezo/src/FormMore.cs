@@ -381,13 +381,13 @@ namespace Tallezo
 			}
 
 			// The protocol is encoded as 0 for RS232, 1 for RS485 2-wire and 2 for RS485 4-wire.
-			var prot = (byte)0;
+			var protocol = (byte)0;
 			if (radRs4852.Checked)
-				prot = 1;
+				protocol = 1;
 			else if (radRs4854.Checked)
-				prot = 2;
+				protocol = 2;
 
-			if (!(await Task.Run(() => driver.SetSerialConfig(prot, chkTermination.Checked))))
+			if (!(await Task.Run(() => driver.SetSerialConfig(protocol, chkTermination.Checked))))
 			{
 				MessageBox.Show(this, "Failed to set protocol and termination");
 			}

@@ -19,7 +19,7 @@ namespace Tallezo {
 
 		/// <summary>Provides additional functionality through an accessor to <see cref="DriverBase.SP"/></summary>
 		internal ElteTor.MySerialPort SerialPort {
-			get { return (ElteTor.MySerialPort)base.SP; }
+			get { return base.SP; }
 		}
 		private byte lastErrorByte = 0;
 		private int[] onValues = new int[] { 15, 15, 15, 15};
@@ -462,7 +462,7 @@ namespace Tallezo {
 			SyvezaMessage response;
 			byte[] buffer;
 			var result = new List<int>();
-			message.Data[0] = (byte)0x32;
+			message.Data[0] = 0x32;
 
 			base.SendSyvezaCommand(message.GetMessage());
 
@@ -624,8 +624,8 @@ namespace Tallezo {
 				// The 200 ms pause gives the unit time to switch before the status check at the
 				// new rate.
 				System.Threading.Thread.Sleep(200);
-				var dummy = base.GetStatus();
-				if (dummy.Connected) {
+				var status = base.GetStatus();
+				if (status.Connected) {
 					return true;
 				}
 				// If no status comes back at the new rate, the previous rate is put back.
