@@ -118,10 +118,10 @@ namespace MelveLin
 			{
 				// Raises the port timeouts to at least 500 ms before each send. Shorter timeouts
 				// that are already set are replaced, and longer ones are kept.
-				if (((SerialPort)SP).ReadTimeout < 500)
+				if (SP.ReadTimeout < 500)
 				{
-					((SerialPort)SP).ReadTimeout = 500;
-					((SerialPort)SP).WriteTimeout = 500;
+					SP.ReadTimeout = 500;
+					SP.WriteTimeout = 500;
 				}
 			}
 
@@ -206,25 +206,25 @@ namespace MelveLin
 
 		protected byte[] GetReply(bool visca)
 		{
-			byte b1 = 0x7b;
-			byte b2 = 0x7d;
+			byte startByte = 0x7b;
+			byte endByte = 0x7d;
 
 			// The start and end delimiters depend on the link: brackets on a network, braces for
 			// stand-alone text replies, and the 0x90 to 0xFF pair for stand-alone VISCA replies. A
 			// network reply always uses brackets, even for VISCA.
 			if (NetworkId > 0)
 			{
-				b1 = 0x5b;
-				b2 = 0x5d;
+				startByte = 0x5b;
+				endByte = 0x5d;
 			}
 			else if (visca)
 			{
-				b1 = 0x90;
-				b2 = 0xFF;
+				startByte = 0x90;
+				endByte = 0xFF;
 			}
 
 			byte[] buf;
-			try { buf = GetHexReply(b1, b2); }
+			try { buf = GetHexReply(startByte, endByte); }
 			finally { Monitor.Exit(commsLock); }
 
 			if (NetworkId > 0)
