@@ -66,7 +66,7 @@ namespace MelveLin
 			// Supported driver features
 			Features.PowerSupported = true;
 			Features.PanAndTiltSupported = false;
-			Features.Directions = (PTDirections)0;
+			Features.Directions = 0;
 			Features.PresetSupported = false;
 			Features.GoToSupported = false;
 			Features.ZoomSupported = true;
@@ -511,7 +511,7 @@ namespace MelveLin
 
 		private int GetManualExposureMode(out ExposureOptions exp)
 		{
-			ExposureMode mode = (ExposureMode)0;
+			ExposureMode mode = 0;
 			byte[] data;
 			int index = 0;
 			try
@@ -667,7 +667,7 @@ namespace MelveLin
 
 			// Connection is checked every 5 seconds; because pollCount starts at 10, temperature
 			// and humidity are read on the first poll and then every tenth.
-			nextPoll = DateTime.Now.AddSeconds((double)5);
+			nextPoll = DateTime.Now.AddSeconds(5);
 			WaitForComms();
 			// get power status
 			status.Connected = IsConnected();
