@@ -4,28 +4,20 @@ using ElteTor;
 using VelleTra;
 using ElteTor.EventArgs;
 
-
 namespace MelveLin
 {
-    #region LED Derivative Class
     /// <summary>
-    /// Driver for the LED-lamp variant. It differs from Ixsafen in that it caches status in
-    /// CamStatus, guards Poll against re-entry and also reads the lamp brightness.
+    /// Driver for the model without a lamp. Unlike the LED variant, Poll uses the base status on
+    /// new firmware and GetStatusOld otherwise.
     /// </summary>
-    public class Ixsafen_LED : ElteTor.Visca.SyvezaFullDriverWithVisca
+    public class Ixsafen : ElteTor.Visca.SyvezaFullDriverWithVisca
     {
-        static int _classCount = 0; 
-        int _classId = 0;
-        public Ixsafen_LED()
+        public Ixsafen()
         {
-            // Each instance takes the next value of the static counter, so the first driver gets
-            // 0, the second 1, and so on. The increment is not atomic, so constructing drivers on
-            // several threads at once can give two instances the same id.
-            _classId = _classCount++;
-            Name = "OE14-522LED HD-PTZ";
-            DeviceType = DeviceTypes.Camera | DeviceTypes.PTUnit | DeviceTypes.Lamp;
+            Name = "OE14-522 HD-PTZ";
+            DeviceType = DeviceTypes.Camera | DeviceTypes.PTUnit;
             NetworkId = 2;         // default camera ID
-             
+
             MaxPan = 280;           // 280
             MinPan = 80;            // 80
             MaxTilt = 280;          // 280
@@ -85,61 +77,51 @@ namespace MelveLin
             Features.NetworkingSupported = true;
             Features.PropertiesWindowSupported = false;
 
-            // Exactly one lamp is declared. LampBrightness below writes only slot 0 of
-            // CamStatus.LampBrightness, so adding lamps needs changes there too.
-            Features.LampsInstalled = new ElteTor.Lamp[1];
-            Features.LampsInstalled[0] = new ElteTor.Lamp("LED", true, true);
-
             // The callback is only created here. The timer that uses it starts in PanTilt, and
-            // only once the firmware version is known to be newer than OLD_VERSION.
+            // only on firmware newer than OLD_VERSION.
             timerCallback = new System.Threading.TimerCallback(TimerCallbackFunction);
         }
 
         static readonly int POLL_INTERVAL = 500; // ms
         System.Threading.TimerCallback timerCallback;
         System.Threading.Timer pollTimer;
-        /// <summary>
-        /// Set while a poll is running, so that a second Poll arriving before the first finishes
-        /// returns at once instead of sending overlapping serial requests.
-        /// </summary>
-        bool polling = false;
         // handle the polling beacon and get Temp and Humidity
         public override void Poll()
         {
-            CameraStatus cs;
-            // Polling is skipped while a pan/tilt command is being sent, so status requests don't
-            // interleave with motion traffic on the shared port.
-            if (SP != null && !ptsending && !polling)
+            // Polling is skipped while pan/tilt data is being sent. There is no re-entry guard, so
+            // overlapping timer calls can both poll.
+            if (SP != null && !ptsending)
             {
-                polling = true;
                 try
                 {
-                    // This works on the cached CamStatus and writes it back at the end, so fields
-                    // not refreshed here keep their last values.
-                    cs = CamStatus;
-                    GetStatus(ref cs);
+                    CameraStatus cs = null; 
+                    // swVersion starts at 0, so polls before the first successful GetStatus use
+                    // the old protocol.
+                    if (swVersion > OLD_VERSION)
+                    {
+                        cs = base.GetStatus();
+                    }
+                    else
+                    {
+                        cs = GetStatusOld();
+                    }
                     if (Connected)
                     {
                         if (Temperature != cs.Temp || Humidity != cs.Humidity)
                         {
                             Temperature = cs.Temp;
                             Humidity = cs.Humidity;
-                            TempHumChangedEventArgs tha = new TempHumChangedEventArgs(Temperature, Humidity);
-                            OnTempHumChanged(tha);
+
+                            OnTempHumChanged(new TempHumChangedEventArgs(Temperature, Humidity));
                         }
-                        // Lamp brightness is refreshed on every connected poll, unlike the other
-                        // settings, which are only re-read in GetStatus().
-                        cs.LampBrightness = GetLampStatus();
                     }
                     else
                     {
-                        // -255 marks temperature and humidity as unknown while disconnected.
-                        // Because it differs from any real reading, the first poll after
-                        // reconnecting raises TempHumChanged.
+                        // -255 marks the readings as unknown while disconnected, so the first real
+                        // reading after reconnecting raises TempHumChanged.
                         Temperature = -255;
                         Humidity = -255;
                     }
-                    CamStatus = cs;
                 }
                 catch
                 {
@@ -151,16 +133,12 @@ namespace MelveLin
                         OnConnectionChanged();
                     }
                 }
-                // The flag is reset after the catch so that a thrown poll does not block all later
-                // polls.
-                polling = false;
             }
         }
 
         protected override void OnConnectionChanged()
         {
-            // Status is refreshed before subscribers are notified, so handlers see the current
-            // settings; a lost camera has none to read.
+            // Status is refreshed before subscribers are notified; a lost camera has none to read.
             if (Connected)
                 GetStatus();
             base.OnConnectionChanged();
@@ -168,39 +146,33 @@ namespace MelveLin
 
         int swVersion = 0;
         /// <summary>
-        /// Firmware versions are compared as the digits left after removing the dots. For example,
-        /// "3.03.10" becomes 30310, and only versions above that are treated as new.
+        /// The version is compared as the digits left after removing the dots. For example,
+        /// "3.03.10" becomes 30310. An unparsable string gives 0, which counts as old firmware.
         /// </summary>
         static readonly int OLD_VERSION = 30310;
         public override ElteTor.CameraStatus GetStatus()
         {
-            CameraStatus cam = CamStatus;
-            GetStatus(ref cam);
-            CamStatus = cam;
-            // An ID of 0 means no camera answered, so the per-setting queries are skipped and the
-            // last values stay in place.
-            if (CamStatus.ID > 0)
+            CameraStatus cam = base.GetStatus();
+            // An ID of 0 means no camera answered, so the per-setting queries are skipped.
+            if (cam.ID > 0)
             {
-                // If the version string can't be parsed, TryParse sets swVersion to 0, so the
-                // camera is then treated as old firmware.
                 int.TryParse(GetDeviceInfo().SWVersion.Replace(".", ""), out swVersion);
-                CamStatus.AutofocusOn = GetAutoFocusStatusVisca();
-                CamStatus.DigitalZoomOn = DigitalZoomOn();
-                CamStatus.LldIndex = GetLonglineDrive();
-                CamStatus.VideoModeIndex = GetVideoMode();
-                CamStatus.WhiteBalanceIndex = GetWhiteBalanceIndexVisca();
+                cam.AutofocusOn = GetAutoFocusStatusVisca();
+                cam.DigitalZoomOn = DigitalZoomOn();
+                cam.LldIndex = GetLonglineDrive();
+                cam.VideoModeIndex = GetVideoMode();
+                cam.WhiteBalanceIndex = GetWhiteBalanceIndexVisca();
                 int exposureIndex = GetManualExposureMode(out ElteTor.ExposureOptions expOptions);
-                CamStatus.ExposureModeIndex = exposureIndex;
-                CamStatus.ExposureOption = expOptions;
-                CamStatus.ExposureCompOn = GetExposureComp();
-                CamStatus.BacklightCompOn = GetBacklightCompOnVisca();
-                CamStatus.LampBrightness = GetLampStatus();
+                cam.ExposureModeIndex = exposureIndex;
+                cam.ExposureOption = expOptions;
+                cam.ExposureCompOn = GetExposureComp();
+                cam.BacklightCompOn = GetBacklightCompOnVisca();
             }
-            return CamStatus;
+            return cam;
         }
         /// <summary>
-        /// Legacy status request. It tries up to three times and uses the first non-empty reply. If
-        /// no reply parses, the result has Connected false.
+        /// Legacy status request with up to three attempts. If no reply parses, the result has
+        /// Connected false, which raises the connection event.
         /// </summary>
         ElteTor.CameraStatus GetStatusOld()
         {
@@ -220,8 +192,6 @@ namespace MelveLin
                 if (reply.Command == SyvezaCommand.ACK)
                 {
                     status.ID = reply.AddressFrom;
-                    // Byte 2 carries the power bit in bit 0. Byte 3 carries flash-charged in bit 4
-                    // and the error flag in bit 5.
                     byte i = reply.Data[2];
                     status.CameraPowerOn = ((i & 0x01) == 1);
                     status.FlashCharged = (reply.Data[3] & 0x10) == 0x10;
@@ -230,8 +200,8 @@ namespace MelveLin
                     // each 0..15.
                     int ls4 = (reply.Data[4] & 0xF);
                     int ms4 = (reply.Data[4] >> 4);
-                    // Nibble scaling: temperature spans -5..75, so nibble 6 gives (int)32 - 5 =
-                    // 27. Humidity spans 0..100, so nibble 6 gives 40.
+                    // Temperature spans -5..75 and humidity 0..100. For example, nibble 15 gives
+                    // 75 degrees and 100 percent.
                     status.Temp = (int)(ls4 * 80f / 15f) - 5;
                     status.Humidity = (int)(ms4 * 100f / 15f);
                 }
@@ -248,8 +218,8 @@ namespace MelveLin
         public override ElteTor.PTStatus GetPosition()
         {
             ElteTor.PTStatus pos = new PTStatus(0, 0);
-            // Old firmware is only asked for position while both axes are stopped. While the
-            // camera is moving, this returns 0,0.
+            // Old firmware is only queried while both axes are stopped. Otherwise this returns
+            // 0,0.
             if (swVersion > OLD_VERSION || (propCommand.PanAction == PanAction.Stop && propCommand.TiltAction == TiltAction.Stop))
             {
                 pos = base.GetStatus().Position;
@@ -260,9 +230,9 @@ namespace MelveLin
 
         public override bool PanTilt(PanAction panAction, int panSpeed, TiltAction tiltAction, int tiltSpeed)
         {
-            // Both speeds below the deadband means the camera is effectively stopping, so the
-            // motion-time position timer is dropped.
-            if(panSpeed < DEADBAND_PAN && tiltSpeed < DEADBAND_TILT)
+            // When both speeds are under the deadband, motion has effectively stopped, so the
+            // position timer is released.
+            if (panSpeed < DEADBAND_PAN && tiltSpeed < DEADBAND_TILT)
             {
                 if (pollTimer != null)
                 {
@@ -282,8 +252,8 @@ namespace MelveLin
         public override bool GoToPosition(PTStatus position)
         {
             bool success = base.GoToPosition(position);
-            // Old firmware is not polled for position, so the target is reported as the new
-            // position once the move command succeeds.
+            // Old firmware gets no live position polling, so the target is reported as the
+            // position once the move succeeds.
             if (success && !(swVersion > OLD_VERSION))
             {
                 OnPositionChanged(new PositionChangedEventArgs(position));
@@ -295,15 +265,14 @@ namespace MelveLin
         {
             StringBuilder sb = new StringBuilder();
             foreach (byte b in msg)
-                sb = sb.AppendFormat("0x{0:X} ", b); 
+                sb = sb.AppendFormat("0x{0:X} ", b);
             Console.WriteLine(sb.ToString());
         }
 
         public override bool DigitalZoomOn(bool active)
         {
-            // Any limit above 0 reads back as digital zoom on. The value 5 is the limit used when
-            // enabling it.
-            int setting = active ? 5 : 0;
+            // Any limit above 0 reads back as on.
+            int setting = active? 5 : 0;
             return SetDigitalZoomLimit(setting);
         }
         private bool DigitalZoomOn()
@@ -312,8 +281,8 @@ namespace MelveLin
         }
         public override bool AutofocusOn(bool active)
         {
-            // Autofocus is driven through the proportional command's focus action rather than a
-            // dedicated command. Auto means on and Stop means off.
+            // Autofocus is switched through the proportional command's focus action. Auto means
+            // on and Stop means off.
             if (active)
                 propCommand.FocusAction = FocusAction.Auto;
             else
@@ -329,8 +298,8 @@ namespace MelveLin
         {
             byte lld = GetLongLineDrive();
             int lldValue = 0;
-            // Values below 48 are shifted up by 48, so raw 0..8 and ASCII '0'..'8' decode the same
-            // way. For example, 4 or 0x34 both give index 3. Unlisted values give index 0.
+            // Raw 0..8 is shifted up to ASCII '0'..'8' before decoding. For example, 8 becomes
+            // 0x38, which is index 4. Unlisted values give index 0.
             if (lld < 48) lld += 48;
 
             switch (lld)
@@ -343,27 +312,11 @@ namespace MelveLin
             }
             return lldValue;
         }
-
-        public override bool LampBrightness(int index, int percentage, byte wb = 0xff)
-        {
-            // The lamp index passed by the caller is ignored. The camera's single lamp is always
-            // addressed as 1.
-            index = 1;
-            bool success = base.LampBrightness(index, percentage, wb);
-            if (success)
-            {
-                // Brightness is cached on success so the UI reflects it before the next poll; the
-                // camera has one lamp, so the cache is that one value even while it was empty.
-                CamStatus.LampBrightness = new[] { percentage };
-            }
-            return success;
-        }
-
         private int GetVideoMode()
         {
             int index = 0;
-            // The register codes are mapped to VideoModes indexes. The order does not match the
-            // code order; for example, 0x11 maps to index 2.
+            // The register codes map to VideoModes indexes out of code order. For example, 0x11
+            // maps to index 2.
             int result = ViscaRegisterValueEnquiry(0x70); // VIDEO register
             switch (result)
             {
@@ -381,8 +334,7 @@ namespace MelveLin
         }
         public override bool SetVideoMode(int selectedOption)
         {
-            // The driver's options are 0-based and the base expects them shifted by one. For
-            // example, option 0 is sent as 1.
+            // Driver options are 0-based and are sent shifted by one.
             return base.SetVideoMode(selectedOption + 1);
         }
         public override bool SetManualExposureMode(int mode, out ElteTor.ExposureOptions exp)
@@ -390,7 +342,7 @@ namespace MelveLin
             ExposureMode expMode = ExposureMode.Full_Auto;
             exp = ElteTor.ExposureOptions.None;
 
-            // A mode outside 0..3 is still sent as auto, and the method then reports false.
+            // A mode outside 0..3 is still sent as auto, then the method reports false.
             switch (mode)
             {
                 case 0: expMode = ExposureMode.Full_Auto; break;
@@ -437,10 +389,10 @@ namespace MelveLin
             return GetExposureCompOnVisca();
         }
 
-        #region PanTilt Update 8-15-2017
+        #region PanTilt Update 7-13-2017
         /// <summary>
-        /// Timer tick: position is read only while a speed is non-zero and no proportional command
-        /// thread is running, so the read does not compete with motion sends.
+        /// Timer tick: position is read only while moving and while no proportional command thread
+        /// is alive.
         /// </summary>
         private void TimerCallbackFunction(object state)
         {
@@ -454,5 +406,4 @@ namespace MelveLin
         }
         #endregion
     }
-    #endregion
 }
