@@ -27,7 +27,7 @@ namespace Tests.Gui
             Environment.CurrentDirectory = AppDir;
         }
 
-        public static string AppDir => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(typeof(GuiRig).Assembly.CodeBase).LocalPath), "..", "..", "..", "..", "013_MultiproductGui", "bin", "Debug", "net48"));
+        public static string AppDir => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(typeof(GuiRig).Assembly.CodeBase).LocalPath), "..", "..", "..", "..", "MultiproductGui", "bin", "Debug", "net48"));
         public static string DataDir => Path.Combine(Root, "config", "Syveza", "MultiProductGui");
         public static string StationFile => Path.Combine(DataDir, "cams.xml");
         public static string LogFile => Path.Combine(DataDir, DateTime.Now.ToString("yyyyMMdd_") + "logs.xml");

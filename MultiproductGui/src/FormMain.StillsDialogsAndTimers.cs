@@ -697,7 +697,7 @@ namespace MultiproductGui
         void PollTimer1_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             bool problem = false;
-            fredStop = DateTime.Now;
+            lastPollTick = DateTime.Now;
 
             // Poll camera
             if (selectedCam != null)
@@ -758,7 +758,7 @@ namespace MultiproductGui
         void StartPoll()
         {
             pollTimer1.Start();
-            fredStart = DateTime.Now;
+            pollStarted = DateTime.Now;
         }
 #endregion
 

@@ -66,13 +66,12 @@ namespace MultiproductGui
         System.Timers.Timer pollTimer1 = new System.Timers.Timer();
         string recordFile = string.Empty;
 
-        DateTime fredStart;
-        DateTime fredStop;
+        DateTime pollStarted;
+        DateTime lastPollTick;
 
         int serialException = 0;
         bool dzChanging = false;
         bool afChanging = false;
-        bool fred = false;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label LblSetup;

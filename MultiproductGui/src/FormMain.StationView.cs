@@ -210,19 +210,19 @@ namespace MultiproductGui
                 {
                     if (lamp.Variable)
                     {
-                        LampPlusMinusButton pmbment = new LampPlusMinusButton {Index = index, Label = lamp.Label, Status = LabelOff};
-                        pmbment.ButtonClick += pmbLamp_ButtonClick;
-                        tpOther.Controls.Add(pmbment);
-                        dynamicControls.Add(pmbment);
-                        pmbment.BringToFront();
+                        LampPlusMinusButton pmbLamp = new LampPlusMinusButton {Index = index, Label = lamp.Label, Status = LabelOff};
+                        pmbLamp.ButtonClick += pmbLamp_ButtonClick;
+                        tpOther.Controls.Add(pmbLamp);
+                        dynamicControls.Add(pmbLamp);
+                        pmbLamp.BringToFront();
                     }
                     else
                     {
-                        LampButton mbment = new LampButton {Index = index, Label = lamp.Label, Status = LabelOff};
-                        mbment.Click += mbtnLamp_Click;
-                        tpOther.Controls.Add(mbment);
-                        dynamicControls.Add(mbment);
-                        mbment.BringToFront();
+                        LampButton mbtnLamp = new LampButton {Index = index, Label = lamp.Label, Status = LabelOff};
+                        mbtnLamp.Click += mbtnLamp_Click;
+                        tpOther.Controls.Add(mbtnLamp);
+                        dynamicControls.Add(mbtnLamp);
+                        mbtnLamp.BringToFront();
                     }
                     index++;
                 }
@@ -255,11 +255,11 @@ namespace MultiproductGui
                 // is false, so a driver with no SecondaryButtons array adds no buttons.
                 for (int idx = 0; idx < drv.AvailableFeatures.SecondaryButtons?.Length; idx++)
                 {
-                    MiscOnOffButton mbment = new MiscOnOffButton {Index = idx, Label = drv.AvailableFeatures.SecondaryButtons[idx].Label, ShowStatus = false};
-                    mbment.Click += drv.SecondaryButton_Click;
-                    tpOther.Controls.Add(mbment);
-                    dynamicControls.Add(mbment);
-                    mbment.BringToFront();
+                    MiscOnOffButton mbtnSecondary = new MiscOnOffButton {Index = idx, Label = drv.AvailableFeatures.SecondaryButtons[idx].Label, ShowStatus = false};
+                    mbtnSecondary.Click += drv.SecondaryButton_Click;
+                    tpOther.Controls.Add(mbtnSecondary);
+                    dynamicControls.Add(mbtnSecondary);
+                    mbtnSecondary.BringToFront();
                 }
             }
 
