@@ -328,7 +328,10 @@ namespace Tests.Gui
             {
                 rig.Serve("Cam1", new SyvezaDevice(2));
                 rig.Start();
-                string file = Path.Combine(Path.GetTempPath(), "rec " + Guid.NewGuid().ToString("N") + ".avi");
+                // The dialog opens in the record location; one that does not exist would leave Mono's
+                // dialog to fall back on folders this machine may not have.
+                Set("RecordLocation", Folder("recordings"));
+                string file = Path.Combine(Folder("recordings"), "rec " + Guid.NewGuid().ToString("N") + ".avi");
                 File.WriteAllText(file, "");
                 // Mono's open-file dialog is a form of type CommonDialog.DialogForm.
                 WhenOpenNamed("DialogForm", f =>
